@@ -1,0 +1,227 @@
+using System.Collections.Generic;
+using UnityEngine;
+using api.response.data;
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// ResponseCharacterDetailParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class ResponseCharacterDetailParams : ResponseBodyParams
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="ResponseCharacterDetailParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public ResponseCharacterDetailParams(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the closeness character.
+	/// </summary>
+	/// <value>The closeness character.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public CharacterCloseness closeness_character{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the character organization.
+	/// </summary>
+	/// <value>The character organization.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public List<CharacterOrganization> character_organization{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the asset data.
+	/// </summary>
+	/// <value>The asset.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public List<AssetData> asset{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the main character.
+	/// </summary>
+	/// <value>The main character.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public SelectMainCharacter main_character{ get; set; }
+}
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// SelectMainCharacter.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class SelectMainCharacter
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="SelectMainCharacter"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public SelectMainCharacter(){}
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the character id.
+	/// </summary>
+	/// <value>The character identifier.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int character_id{ get; set; }
+}
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// SaveCharacterDetailParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class SaveCharacterDetailParams : IMemoryData
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="SaveCharacterDetailParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public SaveCharacterDetailParams(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the closeness character.
+	/// </summary>
+	/// <value>The closeness character.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public CharacterCloseness closeness_character{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the character organization.
+	/// </summary>
+	/// <value>The character organization.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public List<CharacterOrganization> character_organization{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the asset data.
+	/// </summary>
+	/// <value>The asset.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public List<AssetData> asset{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the main character.
+	/// </summary>
+	/// <value>The main character.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public SelectMainCharacter main_character{ get; set; }
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the callback.
+	/// </summary>
+	/// <value>The callback.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public Callback callback{ get; set; }
+}
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// キャラ任意の親密度.
+/// ClosenessCharacter.
+/// GMD.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class CharacterCloseness
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="CharacterCloseness"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public CharacterCloseness(){
+		// Starts the name as an empty string rather than null, so the name is non-null even if the
+		// server leaves it out.
+		this.character_name = string.Empty;
+	}
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// キャラクターID.
+	/// Gets or sets the character identifier.
+	/// </summary>
+	/// <value>The character identifier.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int character_id{ get; set; }
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// ユーザーID.
+	/// Gets or sets the user identifier.
+	/// </summary>
+	/// <value>The user identifier.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int user_id{ get; set; }
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// キャラクター名.
+	/// Gets or sets the character_name.
+	/// </summary>
+	/// <value>The character_name.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public string character_name{ get; set; }
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// 親密度(通常).
+	/// Gets or sets the closeness_tension.
+	/// </summary>
+	/// <value>The closeness_tension.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int closeness_tension{ get; set; }
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// 親密度(愛).
+	/// Gets or sets the closeness_love.
+	/// </summary>
+	/// <value>The closeness_love.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int closeness_love{ get; set; }
+	
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// 親密度(死).
+	/// Gets or sets the closeness_death.
+	/// </summary>
+	/// <value>The closeness_death.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int closeness_death{ get; set; }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using P31RestKit;
+
+
+public class RequestCostumeSetParams : BaseRequestParams, IMemoryData
+{
+    public RequestCostumeSetParams()
+    {
+    }
+
+    public int costume_id { get; set; }
+}
+
+public class ResponseCostumeSetParams : ResponseBodyParams
+{
+    public ResponseCostumeSetParams()
+    {
+    }
+
+    public List<CostumeListGetCostume> gmd_user_costume { get; set; }
+	public CostumeListGetCharacter gmd_user_character { get; set; }
+}

@@ -1,0 +1,31 @@
+public class LoginBonusDataList {
+	public LoginBonusData[] loginBonus;
+	
+	protected bool isInitialized;
+	
+	public LoginBonusDataList() {
+		isInitialized = false;
+	}
+	
+	public bool Initialize() {
+		if (isInitialized) {
+			return false;
+		}
+		
+		loginBonus = new LoginBonusData[3];
+		for (int i = 0; i < 3; i++) {
+			loginBonus[i] = new LoginBonusData();
+		}
+		
+		isInitialized = true;
+		return true;
+	}
+	
+	public bool InitializeThisAndChildren() {
+		Initialize();
+		for (int i = 0; i < 3; i++) {
+			loginBonus[i].InitializeThisAndChildren();
+		}
+		return true;
+	}
+}

@@ -1,0 +1,14 @@
+// ネクストレベルステータス
+public class NextLevelData
+{
+	public NextLevelData()
+	{
+	}
+
+	// レベルアップ必要経験値
+	public int exp
+	{
+		get;
+		set;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// RequestCardSkillUpParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class RequestCardSkillUpParams : BaseRequestParams
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="RequestCardSkillUpParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public RequestCardSkillUpParams():base(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the card skillup info.
+	/// </summary>
+	/// <value>The card skillup info.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public CardSkillupInfo card_skillup_info{ get; set; }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// RequestCharacterDetailParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class RequestCharacterDetailParams : BaseRequestParams
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="RequestCharacterDetailParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public RequestCharacterDetailParams():base(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the character identifier.
+	/// </summary>
+	/// <value>The character identifier.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int character_id{ get; set; }
+}

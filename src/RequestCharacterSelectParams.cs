@@ -1,0 +1,27 @@
+using UnityEngine;
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// RequestCharacterSelectParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class RequestCharacterSelectParams : BaseRequestParams
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="RequestCharacterSelectParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public RequestCharacterSelectParams():base(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the character identifier.
+	/// </summary>
+	/// <value>The character identifier.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public int character_id{ get; set; }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using api.response.data;
+
+///////////////////////////////////////////////////////////
+/// <summary>
+/// ResponseCommonMenuParams.
+/// </summary>
+/// <remarks></remarks>
+///////////////////////////////////////////////////////////
+public class ResponseCommonMenuParams : ResponseBodyParams
+{
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Initializes a new instance of the <see cref="ResponseCommonMenuParams"/> class.
+	/// </summary>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public ResponseCommonMenuParams(){}
+
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the new notification.
+	/// </summary>
+	/// <value>The new notification.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
+	public NewNotification new_notification{ get; set; }
+}

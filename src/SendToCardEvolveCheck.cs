@@ -1,0 +1,6 @@
+// カード進化確認メモリデータ
+public class SendToCardEvolveCheck : IMemoryData
+{
+	// カードID
+	public int card_id { get; set; }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using api.response.data; 
+
+/// <summary>
+/// Carries the rhythm scene's result and the stage end reply together through memory data.
+/// </summary>
+public class StageResultParams : IMemoryData
+{
+    public ResultData rhythmSceneData;
+    public api.response.data.StageEnd apiResponseData;
+}
