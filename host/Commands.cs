@@ -1,0 +1,75 @@
+// The host's commands: the input device, the clock and the text "screen" that stand in for Unity's.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Commands
+	{
+		/// <summary>Runs one command line; answers false on quit.</summary>
+		public static bool Execute(string line, TextWriter output)
+		{
+			string[] words = line.Trim().Split(' ', 2);
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "": case "#": return true;
+				case "quit": return false;
+				case "scene": UnityEngine.SceneManagement.SceneManager.LoadScene(arg); break;
+				case "wait": Engine.Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); return true;
+				case "tap": Input.Tap(); break;
+				case "type": TouchScreenKeyboard.Type(arg); break;
+				case "click": Target(arg).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+				case "press": Target(arg).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
+				case "release": Target(arg).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
+				case "longpress":
+					Target(arg).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					Engine.Wait(1f);
+					Target(arg).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "drag":
+					string[] d = arg.Split(' ');
+					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
+					break;
+				case "show": output.Write(Show(arg)); return true;
+				default: output.WriteLine("unknown command: " + words[0]); return true;
+			}
+			Engine.Frame();
+			return true;
+		}
+
+		static GameObject Target(string path)
+		{
+			GameObject go = GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
+			if (go == null) throw new ArgumentException("no active object " + path);
+			return go;
+		}
+
+		/// <summary>The screen: the active hierarchy under the path, with each label's text and sprite's name.</summary>
+		public static string Show(string path)
+		{
+			var text = new StringBuilder();
+			if (path == "") foreach (GameObject root in Engine.AllObjects().Where(g => g.transform.parent == null)) Print(root, 0, text);
+			else Print(Target(path), 0, text);
+			return text.ToString();
+		}
+
+		static void Print(GameObject go, int depth, StringBuilder text)
+		{
+			if (!go.activeInHierarchy) return;
+			text.Append(new string(' ', depth * 2)).Append(go.name);
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				if (c is UILabel label) text.Append(" [" + label.text.Replace("\n", "\\n") + "]");
+				else if (c is UnityEngine.UI.Text t) text.Append(" [" + t.text + "]");
+				else if (c is UISprite sprite) text.Append(" <" + sprite.spriteName + ">");
+				else if (c is UIButton button && !button.isEnabled) text.Append(" (disabled)");
+			}
+			text.AppendLine();
+			foreach (Transform child in go.transform) Print(child.gameObject, depth + 1, text);
+		}
+	}
+}

@@ -1,0 +1,41 @@
+// The scene setups: what each Unity scene would hold, built as root objects with the game's components
+// on them. Each setup makes the objects the scene's scripts look up, and nothing else.
+using System;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		public static void Register()
+		{
+			Engine.SceneSetups["TitleScene"] = Title;
+		}
+
+		static GameObject Add(string path, params Type[] components)
+		{
+			GameObject parent = null, go = null;
+			foreach (string name in path.Split('/'))
+			{
+				Transform found = parent == null ? null : parent.transform.Find(name);
+				if (parent == null) found = GameObject.Find("/" + name)?.transform;
+				go = found != null ? found.gameObject : new GameObject(name);
+				if (found == null && parent != null) go.transform.SetParent(parent.transform, false);
+				parent = go;
+			}
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		static void Title()
+		{
+			Add("Initializer", typeof(BaseInitializer));
+			Add("UI Root/TitlePanel/TitleComponent/BtnRecoveryResource", typeof(com.solvedex.harvest.ui.Button));
+			Add("UI Root/TitlePanel/TitleComponent/BtnDataTransfer", typeof(com.solvedex.harvest.ui.Button));
+			Add("UI Root/TitlePanel", typeof(TitleInputHandler), typeof(TitleController));
+			Add("Text", typeof(UnityEngine.UI.Text));
+			GameObject key = Add("InputKey", typeof(SampleInputKey), typeof(UIButton));
+			key.GetComponent<UIButton>().onClick.Add(new EventDelegate(key.GetComponent<SampleInputKey>().InputKey));
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A manager that BaseInitializer initializes when a scene starts.
+/// </summary>
+public interface IBaseManager
+{
+	void Init();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Data that MemoryDataManager keeps in memory, one instance per type.
+/// </summary>
+public interface IMemoryData : com.solvedex.IMemoryData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Data that PersistentDataManager saves and loads.
+/// </summary>
+public interface IPersistentData
+{
+}

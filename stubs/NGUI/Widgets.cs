@@ -1,0 +1,57 @@
+// Stand-ins for NGUI's widgets (the NGUI package cannot be had here): labels, sprites, textures and
+// buttons as plain state that the host's screen prints; nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIRect : MonoBehaviour
+{
+	public virtual float alpha { get; set; } = 1f;
+}
+
+public class UIWidget : UIRect
+{
+	public Color color = Color.white;
+	public int depth, width = 100, height = 100;
+	public override float alpha { get { return color.a; } set { color.a = value; } }
+	public virtual Texture mainTexture { get; set; }
+}
+
+public class UILabel : UIWidget
+{
+	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public string text = "";
+	public Color effectColor = Color.black;
+	public Overflow overflowMethod;
+}
+
+public class UIAtlas : MonoBehaviour { }
+
+public class UISprite : UIWidget
+{
+	public string spriteName = "";
+	public UIAtlas atlas;
+}
+
+public class UITexture : UIWidget
+{
+	Texture texture;
+	public override Texture mainTexture { get { return texture; } set { texture = value; } }
+	protected internal override void OnCopied(Component copy) { ((UITexture)copy).texture = texture; }
+}
+
+public class UIButton : MonoBehaviour
+{
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public GameObject tweenTarget;
+	public Color defaultColor = Color.white, hover = Color.white, pressed = Color.white, disabledColor = Color.gray;
+	public string normalSprite, pressedSprite, disabledSprite;
+	bool disabled;
+
+	public bool isEnabled { get { return enabled && !disabled; } set { disabled = !value; } }
+
+	/// <summary>NGUI's click: the button runs its onClick list while it is enabled.</summary>
+	void OnClick()
+	{
+		if (isEnabled) EventDelegate.Execute(onClick);
+	}
+}
