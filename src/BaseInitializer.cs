@@ -10,7 +10,8 @@ public class BaseInitializer : MonoBehaviour
 	{
 		IBaseManager[] managers =
 		{
-			SingletonMonoBehaviour<PersistentDataManager>.Instance
+			SingletonMonoBehaviour<PersistentDataManager>.Instance,
+			SingletonMonoBehaviour<NetworkManager>.Instance
 		};
 		foreach (IBaseManager manager in managers)
 		{

@@ -29,6 +29,11 @@ public class DialogManager : MonoBehaviour
 		EventDelegate.Set(btnNo.onClick, onNo ?? Close);
 	}
 
+	public void ShowDialogDataTransfer(DialogDataTransferController.Type type, EventDelegate.Callback onOk)
+	{
+		ShowDialogOk(DialogDataTransferController.Message(type), onOk);
+	}
+
 	public void Close()
 	{
 		gameObject.SetActive(false);

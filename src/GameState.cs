@@ -11,4 +11,10 @@ public class GameState
 	}
 
 	public State state = State.Title;
+
+	/// <summary>Back to the title's state after an error.</summary>
+	public void RecoveryError()
+	{
+		state = State.Title;
+	}
 }

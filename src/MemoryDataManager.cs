@@ -19,6 +19,11 @@ public class MemoryDataManager : SingletonMonoBehaviour<MemoryDataManager>
 		return (T)value;
 	}
 
+	public void Set<T>(T value) where T : class, com.solvedex.IMemoryData
+	{
+		data[typeof(T)] = value;
+	}
+
 	public bool ContainsKey<T>() where T : com.solvedex.IMemoryData
 	{
 		return data.ContainsKey(typeof(T));

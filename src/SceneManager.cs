@@ -61,7 +61,7 @@ public class SceneManager : SingletonMonoBehaviour<SceneManager>
 		{
 			request();
 		}
-		float limit = Time.unscaledTime + 20f;
+		float limit = Time.unscaledTime + SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<ResponseStartupParams>().m_loadingSceneWaitForAPIMilliseconds / 1000f;
 		while (waitingApiCount > 0 && Time.unscaledTime < limit)
 		{
 			yield return null;

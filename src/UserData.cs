@@ -1,6 +1,49 @@
+using System.Collections.Generic;
+using api.response.data;
+
 /// <summary>
 /// The user's data from the server, saved under SaveKey.Id.UserData.
 /// </summary>
 public class UserData : IPersistentData
 {
+	public Users user;
+
+	public List<UserCard> userCard = new List<UserCard>();
+
+	public List<UserCharacter> userCharacter = new List<UserCharacter>();
+
+	public List<UserDeck> userDeck = new List<UserDeck>();
+
+	public List<CharacterOrganization> characterOrganization = new List<CharacterOrganization>();
+
+	public List<Item> userItem = new List<Item>();
+
+	public List<AssetData> assetData = new List<AssetData>();
+
+	public NewNotification newNotification;
+
+	public bool isNewInformation;
+
+	public UserData()
+	{
+	}
+
+	/// <summary>The user as the startup reply gives it.</summary>
+	public UserData(ResponseStartupParams res)
+	{
+		user = res.gmd_user;
+		userCard = res.gmd_user_card ?? userCard;
+		userCharacter = res.gmd_user_character ?? userCharacter;
+		userDeck = res.gmd_user_deck ?? userDeck;
+		characterOrganization = res.character_organization ?? characterOrganization;
+		userItem = res.gmd_user_item ?? userItem;
+		assetData = res.asset_data ?? assetData;
+		newNotification = res.new_notification;
+		isNewInformation = res.is_new_information;
+	}
+
+	public void ReplaceNewNotification(NewNotification notification)
+	{
+		newNotification = notification;
+	}
 }

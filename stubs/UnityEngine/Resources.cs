@@ -26,6 +26,7 @@ namespace UnityEngine
 			{
 				string file = Path.Combine(Folder, path + ".json");
 				if (!File.Exists(file)) return null;
+				if (type == typeof(TextAsset)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
 				cache[path] = o = Build(JObject.Parse(File.ReadAllText(file)), Path.GetFileName(path));
 			}
 			if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);

@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Sends an API and stores its reply; reports success to the scene load that waits for it.
+/// </summary>
+public class BaseApiController
+{
+	protected void Succeed(Type api)
+	{
+		SingletonMonoBehaviour<SceneManager>.Instance.Succeed(api);
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A call back with no arguments.
+/// </summary>
+public delegate void Callback();

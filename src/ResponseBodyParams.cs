@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The fields of every reply body; result 0 means success.
+/// </summary>
+public class ResponseBodyParams
+{
+	public string sess { get; set; }
+
+	public int ott { get; set; }
+
+	public int result { get; set; }
+
+	public List<GameVer> game_ver { get; set; }
+
+	public string database_version { get; set; }
+}

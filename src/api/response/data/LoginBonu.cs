@@ -1,0 +1,6 @@
+namespace api.response.data
+{
+	public class LoginBonu
+	{
+	}
+}
