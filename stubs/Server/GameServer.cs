@@ -1,0 +1,254 @@
+// Stand-in for the game's server/CDN (the real one cannot be had here): the HTTP listener, the envelope and the test hooks.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Server
+{
+    /// <summary>
+    /// The game server and CDN on http://127.0.0.1:PORT/. POSTs under /api/ carry the form fields
+    /// cs and body (Base64 of the request JSON) and are answered {"cs":"x","body":{"result":0,"ott":n,"sess":..,...}}
+    /// from the in-memory state; any other GET gets a blank placeholder file.
+    /// </summary>
+    public class GameServer
+    {
+        /// <summary>When set, every answered body carries "game_ver":[{"game_version":GameVersion}].</summary>
+        public string GameVersion;
+        /// <summary>When set, every answered body carries "database_version".</summary>
+        public string DatabaseVersion;
+
+        private readonly Store store;
+        private readonly Dictionary<string, Func<JObject, JObject>> routes = new Dictionary<string, Func<JObject, JObject>>();
+        private readonly Dictionary<string, int> failNext = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> forceResult = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> delayNext = new Dictionary<string, int>();
+        private readonly object gate = new object();
+        private HttpListener listener;
+        private int ott;
+
+        public GameServer(string seedPath = null)
+        {
+            string path = seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json");
+            store = new Store(JObject.Parse(File.ReadAllText(path)));
+            Requests = new List<JObject>();
+            new UserApi(store).Register(routes);
+            new CardApi(store).Register(routes);
+            new StageApi(store).Register(routes);
+            new MenuApi(store).Register(routes);
+        }
+
+        public int Port { get; private set; }
+
+        public JObject State { get { return store.State; } }
+
+        public List<JObject> Requests { get; private set; }
+
+        public void Start(int port = 0)
+        {
+            if (port == 0)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Port = port;
+            HttpListener running = listener;
+            Task.Run(() => Loop(running));
+        }
+
+        public void Stop()
+        {
+            if (listener != null)
+            {
+                listener.Close();
+                listener = null;
+            }
+        }
+
+        public void FailNext(string path, int httpStatus)
+        {
+            lock (gate) { failNext[path] = httpStatus; }
+        }
+
+        public void ForceResult(string path, int result)
+        {
+            lock (gate) { forceResult[path] = result; }
+        }
+
+        public void DelayNext(string path, int milliseconds)
+        {
+            lock (gate) { delayNext[path] = milliseconds; }
+        }
+
+        private async Task Loop(HttpListener running)
+        {
+            while (running.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = await running.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return; // stopped
+                }
+                _ = Task.Run(() => Serve(context));
+            }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            try
+            {
+                string path = context.Request.Url.AbsolutePath;
+                if (path.StartsWith("/api/"))
+                {
+                    ServeApi(context, path);
+                }
+                else
+                {
+                    Send(context, 200, "application/octet-stream", Placeholders.File(path, store));
+                }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                try
+                {
+                    Send(context, 500, "application/json", Envelope(new JObject { ["ott"] = Interlocked.Increment(ref ott) }));
+                }
+                catch (Exception)
+                {
+                    // the client has gone
+                }
+            }
+        }
+
+        private void ServeApi(HttpListenerContext context, string path)
+        {
+            JObject request = ReadBody(context.Request);
+            request["path"] = path;
+            int delay;
+            lock (gate)
+            {
+                Requests.Add(request);
+                delay = Take(delayNext, path) ?? 0;
+            }
+            if (delay > 0)
+            {
+                Thread.Sleep(delay);
+            }
+
+            int status = 200;
+            JObject body;
+            lock (gate)
+            {
+                int n = ++ott;
+                int? fail = Take(failNext, path);
+                int? forced = Take(forceResult, path);
+                Func<JObject, JObject> handler;
+                if (fail.HasValue)
+                {
+                    status = fail.Value;
+                    body = new JObject { ["ott"] = n };
+                }
+                else if (forced.HasValue)
+                {
+                    body = new JObject { ["result"] = forced.Value, ["ott"] = n };
+                }
+                else if (!routes.TryGetValue(path, out handler))
+                {
+                    status = 404;
+                    body = new JObject { ["ott"] = n };
+                }
+                else
+                {
+                    string sess = Store.Str(request, "sess");
+                    body = new JObject { ["result"] = ResultCode.Ok, ["ott"] = n, ["sess"] = string.IsNullOrEmpty(sess) ? State["session"] : sess };
+                    body.Merge(handler(request));
+                    if (GameVersion != null)
+                    {
+                        body["game_ver"] = new JArray(new JObject { ["game_version"] = GameVersion });
+                    }
+                    if (DatabaseVersion != null)
+                    {
+                        body["database_version"] = DatabaseVersion;
+                    }
+                }
+            }
+            Send(context, status, "application/json", Envelope(body));
+        }
+
+        private static int? Take(Dictionary<string, int> once, string path)
+        {
+            int value;
+            if (!once.TryGetValue(path, out value))
+            {
+                return null;
+            }
+            once.Remove(path);
+            return value;
+        }
+
+        private static byte[] Envelope(JObject body)
+        {
+            JObject reply = new JObject { ["cs"] = "x", ["body"] = body };
+            return Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
+        }
+
+        /// <summary>The request JSON from the body form field (url-encoded or multipart); {} when there is none.</summary>
+        private static JObject ReadBody(HttpListenerRequest request)
+        {
+            string raw;
+            using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                raw = reader.ReadToEnd();
+            }
+            string type = request.ContentType ?? "";
+            string field = type.StartsWith("multipart/form-data") ? MultipartField(raw, type, "body") : HttpUtility.ParseQueryString(raw)["body"];
+            if (string.IsNullOrEmpty(field))
+            {
+                return new JObject();
+            }
+            // A '+' sent without url-encoding arrives as a space.
+            string json = Encoding.UTF8.GetString(Convert.FromBase64String(field.Trim().Replace(' ', '+')));
+            return JObject.Parse(json);
+        }
+
+        private static string MultipartField(string raw, string contentType, string name)
+        {
+            string boundary = contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
+            foreach (string part in raw.Split("--" + boundary))
+            {
+                int split = part.IndexOf("\r\n\r\n");
+                if (split > 0 && part.Substring(0, split).Contains("name=\"" + name + "\""))
+                {
+                    return part.Substring(split + 4).TrimEnd('\r', '\n');
+                }
+            }
+            return null;
+        }
+
+        private static void Send(HttpListenerContext context, int status, string contentType, byte[] data)
+        {
+            context.Response.StatusCode = status;
+            context.Response.ContentType = contentType;
+            context.Response.ContentLength64 = data.Length;
+            context.Response.OutputStream.Write(data, 0, data.Length);
+            context.Response.Close();
+        }
+    }
+}

@@ -1,0 +1,151 @@
+// Stand-in for the game's server/CDN (the real one cannot be had here): the blank files it serves.
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+
+namespace Server
+{
+    /// <summary>
+    /// Blank placeholders for the CDN: zips made in memory, silent WAVs for sound and music, a 1x1
+    /// PNG for pictures, and a few bytes for anything else (asset bundles).
+    /// </summary>
+    public static class Placeholders
+    {
+        private static readonly byte[] Png = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
+
+        /// <summary>The file for a GET of this path. A music file lasts as long as its charts need.</summary>
+        public static byte[] File(string path, Store store)
+        {
+            string name = Path.GetFileName(path);
+            string ext = Path.GetExtension(name).ToLowerInvariant();
+            if (ext == ".zip")
+            {
+                return Zip(name, path.Contains("live2d") || path.Contains("costume"));
+            }
+            if (IsSound(ext) || path.Contains("/music/"))
+            {
+                return Wav(store.MusicSeconds(name));
+            }
+            if (ext == ".png")
+            {
+                return Png;
+            }
+            return Encoding.ASCII.GetBytes("blank " + name);
+        }
+
+        private static bool IsSound(string ext)
+        {
+            return ext == ".wav" || ext == ".ogg" || ext == ".mp3";
+        }
+
+        /// <summary>A PCM WAV of silence: 44-byte header, 8 kHz, mono, 8-bit.</summary>
+        public static byte[] Wav(double seconds)
+        {
+            int samples = (int)(8000 * seconds);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(stream);
+            w.Write(Encoding.ASCII.GetBytes("RIFF"));
+            w.Write(36 + samples);
+            w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            w.Write(16);
+            w.Write((short)1);    // PCM
+            w.Write((short)1);    // mono
+            w.Write(8000);        // sample rate
+            w.Write(8000);        // bytes per second
+            w.Write((short)1);    // block align
+            w.Write((short)8);    // bits per sample
+            w.Write(Encoding.ASCII.GetBytes("data"));
+            w.Write(samples);
+            byte[] silence = new byte[samples];
+            Array.Fill(silence, (byte)0x80);
+            w.Write(silence);
+            w.Flush();
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// A zip holding one folder named after the file less ".zip" and any "_NN" version suffix
+        /// (akari_01.zip holds akari/, bg_3.zip holds bg/), as the client unzips it beside the others.
+        /// A Live2D zip holds a model; any other one a blank file.
+        /// </summary>
+        public static byte[] Zip(string fileName, bool live2d)
+        {
+            string stem = Path.GetFileNameWithoutExtension(fileName);
+            string folder = Regex.Replace(stem, @"_\d+$", "");
+            MemoryStream stream = new MemoryStream();
+            using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+            {
+                if (live2d)
+                {
+                    AddModel(zip, folder, stem);
+                }
+                else if (folder.StartsWith("story"))
+                {
+                    Add(zip, folder + "/" + folder + "_001.mp3", Wav(1));
+                }
+                else
+                {
+                    Add(zip, folder + "/" + folder + "_001.png", Png);
+                }
+            }
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// A Live2D model as LAppModel reads it: folder/stem_model.json naming the model (".bytes"
+        /// added by the client), one texture (".png" added), motions per group (".bytes" added) with
+        /// sound and text, two expressions, physics and pose; each named file a blank placeholder.
+        /// </summary>
+        private static void AddModel(ZipArchive zip, string folder, string stem)
+        {
+            JObject motions = new JObject();
+            foreach (string group in new[] { "idle", "login", "wait_execute", "tap_body", "flick_head", "shake" })
+            {
+                JObject motion = new JObject { ["file"] = "motions/" + group + "_00.mtn", ["fade_in"] = 500, ["fade_out"] = 500 };
+                if (group != "idle")
+                {
+                    motion["sound"] = "sounds/" + group + "_00.mp3";
+                    motion["text"] = "Stand-in line: " + group;
+                    Add(zip, folder + "/sounds/" + group + "_00.mp3", Wav(1));
+                }
+                motions[group] = new JArray(motion);
+                Add(zip, folder + "/motions/" + group + "_00.mtn.bytes", Encoding.ASCII.GetBytes("# Live2D Animator Motion Data\n$fps=30\n"));
+            }
+            JObject model = new JObject
+            {
+                ["model"] = stem + ".moc",
+                ["textures"] = new JArray(stem + ".1024/texture_00"),
+                ["motions"] = motions,
+                ["expressions"] = new JArray(
+                    new JObject { ["name"] = "f01", ["file"] = "expressions/f01.exp.json" },
+                    new JObject { ["name"] = "f02", ["file"] = "expressions/f02.exp.json" }),
+                ["physics"] = stem + ".physics.json",
+                ["pose"] = stem + ".pose.json",
+                ["init_param"] = new JArray(),
+                ["init_parts_visible"] = new JArray(),
+                ["hit_areas"] = new JArray(
+                    new JObject { ["name"] = "head", ["id"] = "D_REF.HEAD" },
+                    new JObject { ["name"] = "body", ["id"] = "D_REF.BODY" }),
+            };
+            Add(zip, folder + "/" + stem + "_model.json", Encoding.UTF8.GetBytes(model.ToString()));
+            Add(zip, folder + "/" + stem + ".moc.bytes", Encoding.ASCII.GetBytes("moc"));
+            Add(zip, folder + "/" + stem + ".1024/texture_00.png", Png);
+            Add(zip, folder + "/expressions/f01.exp.json", Encoding.ASCII.GetBytes("{}"));
+            Add(zip, folder + "/expressions/f02.exp.json", Encoding.ASCII.GetBytes("{}"));
+            Add(zip, folder + "/" + stem + ".physics.json", Encoding.ASCII.GetBytes("{}"));
+            Add(zip, folder + "/" + stem + ".pose.json", Encoding.ASCII.GetBytes("{}"));
+        }
+
+        private static void Add(ZipArchive zip, string entryName, byte[] data)
+        {
+            using (Stream s = zip.CreateEntry(entryName).Open())
+            {
+                s.Write(data, 0, data.Length);
+            }
+        }
+    }
+}
