@@ -187,6 +187,19 @@ namespace Server
             return Rows("organizations").Any(o => o["set_card"].Any(s => Int((JObject)s, "card_id") == cardId));
         }
 
+        /// <summary>Removes an owned card, and takes it out of any organization.</summary>
+        public void RemoveCard(int cardId)
+        {
+            Card(cardId).Remove();
+            foreach (JObject organization in Rows("organizations"))
+            {
+                foreach (JToken set in organization["set_card"].Where(s => Int((JObject)s, "card_id") == cardId).ToList())
+                {
+                    set.Remove();
+                }
+            }
+        }
+
         // ---- characters, costumes, organizations, decks ----
 
         public JObject Character(int characterId)
