@@ -2,6 +2,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -34,11 +36,41 @@ namespace Host
 					string[] d = arg.Split(' ');
 					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
 					break;
+				case "set": Set(arg); return true;
+				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;
 				case "show": output.Write(Show(arg)); return true;
 				default: output.WriteLine("unknown command: " + words[0]); return true;
 			}
 			Engine.Frame();
 			return true;
+		}
+
+		/// <summary>Fills the memory entry of that type from JSON; a "@PATH" value is that object, or its component of the member's type.</summary>
+		static void Set(string arg)
+		{
+			string[] parts = arg.Split(' ', 2);
+			Type type = FindType(parts[0]);
+			JObject json = parts.Length > 1 ? JObject.Parse(parts[1]) : new JObject();
+			var links = json.Properties().Where(p => p.Value.Type == JTokenType.String && ((string)p.Value).StartsWith("@")).ToList();
+			foreach (JProperty link in links) link.Remove();
+			object value = json.ToObject(type);
+			foreach (JProperty link in links)
+			{
+				MemberInfo member = type.GetMember(link.Name).First();
+				Type memberType = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
+				GameObject go = Target(((string)link.Value).Substring(1));
+				object target = memberType == typeof(GameObject) ? go : (object)go.GetComponent(memberType);
+				if (member is FieldInfo field) field.SetValue(value, target); else ((PropertyInfo)member).SetValue(value, target);
+			}
+			object manager = SingletonMonoBehaviour<MemoryDataManager>.Instance;
+			manager.GetType().GetMethod("Set").MakeGenericMethod(type).Invoke(manager, new[] { value });
+		}
+
+		public static Type FindType(string name)
+		{
+			Type found = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.FullName == name || t.Name == name);
+			if (found == null) throw new ArgumentException("no type " + name);
+			return found;
 		}
 
 		static GameObject Target(string path)

@@ -1,6 +1,7 @@
-// The start: loads the title through its setup, then runs frames and the commands read from standard input.
+// The start: starts the stand-in server on the settings' port, loads the title through its setup, then runs frames and the commands read from standard input.
 using System;
 using System.IO;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Host
@@ -10,6 +11,8 @@ namespace Host
 		public static void Main(string[] args)
 		{
 			Application.persistentDataPath = Path.Combine(Environment.CurrentDirectory, "savedata");
+			var server = new Server.GameServer();
+			server.Start(new Uri((string)JObject.Parse(File.ReadAllText(Path.Combine(Resources.Folder, "Config.json")))["ServerConfig"]["Host"]).Port);
 			Scenes.Register();
 			UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
 			Engine.Frame();

@@ -10,6 +10,7 @@ namespace Host
 		public static void Register()
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
+			Engine.SceneSetups["HomeScene"] = Home;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -27,8 +28,14 @@ namespace Host
 			return go;
 		}
 
+		static void Home()
+		{
+			Add("Initializer", typeof(BaseInitializer));
+		}
+
 		static void Title()
 		{
+			if (GameObject.Find("VersionCheck") == null) Add("VersionCheck", typeof(VersionCheck));
 			Add("Initializer", typeof(BaseInitializer));
 			Add("UI Root/TitlePanel/TitleComponent/BtnRecoveryResource", typeof(com.solvedex.harvest.ui.Button));
 			Add("UI Root/TitlePanel/TitleComponent/BtnDataTransfer", typeof(com.solvedex.harvest.ui.Button));

@@ -16,7 +16,30 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Host.Scenes.Register();
+		NetworkManager.session = null;
 	}
+
+	protected Server.GameServer server;
+
+	/// <summary>Starts the stand-in server on a free loopback port and points the settings at it.</summary>
+	protected Server.GameServer StartServer()
+	{
+		server = new Server.GameServer();
+		server.Start();
+		SingletonMonoBehaviour<ConfigManager>.Instance.serverConfig.Host = "http://127.0.0.1:" + server.Port;
+		return server;
+	}
+
+	/// <summary>Starts the server, loads the title and logs in with a tap; ends in HomeScene.</summary>
+	protected void Login()
+	{
+		if (server == null) StartServer();
+		Run("scene TitleScene");
+		Run("tap");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeScene"));
+	}
+
+	protected static DialogManager Dialog { get { return SingletonMonoBehaviour<SystemManager>.Instance.Dialog; } }
 
 	/// <summary>Runs a host command line, as typed at the host, and returns what it printed.</summary>
 	protected static string Run(string line)
@@ -28,6 +51,7 @@ public abstract class GameTest : IDisposable
 
 	public virtual void Dispose()
 	{
+		server?.Stop();
 		Engine.Reset();
 		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 	}
