@@ -34,6 +34,8 @@ namespace Host
 					string[] d = arg.Split(' ');
 					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
 					break;
+				case "open": Panel(arg.Split(' ')[0], arg.EndsWith(" fade") ? "OpenWithFadeIn" : "Open"); break;
+				case "close": Panel(arg, "Close"); break;
 				case "show": output.Write(Show(arg)); return true;
 				default: output.WriteLine("unknown command: " + words[0]); return true;
 			}
@@ -46,6 +48,14 @@ namespace Host
 			GameObject go = GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
 			if (go == null) throw new ArgumentException("no active object " + path);
 			return go;
+		}
+
+		/// <summary>PanelManager's Open, OpenWithFadeIn or Close of the panel controller type of that name.</summary>
+		static void Panel(string type, string method)
+		{
+			Type t = Resources.FindType(type);
+			try { typeof(PanelManager).GetMethod(method).MakeGenericMethod(t).Invoke(SingletonMonoBehaviour<PanelManager>.Instance, null); }
+			catch (System.Reflection.TargetInvocationException e) { throw e.InnerException; }
 		}
 
 		/// <summary>The screen: the active hierarchy under the path, with each label's text and sprite's name.</summary>

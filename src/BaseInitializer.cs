@@ -16,5 +16,11 @@ public class BaseInitializer : MonoBehaviour
 		{
 			manager.Init();
 		}
+		// The scene's own panel manager, where the scene has panels.
+		PanelManager panelManager = FindObjectOfType<PanelManager>();
+		if (panelManager != null)
+		{
+			panelManager.Init();
+		}
 	}
 }

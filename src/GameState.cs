@@ -11,4 +11,27 @@ public class GameState
 	}
 
 	public State state = State.Title;
+
+	public enum PanelState
+	{
+		StartOpen,
+		EndOpen,
+		StartClose,
+		EndClose
+	}
+
+	/// <summary>The name of the open panel; "" when none.</summary>
+	public string openPanel = "";
+
+	public PanelState panelState = PanelState.EndClose;
+
+	public void ChangeOpenPanel(string name)
+	{
+		openPanel = name;
+	}
+
+	public void ChangePanelState(PanelState state)
+	{
+		panelState = state;
+	}
 }

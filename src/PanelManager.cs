@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using com.solvedex.harvest;
-using SPN;
 
 /// <summary> パネルマネージャ </summary>
 public class PanelManager : SingletonMonoBehaviour<PanelManager>, IBaseManager
