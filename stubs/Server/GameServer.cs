@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
@@ -41,8 +42,9 @@ namespace Server
             Requests = new List<JObject>();
             new UserApi(store).Register(routes);
             new CardApi(store).Register(routes);
-            new StageApi(store).Register(routes);
-            new MenuApi(store).Register(routes);
+            Func<string> host = () => "http://127.0.0.1:" + Port;
+            new StageApi(store, host).Register(routes);
+            new MenuApi(store, host).Register(routes);
         }
 
         public int Port { get; private set; }
@@ -234,7 +236,7 @@ namespace Server
             foreach (string part in raw.Split("--" + boundary))
             {
                 int split = part.IndexOf("\r\n\r\n");
-                if (split > 0 && part.Substring(0, split).Contains("name=\"" + name + "\""))
+                if (split > 0 && Regex.IsMatch(part.Substring(0, split), "name=\"?" + name + "\"?(;|\r|$)", RegexOptions.Multiline))
                 {
                     return part.Substring(split + 4).TrimEnd('\r', '\n');
                 }

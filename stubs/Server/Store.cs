@@ -308,6 +308,14 @@ namespace Server
             return v;
         }
 
+        /// <summary>gmd_user_deck row: the deck slot as DeckData plus the organization it plays with.</summary>
+        public JObject UserDeckView(JObject deck)
+        {
+            JObject v = DeckView(deck);
+            v["organization_no"] = deck["organization_no"];
+            return v;
+        }
+
         // ---- items ----
 
         public JObject ItemView(int itemId)

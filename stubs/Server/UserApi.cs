@@ -40,12 +40,7 @@ namespace Server
             JObject r = new JObject();
             r["sess"] = state["session"];
             r["gmd_user"] = store.UserView();
-            r["gmd_user_deck"] = new JArray(store.Rows("decks").Select(d =>
-            {
-                JObject v = store.DeckView(d);
-                v["organization_no"] = d["organization_no"];
-                return v;
-            }));
+            r["gmd_user_deck"] = new JArray(store.Rows("decks").Select(store.UserDeckView));
             r["gmd_user_character"] = new JArray(store.Rows("characters").Select(c => store.CharacterView(c, true)));
             r["gmd_user_card"] = store.CardViews(store.Rows("cards"));
             r["gmd_user_mascot_costume"] = state["user_mascot_costume"];
@@ -230,8 +225,12 @@ namespace Server
         private JObject CostumeMaster(JObject request)
         {
             int type = Store.Int(request, "costume_type");
-            JToken data = type == 1 ? store.State["mst_costume"] : type == 2 ? store.State["mst_mascot_costume"] : new JArray();
-            return new JObject { ["costume_data"] = data };
+            IEnumerable<JObject> data = type == 1
+                ? store.Rows("mst_costume").Select(c => Store.Pick(c, "costume_id", "clothes_id", "character_id", "costume_name", "version", "default_flg"))
+                : type == 2
+                ? store.Rows("mst_mascot_costume").Select(c => Store.Pick(c, "mascot_costume_id", "mascot_clothes_id", "mascot_character_id", "mascot_costume_name", "version"))
+                : Enumerable.Empty<JObject>();
+            return new JObject { ["costume_data"] = new JArray(data) };
         }
 
         /// <summary>Dresses the costume's character in an owned costume.</summary>
