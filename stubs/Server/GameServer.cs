@@ -130,7 +130,9 @@ namespace Server
                 Console.Error.WriteLine(e);
                 try
                 {
-                    Send(context, 500, "application/json", Envelope(new JObject { ["ott"] = Interlocked.Increment(ref ott) }));
+                    int n;
+                    lock (gate) { n = ++ott; }
+                    Send(context, 500, "application/json", Envelope(new JObject { ["ott"] = n }));
                 }
                 catch (Exception)
                 {
@@ -160,7 +162,7 @@ namespace Server
             {
                 int n = ++ott;
                 int? fail = Take(failNext, path);
-                int? forced = Take(forceResult, path);
+                int? forced = fail.HasValue ? null : Take(forceResult, path);
                 Func<JObject, JObject> handler;
                 if (fail.HasValue)
                 {

@@ -54,7 +54,7 @@ namespace Server
             {
                 costume = store.Rows("mst_costume").FirstOrDefault(c =>
                     Store.Int(c, "character_id") == characterId && Store.Int(c, "clothes_id") == clothesId);
-                name = Store.Str(store.Character(characterId), "live2d_name");
+                name = Store.Str(store.CharacterMaster(characterId), "live2d_name");
             }
             if (costume == null || name == null)
             {

@@ -94,7 +94,7 @@ namespace Server
             start["hp"] = power["hp"];
             start["music_kind"] = music["music_kind"];
             start["play_id"] = playId;
-            start["character_closeness"] = Store.Pick(character, "character_id", "character_name", "closeness_tension", "closeness_love", "closeness_death");
+            start["character_closeness"] = Store.Pick(store.Named(character), "character_id", "character_name", "closeness_tension", "closeness_love", "closeness_death");
             start["character_organization"] = new JArray(cards.Select((card, i) => new JObject
             {
                 ["card_id"] = card["card_id"],
@@ -320,7 +320,7 @@ namespace Server
             int afterLevel = 1 + after / 100;
             character["character_exp"] = after;
             character["character_level"] = afterLevel;
-            JObject v = Store.Pick(character, "user_character_id", "character_id", "character_name", "job_class_id", "job_class_name");
+            JObject v = Store.Pick(store.Named(character), "user_character_id", "character_id", "character_name", "job_class_id", "job_class_name");
             v["character_exp"] = before;
             v["character_level"] = level;
             v["character_exp_after"] = after;

@@ -46,23 +46,23 @@ namespace Server
             return id;
         }
 
-        /// <summary>An int member of a request or row; 0 when absent or null. Names match case-insensitively.</summary>
-        public static int Int(JObject o, string key)
-        {
-            JToken t = o == null ? null : o.GetValue(key, StringComparison.OrdinalIgnoreCase);
-            return t == null || t.Type == JTokenType.Null ? 0 : (int)t;
-        }
-
-        public static string Str(JObject o, string key)
-        {
-            JToken t = o == null ? null : o.GetValue(key, StringComparison.OrdinalIgnoreCase);
-            return t == null || t.Type == JTokenType.Null ? null : (string)t;
-        }
-
+        /// <summary>A member of a request or row, null when absent or null. Names match case-insensitively.</summary>
         public static JToken Get(JObject o, string key)
         {
             JToken t = o == null ? null : o.GetValue(key, StringComparison.OrdinalIgnoreCase);
             return t == null || t.Type == JTokenType.Null ? null : t;
+        }
+
+        public static int Int(JObject o, string key)
+        {
+            JToken t = Get(o, key);
+            return t == null ? 0 : (int)t;
+        }
+
+        public static string Str(JObject o, string key)
+        {
+            JToken t = Get(o, key);
+            return t == null ? null : (string)t;
         }
 
         public static JObject Pick(JObject o, params string[] keys)
@@ -202,9 +202,25 @@ namespace Server
 
         // ---- characters, costumes, organizations, decks ----
 
+        /// <summary>The user's character (exp, level, costume, closeness); null when not held.</summary>
         public JObject Character(int characterId)
         {
             return Find("characters", "character_id", characterId);
+        }
+
+        public JObject CharacterMaster(int characterId)
+        {
+            return Find("mst_character", "character_id", characterId);
+        }
+
+        /// <summary>A copy of the user's character with its master's character_name and live2d_name.</summary>
+        public JObject Named(JObject character)
+        {
+            JObject v = (JObject)character.DeepClone();
+            JObject m = CharacterMaster(Int(character, "character_id"));
+            v["character_name"] = m["character_name"];
+            v["live2d_name"] = m["live2d_name"];
+            return v;
         }
 
         public IEnumerable<JObject> OwnedCostumes(int characterId)
@@ -221,8 +237,8 @@ namespace Server
             v["user_id"] = User["user_id"];
             v["character_id"] = m["character_id"];
             v["costume_id"] = m["costume_id"];
-            v["create_time"] = User["last_login"];
-            v["update_time"] = User["last_login"];
+            v["create_time"] = User["create_time"];
+            v["update_time"] = User["create_time"];
             v["disabled"] = false;
             v["clothes_id"] = m["clothes_id"];
             v["costume_name"] = m["costume_name"];
@@ -233,15 +249,16 @@ namespace Server
         /// <summary>gmd_user_character row; with costumes, also have_costume_ids as the client keeps them.</summary>
         public JObject CharacterView(JObject character, bool withCostumes)
         {
-            JObject v = Pick(character, "user_character_id", "character_id", "character_name", "character_exp", "character_level",
+            JObject named = Named(character);
+            JObject v = Pick(named, "user_character_id", "character_id", "character_name", "character_exp", "character_level",
                 "job_class_id", "job_class_name", "costume_id");
             v["user_id"] = User["user_id"];
-            v["create_time"] = User["last_login"];
-            v["update_time"] = User["last_login"];
+            v["create_time"] = User["create_time"];
+            v["update_time"] = User["create_time"];
             v["disabled"] = false;
             if (withCostumes)
             {
-                v["live2d_name"] = character["live2d_name"];
+                v["live2d_name"] = named["live2d_name"];
                 v["closeness_tension"] = character["closeness_tension"];
                 v["closeness_love"] = character["closeness_love"];
                 v["closeness_death"] = character["closeness_death"];
@@ -253,7 +270,7 @@ namespace Server
 
         public JObject Closeness(JObject character)
         {
-            JObject v = Pick(character, "character_id", "character_name", "closeness_tension", "closeness_love", "closeness_death");
+            JObject v = Pick(Named(character), "character_id", "character_name", "closeness_tension", "closeness_love", "closeness_death");
             v["user_id"] = User["user_id"];
             return v;
         }
@@ -302,8 +319,8 @@ namespace Server
                 v[stat] = Int(power, stat).ToString();
             }
             v["leader_skill_id"] = Int(leader, "leader_skill_id").ToString();
-            v["create_time"] = User["last_login"];
-            v["update_time"] = User["last_login"];
+            v["create_time"] = User["create_time"];
+            v["update_time"] = User["create_time"];
             v["disabled"] = false;
             return v;
         }

@@ -85,7 +85,7 @@ namespace Server
                 ["character"] = new JArray(store.Rows("characters").Select(c => new JObject
                 {
                     ["character_id"] = c["character_id"],
-                    ["character_name"] = c["character_name"],
+                    ["character_name"] = store.CharacterMaster(Store.Int(c, "character_id"))["character_name"],
                     ["is_main"] = Store.Int(c, "character_id") == main,
                 })),
             };
