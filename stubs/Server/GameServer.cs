@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
@@ -41,8 +42,9 @@ namespace Server
             Requests = new List<JObject>();
             new UserApi(store).Register(routes);
             new CardApi(store).Register(routes);
-            new StageApi(store).Register(routes);
-            new MenuApi(store).Register(routes);
+            Func<string> host = () => "http://127.0.0.1:" + Port;
+            new StageApi(store, host).Register(routes);
+            new MenuApi(store, host).Register(routes);
         }
 
         public int Port { get; private set; }
@@ -128,7 +130,9 @@ namespace Server
                 Console.Error.WriteLine(e);
                 try
                 {
-                    Send(context, 500, "application/json", Envelope(new JObject { ["ott"] = Interlocked.Increment(ref ott) }));
+                    int n;
+                    lock (gate) { n = ++ott; }
+                    Send(context, 500, "application/json", Envelope(new JObject { ["ott"] = n }));
                 }
                 catch (Exception)
                 {
@@ -158,7 +162,7 @@ namespace Server
             {
                 int n = ++ott;
                 int? fail = Take(failNext, path);
-                int? forced = Take(forceResult, path);
+                int? forced = fail.HasValue ? null : Take(forceResult, path);
                 Func<JObject, JObject> handler;
                 if (fail.HasValue)
                 {
@@ -234,7 +238,7 @@ namespace Server
             foreach (string part in raw.Split("--" + boundary))
             {
                 int split = part.IndexOf("\r\n\r\n");
-                if (split > 0 && part.Substring(0, split).Contains("name=\"" + name + "\""))
+                if (split > 0 && Regex.IsMatch(part.Substring(0, split), "name=\"?" + name + "\"?(;|\r|$)", RegexOptions.Multiline))
                 {
                     return part.Substring(split + 4).TrimEnd('\r', '\n');
                 }
