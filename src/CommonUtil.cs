@@ -12,4 +12,14 @@ public static class CommonUtil
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveString(guid, SaveKey.Id.GUID.ToString());
 		return guid;
 	}
+
+	/// <summary>The first asset of that kind, thing and position in the list; null when there is none or no list.</summary>
+	public static api.response.data.AssetData FindAssetData(System.Collections.Generic.List<api.response.data.AssetData> list, int type, int id, int position = 0)
+	{
+		if (list == null)
+		{
+			return null;
+		}
+		return list.Find(a => a.type == type && a.id == id && a.position == position);
+	}
 }

@@ -46,4 +46,31 @@ public class UserData : IPersistentData
 	{
 		newNotification = notification;
 	}
+
+	/// <summary>Sets the lock of the held card with that id.</summary>
+	public void SetCardLock(int cardId, bool locked)
+	{
+		UserCard card = userCard.Find(c => c.card_id == cardId);
+		if (card != null)
+		{
+			card.lock_flg = locked ? 1 : 0;
+		}
+	}
+
+	/// <summary>The stored asset of that kind, thing and position; null when there is none.</summary>
+	public AssetData FindAssetData(int type, int id, int position = 0)
+	{
+		return CommonUtil.FindAssetData(assetData, type, id, position);
+	}
+
+	/// <summary>Puts the asset in place of the stored one of the same kind, thing and position, or adds it; null is ignored.</summary>
+	public void ReplaceAssetData(AssetData asset)
+	{
+		if (asset == null)
+		{
+			return;
+		}
+		assetData.RemoveAll(a => a.type == asset.type && a.id == asset.id && a.position == asset.position);
+		assetData.Add(asset);
+	}
 }

@@ -27,6 +27,7 @@ public abstract class GameTest : IDisposable
 		server = new Server.GameServer();
 		server.Start();
 		SingletonMonoBehaviour<ConfigManager>.Instance.serverConfig.Host = "http://127.0.0.1:" + server.Port;
+		SingletonMonoBehaviour<ConfigManager>.Instance.envConfig.CdnDomain = "127.0.0.1:" + server.Port;
 		return server;
 	}
 

@@ -53,6 +53,9 @@ namespace Server
 
         public List<JObject> Requests { get; private set; }
 
+        /// <summary>The path of each file fetched (any GET); FailNext applies to these paths too.</summary>
+        public List<string> Files { get; } = new List<string>();
+
         public void Start(int port = 0)
         {
             if (port == 0)
@@ -122,7 +125,13 @@ namespace Server
                 }
                 else
                 {
-                    Send(context, 200, "application/octet-stream", Placeholders.File(path, store));
+                    int? fail;
+                    lock (gate)
+                    {
+                        Files.Add(path);
+                        fail = Take(failNext, path);
+                    }
+                    Send(context, fail ?? 200, "application/octet-stream", fail.HasValue ? new byte[0] : Placeholders.File(path, store));
                 }
             }
             catch (Exception e)

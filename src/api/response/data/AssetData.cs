@@ -17,5 +17,31 @@ namespace api.response.data
 		public int version { get; set; }
 
 		public string atlas_name { get; set; }
+
+		/// <summary>The kinds of asset, as the server numbers them in type.</summary>
+		public enum Type
+		{
+			CardThumb = 1,
+			CardSD = 2,
+			CardLive2D = 3,
+			StageCard = 5,
+			Background = 7,
+			EventImage = 11,
+			UnlockMusicBunnerImage = 12,
+			ItemThumb = 13
+		}
+
+		/// <summary>The same kinds under the names the menus use.</summary>
+		public enum AssetDataType
+		{
+			CardThumb = Type.CardThumb,
+			CardSD = Type.CardSD,
+			CardLive2D = Type.CardLive2D,
+			StageCard = Type.StageCard,
+			Background = Type.Background,
+			EventImage = Type.EventImage,
+			UnlockMusicBunnerImage = Type.UnlockMusicBunnerImage,
+			ItemThumb = Type.ItemThumb
+		}
 	}
 }
