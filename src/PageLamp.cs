@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// One lamp of a PageLampParent: its sprite shows whether its page is the chosen one.
+/// </summary>
+public class PageLamp : MonoBehaviour
+{
+	public int index;
+
+	[SerializeField]
+	private string onSpriteName = "pagelamp_on";
+
+	[SerializeField]
+	private string offSpriteName = "pagelamp_off";
+
+	public void SetData(int index, bool lit)
+	{
+		this.index = index;
+		SetLamp(lit);
+	}
+
+	public void SetLamp(bool lit)
+	{
+		GetComponent<UISprite>().spriteName = lit ? onSpriteName : offSpriteName;
+	}
+}
