@@ -255,10 +255,9 @@ namespace Server
         /// <summary>A right code and password bind the request's gu_id to the account.</summary>
         private JObject DataTransfer(JObject request)
         {
-            JObject transfer = (JObject)store.State["transfer"];
             string guId = Store.Str(request, "gu_id");
-            if (Store.Str(request, "change_device_code") != Store.Str(transfer, "change_device_code")
-                || Store.Str(request, "password") != Store.Str(transfer, "password") || string.IsNullOrEmpty(guId))
+            if (!store.Rows("transfers").Any(t => Store.Str(request, "change_device_code") == Store.Str(t, "change_device_code")
+                && Store.Str(request, "password") == Store.Str(t, "password")) || string.IsNullOrEmpty(guId))
             {
                 return ResultCode.Fail(ResultCode.TransferRefused);
             }
