@@ -1,0 +1,8 @@
+/// <summary>
+/// The order of a sort.
+/// </summary>
+public enum SORT_TURN
+{
+	ASCENDING,
+	DESCENDING
+}
