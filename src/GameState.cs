@@ -12,6 +12,12 @@ public class GameState
 
 	public State state = State.Title;
 
+	/// <summary>Back to the title's state after an error.</summary>
+	public void RecoveryError()
+	{
+		state = State.Title;
+	}
+
 	public enum PanelState
 	{
 		StartOpen,
