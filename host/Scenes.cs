@@ -37,5 +37,31 @@ namespace Host
 			GameObject key = Add("InputKey", typeof(SampleInputKey), typeof(UIButton));
 			key.GetComponent<UIButton>().onClick.Add(new EventDelegate(key.GetComponent<SampleInputKey>().InputKey));
 		}
+
+		/// <summary>
+		/// The rhythm scene's managers and screen, without the phase machine. The managers update in
+		/// this order: music, input, seekers, then scoring and skills.
+		/// </summary>
+		public static void RhythmObjects()
+		{
+			Add("RhythmManager", typeof(RhythmInitializer));
+			Add("MusicManager", typeof(MusicManager));
+			Add("InputManager", typeof(InputManager));
+			Add("SeekerManager", typeof(SeekerManager));
+			Add("ScoringManager", typeof(ScoringManager));
+			Add("SkillManager", typeof(SkillManager));
+			Add("TapAreaManager", typeof(TapAreaManager));
+			Add("Connecter", typeof(SEManagerConnecter));
+			Add("ParticleManager", typeof(ParticleManager));
+			Add("PlayingGUIManager", typeof(UnityEngine.UI.Text), typeof(PlayingGUIManager));
+			Add("Canvas/StageBackground", typeof(UnityEngine.UI.Image));
+			foreach (string key in new[] { "First", "Second", "Third" }) Add("Canvas/" + key + "CharacterKey", typeof(UnityEngine.UI.Image));
+			foreach (string lane in new[] { "FA", "FB", "FC", "SA", "SB", "SC", "TA", "TB", "TC" }) Add("Canvas/" + lane + "TapArea");
+			Add("Canvas/ImageHierarchy");
+			Add("Canvas/ComboNumberBase", typeof(UnityEngine.UI.Text), typeof(ComboNumberController));
+			Add("Canvas/OpeningTitle", typeof(UnityEngine.UI.Text), typeof(OpeningTitleController));
+			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
+			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
+		}
 	}
 }

@@ -1,0 +1,10 @@
+/// <summary>
+/// The judgment of one note, best first.
+/// </summary>
+public enum JudgmentEnum
+{
+	ELEGANT,
+	GOOD,
+	BAD,
+	MISS
+}
