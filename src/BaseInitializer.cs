@@ -10,11 +10,18 @@ public class BaseInitializer : MonoBehaviour
 	{
 		IBaseManager[] managers =
 		{
-			SingletonMonoBehaviour<PersistentDataManager>.Instance
+			SingletonMonoBehaviour<PersistentDataManager>.Instance,
+			SingletonMonoBehaviour<NetworkManager>.Instance
 		};
 		foreach (IBaseManager manager in managers)
 		{
 			manager.Init();
+		}
+		// The scene's own panel manager, where the scene has panels.
+		PanelManager panelManager = FindObjectOfType<PanelManager>();
+		if (panelManager != null)
+		{
+			panelManager.Init();
 		}
 	}
 }
