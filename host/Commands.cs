@@ -36,7 +36,7 @@ namespace Host
 					string[] d = arg.Split(' ');
 					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
 					break;
-				case "set": Set(arg); return true;
+				case "set": Set(arg, output); return true;
 				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;
 				case "open": Panel(arg.Split(' ')[0], arg.EndsWith(" fade") ? "OpenWithFadeIn" : "Open"); break;
 				case "close": Panel(arg, "Close"); break;
@@ -47,25 +47,45 @@ namespace Host
 			return true;
 		}
 
-		/// <summary>Fills the memory entry of that type from JSON; a "@PATH" value is that object, or its component of the member's type.</summary>
-		static void Set(string arg)
+		/// <summary>Fills the memory entry of that type from JSON; a "@PATH" value is that object, or its component of the member's type; a text for a delegate member is a callback that prints it.</summary>
+		static void Set(string arg, TextWriter output)
 		{
 			string[] parts = arg.Split(' ', 2);
 			Type type = FindType(parts[0]);
 			JObject json = parts.Length > 1 ? JObject.Parse(parts[1]) : new JObject();
-			var links = json.Properties().Where(p => p.Value.Type == JTokenType.String && ((string)p.Value).StartsWith("@")).ToList();
+			var links = json.Properties().Where(p => p.Value.Type == JTokenType.String && (((string)p.Value).StartsWith("@") || IsDelegate(type, p.Name))).ToList();
 			foreach (JProperty link in links) link.Remove();
 			object value = json.ToObject(type);
 			foreach (JProperty link in links)
 			{
 				MemberInfo member = type.GetMember(link.Name).First();
 				Type memberType = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
-				GameObject go = Target(((string)link.Value).Substring(1));
-				object target = memberType == typeof(GameObject) ? go : (object)go.GetComponent(memberType);
+				object target;
+				if (IsDelegate(type, link.Name)) target = Printer(memberType, (string)link.Value, output);
+				else
+				{
+					GameObject go = Target(((string)link.Value).Substring(1));
+					target = memberType == typeof(GameObject) ? go : (object)go.GetComponent(memberType);
+				}
 				if (member is FieldInfo field) field.SetValue(value, target); else ((PropertyInfo)member).SetValue(value, target);
 			}
 			object manager = SingletonMonoBehaviour<MemoryDataManager>.Instance;
 			manager.GetType().GetMethod("Set").MakeGenericMethod(type).Invoke(manager, new[] { value });
+		}
+
+		static bool IsDelegate(Type type, string member)
+		{
+			MemberInfo m = type.GetMember(member).FirstOrDefault();
+			Type t = m is FieldInfo f ? f.FieldType : (m as PropertyInfo)?.PropertyType;
+			return t != null && typeof(Delegate).IsAssignableFrom(t);
+		}
+
+		/// <summary>A delegate of that type that prints the text when called: the screen's callback that the host stands in for.</summary>
+		static Delegate Printer(Type type, string text, TextWriter output)
+		{
+			var parameters = type.GetMethod("Invoke").GetParameters().Select(p => System.Linq.Expressions.Expression.Parameter(p.ParameterType)).ToArray();
+			var call = System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(output), typeof(TextWriter).GetMethod("WriteLine", new[] { typeof(string) }), System.Linq.Expressions.Expression.Constant(text));
+			return System.Linq.Expressions.Expression.Lambda(type, call, parameters).Compile();
 		}
 
 		public static Type FindType(string name)

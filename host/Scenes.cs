@@ -30,7 +30,26 @@ namespace Host
 
 		static void Home()
 		{
+			Panels("Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>Puts the panel views under UI Root and lists their controllers in the scene's PanelManager (made when there is none).</summary>
+		static void Panels(params string[] views)
+		{
+			GameObject root = Add("UI Root");
+			PanelManager manager = UnityEngine.Object.FindObjectOfType<PanelManager>() ?? Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			var field = typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			var list = (System.Collections.Generic.List<BasePanelController>)field.GetValue(manager) ?? new System.Collections.Generic.List<BasePanelController>();
+			foreach (string view in views)
+			{
+				GameObject prefab = (GameObject)Resources.Load(view);
+				GameObject panel = UnityEngine.Object.Instantiate(prefab, root.transform);
+				panel.name = prefab.name;
+				list.Add(panel.GetComponent<BasePanelController>());
+			}
+			field.SetValue(manager, list);
 		}
 
 		static void Title()

@@ -45,6 +45,10 @@ public class CardSellApiController
         // The data is cleared after reading, and prevData keeps the controller.
         SingletonMonoBehaviour<MemoryDataManager>.Instance.Clear<CardSellToCardSellApiController>();
 
+        // Passes true only when result is exactly 0. Any nonzero result is reported as a failed
+        // sale, together with the gold value from the body.
+        prevData.ctrl.UpdateSellCard( ( responseParams.body.result != 0 ) ? false : true, responseParams.body.gold );
+
         // The sold count updates the card count and page count before the selection UI is cleared.
         prevData.ctrl.UpdateCardCountText(body.card_sell_cnt);
         prevData.ctrl.CheckMaxPageNum(body.card_sell_cnt);

@@ -25,4 +25,10 @@ public class ResponseCardSellParams : ResponseBodyParams
 	/// <remarks></remarks>
 	///////////////////////////////////////////////////////////
 	public int gold{ get; set; }
+
+	// 売却枚数
+	public int card_sell_cnt{ get; set; }
+
+	// 売却単価
+	public int card_sell_price{ get; set; }
 }

@@ -3,4 +3,7 @@ public class SendToCardEvolveCheck : IMemoryData
 {
 	// カードID
 	public int card_id { get; set; }
+
+	// 完了時コールバック
+	public System.Action callback { get; set; }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the card screens' adapters.
+/// </summary>
+public class CardSceneAdapter : MonoBehaviour
+{
+}
