@@ -47,7 +47,7 @@ namespace Host
 			return true;
 		}
 
-		/// <summary>Fills the memory entry of that type from JSON; a "@PATH" value is that object, or its component of the member's type.</summary>
+		/// <summary>Fills the memory entry of that type from JSON; a "@PATH" value is that object, or its component of the member's type (of a delegate member: a callback that prints "callback PATH").</summary>
 		static void Set(string arg)
 		{
 			string[] parts = arg.Split(' ', 2);
@@ -60,12 +60,20 @@ namespace Host
 			{
 				MemberInfo member = type.GetMember(link.Name).First();
 				Type memberType = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
-				GameObject go = Target(((string)link.Value).Substring(1));
-				object target = memberType == typeof(GameObject) ? go : (object)go.GetComponent(memberType);
+				GameObject go = typeof(Delegate).IsAssignableFrom(memberType) ? null : Target(((string)link.Value).Substring(1));
+				object target = go == null ? Callback(memberType, (string)link.Value) : memberType == typeof(GameObject) ? go : (object)go.GetComponent(memberType);
 				if (member is FieldInfo field) field.SetValue(value, target); else ((PropertyInfo)member).SetValue(value, target);
 			}
 			object manager = SingletonMonoBehaviour<MemoryDataManager>.Instance;
 			manager.GetType().GetMethod("Set").MakeGenericMethod(type).Invoke(manager, new[] { value });
+		}
+
+		/// <summary>A delegate of that type that prints "callback NAME" when called (a "@NAME" value of a delegate member).</summary>
+		static Delegate Callback(Type type, string name)
+		{
+			var args = type.GetMethod("Invoke").GetParameters().Select(p => System.Linq.Expressions.Expression.Parameter(p.ParameterType)).ToArray();
+			var log = System.Linq.Expressions.Expression.Call(typeof(Debug).GetMethod("Log", new[] { typeof(object) }), System.Linq.Expressions.Expression.Constant("callback " + name.Substring(1), typeof(object)));
+			return System.Linq.Expressions.Expression.Lambda(type, log, args).Compile();
 		}
 
 		public static Type FindType(string name)

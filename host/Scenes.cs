@@ -30,7 +30,23 @@ namespace Host
 
 		static void Home()
 		{
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>Instantiates the panel views under UI Root and registers them with the scene's panel manager.</summary>
+		static void Panels(PanelManager manager, params string[] views)
+		{
+			var list = new System.Collections.Generic.List<BasePanelController>();
+			foreach (string view in views)
+			{
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(view));
+				go.name = go.name.Replace("(Clone)", "");
+				go.transform.SetParent(manager.transform.parent, false);
+				list.Add(go.GetComponent<BasePanelController>());
+			}
+			typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, list);
 		}
 
 		static void Title()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P31RestKit;
 using com.solvedex.harvest;
 
 public class CostumeMasterGetApiController

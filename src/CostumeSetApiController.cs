@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31RestKit;
 using com.solvedex.harvest;
 
 public class CostumeSetApiController

@@ -40,4 +40,25 @@ public class GameState
 	{
 		panelState = state;
 	}
+
+	/// <summary>Moves the game to that state.</summary>
+	public void ChangeState(State state)
+	{
+		this.state = state;
+	}
+
+	/// <summary>The tutorial's steps; the values are the server's tutorial_step, End its tutorial_end_step.</summary>
+	public enum TutorialStep
+	{
+		Start = 0,
+		StageList = 1,
+		End = 100
+	}
+
+	public TutorialStep tutorialStep = TutorialStep.End;
+
+	public void UpdateTutorialStep(TutorialStep step)
+	{
+		tutorialStep = step;
+	}
 }

@@ -34,6 +34,7 @@ public class TitleController : MonoBehaviour
 		ResponseStartupParams body = responseParams.body;
 		SingletonMonoBehaviour<MemoryDataManager>.Instance.Set(body);
 		SingletonMonoBehaviour<GameManager>.Instance.userData = new UserData(body);
+		SingletonMonoBehaviour<GameManager>.Instance.state.UpdateTutorialStep((GameState.TutorialStep)body.gmd_user.tutorial_step);
 		CHTInstanceManager instances = SingletonMonoBehaviour<CHTInstanceManager>.Instance;
 		instances.Set(SaveKey.Id.MultiLoginBunusPageActive, new CHTWrapper<bool>(body.m_multiLoginBunusPageActive));
 		if (!string.IsNullOrEmpty(body.database_version))

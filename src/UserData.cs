@@ -46,4 +46,36 @@ public class UserData : IPersistentData
 	{
 		newNotification = notification;
 	}
+
+	/// <summary>Replaces the character's organization of that number, or adds it.</summary>
+	public void ReplaceCharacterOrganization(CharacterOrganization organization)
+	{
+		int i = characterOrganization.FindIndex(o => o.character_id == organization.character_id && o.organization_no == organization.organization_no);
+		if (i < 0)
+		{
+			characterOrganization.Add(organization);
+		}
+		else
+		{
+			characterOrganization[i] = organization;
+		}
+	}
+
+	/// <summary>Replaces the asset of the same type, id and position, or adds it; null is ignored.</summary>
+	public void ReplaceAssetData(AssetData asset)
+	{
+		if (asset == null)
+		{
+			return;
+		}
+		int i = assetData.FindIndex(a => a.type == asset.type && a.id == asset.id && a.position == asset.position);
+		if (i < 0)
+		{
+			assetData.Add(asset);
+		}
+		else
+		{
+			assetData[i] = asset;
+		}
+	}
 }

@@ -63,5 +63,8 @@ namespace api.response.data
 		{
 			this.gold += gold;
 		}
+
+		/// <summary>The tutorial's step; GameState.TutorialStep.End when it is over.</summary>
+		public int tutorial_step { get; set; }
 	}
 }

@@ -8,5 +8,11 @@ namespace com.solvedex.harvest
 		public GameState state = new GameState();
 
 		public UserData userData = new UserData();
+
+		/// <summary>True once the tutorial has reached its last step.</summary>
+		public bool isTutorialFinished()
+		{
+			return state.tutorialStep >= GameState.TutorialStep.End;
+		}
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The character detail panel (CharactorDetailPanel).
+/// </summary>
+public class CharacterDetailController : BasePanelController
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The costume change panel (CostumeChangePanel).
+/// </summary>
+public class CostumeChangeController : BasePanelController
+{
+}
