@@ -69,6 +69,7 @@ namespace Host
 			Add("Canvas/OpeningTitle", typeof(UnityEngine.UI.Text), typeof(OpeningTitleController));
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
+			Add("Canvas/PauseButton", typeof(PauseButton));
 		}
 	}
 }

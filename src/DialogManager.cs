@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -46,5 +47,30 @@ public class DialogManager : MonoBehaviour
 		btnYes.gameObject.SetActive(!ok);
 		btnNo.gameObject.SetActive(!ok);
 		gameObject.SetActive(true);
+	}
+
+	/// <summary>Shows the help pages one at a time under the title; OK on the last page runs onQuit.</summary>
+	public void ShowDialogPage(List<int> pageIds, string title, EventDelegate.Callback onQuit)
+	{
+		ShowPage(pageIds, 0, title, onQuit);
+	}
+
+	/// <summary>The stone shop. Yes closes it as done, No cancels; the store sells nothing here.</summary>
+	public void ShowDialogPurchaseList(EventDelegate.Callback onOk, EventDelegate.Callback onCancel)
+	{
+		ShowDialogYesNo("リュウキュウストーン購入\n購入できる商品がありません。", onOk, onCancel);
+	}
+
+	/// <summary>An OK dialog with room for long text.</summary>
+	public void ShowDialogOkLarge(string msg, EventDelegate.Callback onOk)
+	{
+		ShowDialogOk(msg, onOk);
+	}
+
+	private void ShowPage(List<int> pageIds, int index, string title, EventDelegate.Callback onQuit)
+	{
+		Show(string.Format("{0} ({1}/{2})\nページ {3}", title, index + 1, pageIds.Count, pageIds[index]), true);
+		EventDelegate.Callback next = () => ShowPage(pageIds, index + 1, title, onQuit);
+		EventDelegate.Set(btnOk.onClick, index + 1 < pageIds.Count ? next : onQuit ?? Close);
 	}
 }

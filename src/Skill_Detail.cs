@@ -4,9 +4,9 @@
 public enum Skill_Detail
 {
 	TapPowerUp = 1,
-	HpRecovery = 2,
-	NoDamage = 3,
-	ComboKeep = 4,
+	NoDamage = 2,
+	ComboKeep = 3,
+	HpRecovery = 4,
 	APBarrier = 8,
 	DamageBarrier = 9,
 	ElegantComboAdditionEffect = 16,

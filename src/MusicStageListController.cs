@@ -1,0 +1,27 @@
+using com.solvedex.harvest;
+
+/// <summary>
+/// Gets the songs and stages with the user's best results for the stage select screen.
+/// </summary>
+public class MusicStageListController : BaseApiController
+{
+	private const string API = "/api/get_music_stage_list";
+
+	public void Send()
+	{
+		SingletonMonoBehaviour<NetworkManager>.Instance.Send<ResponseMusicStageListParams>(API, new BaseRequestParams(), OnSucceed, OnError);
+	}
+
+	private void OnSucceed(ResponseParams<ResponseMusicStageListParams> responseParams)
+	{
+		MusicStageListData data = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<MusicStageListData>();
+		data.musicList = responseParams.body.music_list ?? data.musicList;
+		data.assetData = responseParams.body.asset_data ?? data.assetData;
+		Succeed(GetType());
+	}
+
+	private void OnError(NetworkManager.ErrorCode code, string error)
+	{
+		Log.Info(string.Format("Server Post Failded : ErrorCode={0}, error={1}", code, error), Log.ERichTextColor.normal);
+	}
+}

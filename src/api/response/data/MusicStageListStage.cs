@@ -1,0 +1,22 @@
+namespace api.response.data
+{
+	/// <summary>
+	/// A stage of the stage list with the user's best result on it.
+	/// </summary>
+	public class MusicStageListStage
+	{
+		public int music_stage_id { get; set; }
+
+		public int stage_rank { get; set; }
+
+		public int energy { get; set; }
+
+		public int total_note { get; set; }
+
+		public int high_score { get; set; }
+
+		public int clear_flg { get; set; }
+
+		public int perfect_flg { get; set; }
+	}
+}
