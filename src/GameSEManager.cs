@@ -1,13 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sound effects by name.
+/// Plays the menus' sound effects by name, one-shot on the AudioSource of its object.
 /// </summary>
 public class GameSEManager : SingletonMonoBehaviour<GameSEManager>
 {
+	private AudioSource audioSource;
+
 	public void Play(string name)
 	{
-		AudioSource source = GetComponent<AudioSource>() ?? gameObject.AddComponent<AudioSource>();
-		source.PlayOneShot(AudioClip.Create(name, 0.5f));
+		if (audioSource == null)
+		{
+			audioSource = gameObject.AddComponent<AudioSource>();
+		}
+		audioSource.PlayOneShot(AudioClip.Create(name, 0.2f));
 	}
 }
