@@ -30,26 +30,25 @@ namespace Host
 
 		static void Home()
 		{
-			Panels("Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
+				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
 				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
 			Add("Initializer", typeof(BaseInitializer));
 		}
 
-		/// <summary>Puts the panel views under UI Root and lists their controllers in the scene's PanelManager (made when there is none).</summary>
-		static void Panels(params string[] views)
+		/// <summary>Instantiates the panel views under UI Root and registers them with the scene's panel manager.</summary>
+		static void Panels(PanelManager manager, params string[] views)
 		{
-			GameObject root = Add("UI Root");
-			PanelManager manager = UnityEngine.Object.FindObjectOfType<PanelManager>() ?? Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			var field = typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			var list = (System.Collections.Generic.List<BasePanelController>)field.GetValue(manager) ?? new System.Collections.Generic.List<BasePanelController>();
+			var list = new System.Collections.Generic.List<BasePanelController>();
 			foreach (string view in views)
 			{
-				GameObject prefab = (GameObject)Resources.Load(view);
-				GameObject panel = UnityEngine.Object.Instantiate(prefab, root.transform);
-				panel.name = prefab.name;
-				list.Add(panel.GetComponent<BasePanelController>());
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(view));
+				go.name = go.name.Replace("(Clone)", "");
+				go.transform.SetParent(manager.transform.parent, false);
+				list.Add(go.GetComponent<BasePanelController>());
 			}
-			field.SetValue(manager, list);
+			typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, list);
 		}
 
 		static void Title()
@@ -88,6 +87,7 @@ namespace Host
 			Add("Canvas/OpeningTitle", typeof(UnityEngine.UI.Text), typeof(OpeningTitleController));
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
+			Add("Canvas/PauseButton", typeof(PauseButton));
 		}
 	}
 }

@@ -47,6 +47,20 @@ public class UserData : IPersistentData
 		newNotification = notification;
 	}
 
+	/// <summary>Replaces the character's organization of that number, or adds it.</summary>
+	public void ReplaceCharacterOrganization(CharacterOrganization organization)
+	{
+		int i = characterOrganization.FindIndex(o => o.character_id == organization.character_id && o.organization_no == organization.organization_no);
+		if (i < 0)
+		{
+			characterOrganization.Add(organization);
+		}
+		else
+		{
+			characterOrganization[i] = organization;
+		}
+	}
+
 	/// <summary>Sets the lock of the held card with that id.</summary>
 	public void SetCardLock(int cardId, bool locked)
 	{
