@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using api.response.data.common;
+using com.solvedex.harvest;
 
 /// <summary>
 /// Small functions shared by screens and APIs.
@@ -11,5 +14,21 @@ public static class CommonUtil
 		string guid = Guid.NewGuid().ToString();
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveString(guid, SaveKey.Id.GUID.ToString());
 		return guid;
+	}
+
+	/// <summary>Gives the user the cards and items of a reply; a card or item already held is replaced. Either list may be null.</summary>
+	public static void UpdatePresentData(PresentResult result)
+	{
+		UserData userData = SingletonMonoBehaviour<GameManager>.Instance.userData;
+		foreach (CardData card in result.card_data ?? new List<CardData>())
+		{
+			userData.userCard.RemoveAll(c => c.card_id == card.card_id);
+			userData.userCard.Add(card);
+		}
+		foreach (ItemList item in result.item_list ?? new List<ItemList>())
+		{
+			userData.userItem.RemoveAll(i => i.item_id == item.item_id);
+			userData.userItem.Add(item);
+		}
 	}
 }

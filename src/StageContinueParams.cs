@@ -9,8 +9,8 @@ public class StageContinueParams : IMemoryData
 	public int play_id;
 
 	// Successハンドラ
-	public Callback callback;
+	public StageContinueReceive.Callback callback;
 
 	// Errorハンドラ
-	public Callback errorCallback;
+	public StageContinueReceive.Callback errorCallback;
 }

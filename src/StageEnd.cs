@@ -1,4 +1,5 @@
 using api.response.data.common;
+using api.response.data;
 using System;
 using System.Collections.Generic;
 

@@ -7,5 +7,5 @@ using api.response.data;
 public class StageResultParams : IMemoryData
 {
     public ResultData rhythmSceneData;
-    public api.response.data.StageEnd apiResponseData;
+    public StageEnd apiResponseData;
 }

@@ -1,0 +1,9 @@
+namespace api.response.data
+{
+	/// <summary>
+	/// The user's stamina when the stage started.
+	/// </summary>
+	public class Energy
+	{
+	}
+}
