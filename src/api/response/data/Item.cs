@@ -1,5 +1,6 @@
 namespace api.response.data
 {
+	/// <summary>An item the user holds and how many.</summary>
 	public class Item
 	{
 		public int item_id { get; set; }
