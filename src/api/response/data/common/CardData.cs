@@ -1,6 +1,8 @@
 namespace api.response.data.common
 {
-	/// <summary>A card as a result (evolution, stage reward) gives it: the same record as a held card.</summary>
+	/// <summary>
+	/// A card as a reply hands it over: the same record as an owned card.
+	/// </summary>
 	public class CardData : UserCard
 	{
 	}

@@ -1,6 +1,8 @@
 namespace api.response.data.common
 {
-	/// <summary>A character that a result newly gives the user.</summary>
+	/// <summary>
+	/// A character newly gained with a card.
+	/// </summary>
 	public class InsertCharacter
 	{
 	}

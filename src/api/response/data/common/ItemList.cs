@@ -1,6 +1,8 @@
 namespace api.response.data.common
 {
-	/// <summary>An item as a result gives it: the same record as a held item.</summary>
+	/// <summary>
+	/// An item the user now holds, with its new count.
+	/// </summary>
 	public class ItemList : Item
 	{
 	}
