@@ -36,6 +36,12 @@ namespace Host
 					string[] d = arg.Split(' ');
 					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
 					break;
+				case "shake":
+					Vector3 still = Input.acceleration;
+					Input.acceleration = still + new Vector3(2f, 0f, 0f);
+					Engine.Frame();
+					Input.acceleration = still;
+					return true;
 				case "set": Set(arg); return true;
 				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;
 				case "open": Panel(arg.Split(' ')[0], arg.EndsWith(" fade") ? "OpenWithFadeIn" : "Open"); break;
@@ -79,6 +85,8 @@ namespace Host
 		{
 			GameObject go = GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
 			if (go == null) throw new ArgumentException("no active object " + path);
+			// The pointer is over the object, as a finger on it would be.
+			Input.mousePosition = new Vector3(Screen.width / 2f + go.transform.position.x, Screen.height / 2f + go.transform.position.y, 0f);
 			return go;
 		}
 
@@ -108,6 +116,7 @@ namespace Host
 				if (c is UILabel label) text.Append(" [" + label.text.Replace("\n", "\\n") + "]");
 				else if (c is UnityEngine.UI.Text t) text.Append(" [" + t.text + "]");
 				else if (c is UISprite sprite) text.Append(" <" + sprite.spriteName + ">");
+				else if (c is UITexture texture && texture.mainTexture != null) text.Append(" {" + texture.mainTexture.name + "}");
 				else if (c is UIButton button && !button.isEnabled) text.Append(" (disabled)");
 			}
 			text.AppendLine();

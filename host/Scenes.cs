@@ -31,6 +31,31 @@ namespace Host
 		static void Home()
 		{
 			Add("Initializer", typeof(BaseInitializer));
+			HomeCharacter();
+		}
+
+		/// <summary>The home character (akari, costume 1), its voice and speech bubble, and the home widgets around it.</summary>
+		static void HomeCharacter()
+		{
+			Add("CharacterManager", typeof(CharacterManager));
+			Add("HomeInputManager", typeof(HomeInputManager));
+			Add("L2DSoundUtil", typeof(AudioSource), typeof(GameCharacterVoiceManager));
+			Add("Live2D_Canvas", typeof(AudioSource), typeof(LAppModelProxy));
+			Add("UI Root/CharacterMessageWindow", typeof(CStandingCharacterMessageWindow));
+			Add("UI Root/CharacterMessageWindow/TextureMsg", typeof(UITexture));
+			Add("UI Root/CharacterMessageWindow/LabelMsg", typeof(UILabel));
+			var home = Add("UI Root/Home", typeof(HomeController)).GetComponent<HomeController>();
+			home.menuBtnGrp = Add("UI Root/Home/MenuBtnGrp");
+			home.newsBtnGrp = Add("UI Root/Home/NewsBtnGrp");
+			home.grayScreen = Add("UI Root/Home/GrayScreen", typeof(GrayScreenTap));
+			foreach (GameObject go in new[] { home.menuBtnGrp, home.newsBtnGrp, home.grayScreen }) go.SetActive(false);
+			Add("UI Root/Home/BtnMenu", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickMenu));
+			Add("UI Root/Home/BtnNews", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickNews));
+			var allMenu = Add("UI Root/AllMenu", typeof(AllMenuController), typeof(AllMenuPanel)).GetComponent<AllMenuPanel>();
+			allMenu.cardConnect = Add("UI Root/AllMenu/CardConnect");
+			allMenu.cardConnect.SetActive(false);
+			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
+			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
 		}
 
 		static void Title()

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using live2d;
 using live2d.framework;
+using static CStandingCharacterObject;
 
 /// <summary>
 /// Base for standing characters: every hook only reports that it was not overridden, so a subclass

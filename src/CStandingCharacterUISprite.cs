@@ -49,7 +49,7 @@ public class CStandingCharacterUISprite : CStanding2DResourceTypeCharacter<UISpr
 		if( introArg.GetMotionName() != m_resource.spriteName )
 		{
 			SingletonMonoBehaviour<AssetBundleManager>.Instance.SetSprite( 
-				m_messages[0].assetbundle_name, 1, string.Empty, 
+				m_messages[beforeMotionNo].assetbundle_name, 1, string.Empty, 
 				m_resource, introArg.GetMotionName() );
 		}
 	}
@@ -85,9 +85,8 @@ public class CStandingCharacterUISprite : CStanding2DResourceTypeCharacter<UISpr
 		}	
 		else
 		{
-			// The loaded object is not assigned to the sprite, so in these scenes the sprite is
-			// not changed.
 			UnityEngine.Object obj = Resources.Load("Textures/Characters/ch0" + (1+charaID));
+			this.m_resource.mainTexture = obj as Texture;
 		}			
 		// Always false, even after a successful load request.
 		return false;

@@ -12,4 +12,18 @@ public static class CommonUtil
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveString(guid, SaveKey.Id.GUID.ToString());
 		return guid;
 	}
+
+	/// <summary>
+	/// The live2d folder of a character id: 1-9 the playable characters, 10000 and above the
+	/// mascot; empty for any other id.
+	/// </summary>
+	public static string CharacterNumToLive2DPath(int in_charaId)
+	{
+		string[] names = { "alicia", "akari", "ai", "akira", "aika", "azusa", "athena", "alice", "anya" };
+		if (in_charaId >= 10000)
+		{
+			return "aria";
+		}
+		return (in_charaId >= 1 && in_charaId <= names.Length) ? names[in_charaId - 1] : string.Empty;
+	}
 }

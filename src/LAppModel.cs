@@ -7,6 +7,7 @@ using UnityEngine;
 using live2d;
 using live2d.framework;
 using com.solvedex.harvest;
+using eHomeInputBtn = HomeInputManager.Button;
 
 public class LAppModel : L2DBaseModel
 {		

@@ -1,0 +1,6 @@
+/// <summary>
+/// The game's sprite widget.
+/// </summary>
+public class CUISprite : UISprite
+{
+}
