@@ -11,6 +11,9 @@ namespace Host
 {
 	public static class Commands
 	{
+		/// <summary>The stand-in server that `fail` and `server` act on.</summary>
+		public static global::Server.GameServer Server;
+
 		/// <summary>Runs one command line; answers false on quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
@@ -37,6 +40,14 @@ namespace Host
 					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
 					break;
 				case "set": Set(arg); return true;
+				case "fail":
+					string[] f = arg.Split(' ');
+					Server.FailNext(f[0], f.Length > 1 ? int.Parse(f[1]) : 500, f.Length > 2 ? int.Parse(f[2]) : 1);
+					return true;
+				case "server":
+					string[] v = arg.Split(' ', 2);
+					Server.State.SelectToken(v[0]).Replace(JToken.Parse(v[1]));
+					return true;
 				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;
 				case "open": Panel(arg.Split(' ')[0], arg.EndsWith(" fade") ? "OpenWithFadeIn" : "Open"); break;
 				case "close": Panel(arg, "Close"); break;

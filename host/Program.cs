@@ -13,6 +13,7 @@ namespace Host
 			Application.persistentDataPath = Path.Combine(Environment.CurrentDirectory, "savedata");
 			var server = new Server.GameServer();
 			server.Start(new Uri((string)JObject.Parse(File.ReadAllText(Path.Combine(Resources.Folder, "Config.json")))["ServerConfig"]["Host"]).Port);
+			Commands.Server = server;
 			Scenes.Register();
 			UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
 			Engine.Frame();

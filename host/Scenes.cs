@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -31,6 +32,19 @@ namespace Host
 		static void Home()
 		{
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>
+		static void DownLoadSample()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("Text", typeof(UnityEngine.UI.Text));
+			GameObject sample = Add("DownLoadSample", typeof(global::DownLoadSample), typeof(DownLoadLive2d));
+			var s = sample.GetComponent<global::DownLoadSample>();
+			foreach (var (name, action) in new (string, EventDelegate.Callback)[] { ("BtnDownload", s.DownloadFile), ("BtnUnzip", s.UnzipFile), ("BtnDelete", s.DeleteFile), ("BtnLive2d", sample.GetComponent<DownLoadLive2d>().Execute) })
+			{
+				Add("DownLoadSample/" + name, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(action));
+			}
 		}
 
 		static void Title()

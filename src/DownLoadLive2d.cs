@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.IO;
-using P31RestKit;
 using com.solvedex.harvest;
 
 // テストデータ取得
@@ -36,7 +35,7 @@ public class DownLoadLive2d : MonoBehaviour
 
 		string path =  Application.persistentDataPath + "/live2d/" + name +"/";
 
-		if(!File.Exists(path))
+		if(!Directory.Exists(path))
 			yield break;
 
 		yield return null;
@@ -59,7 +58,7 @@ public class DownLoadLive2d : MonoBehaviour
 			fileName = name +"_" + ver +".zip";
 		}
 
-		path = "http://203.0.113.10/cdn/temp/live2d/"+fileName;
+		path = "http://" + SingletonMonoBehaviour<ConfigManager>.Instance.Value(ConfigManager.Tag.CdnDomain.ToString()) + "/cdn/temp/live2d/"+fileName;
 
 		WWW www = null;
 		

@@ -23,7 +23,7 @@ public class DownLoadSample : MonoBehaviour {
 	}
 	
 	public void DownloadFile () {
-		downloadUtil.GetContentsStart (Application.persistentDataPath + "/download/haru.zip", "http://203.0.113.10/cdn/temp/live2d/haru_01.zip", OnSucceeded, OnFailed);
+		downloadUtil.GetContentsStart (Application.persistentDataPath + "/download/haru.zip", "http://" + SingletonMonoBehaviour<ConfigManager>.Instance.Value(ConfigManager.Tag.CdnDomain.ToString()) + "/cdn/temp/live2d/haru_01.zip", OnSucceeded, OnFailed);
 	}
 
 	public void UnzipFile () {

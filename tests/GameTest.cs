@@ -26,7 +26,10 @@ public abstract class GameTest : IDisposable
 	{
 		server = new Server.GameServer();
 		server.Start();
-		SingletonMonoBehaviour<ConfigManager>.Instance.serverConfig.Host = "http://127.0.0.1:" + server.Port;
+		ConfigManager config = SingletonMonoBehaviour<ConfigManager>.Instance;
+		config.serverConfig.Host = "http://127.0.0.1:" + server.Port;
+		config.envConfig.CdnDomain = config.envConfig.LimitDomain = "127.0.0.1:" + server.Port;
+		Host.Commands.Server = server;
 		return server;
 	}
 

@@ -29,6 +29,7 @@ namespace Server
         private readonly Store store;
         private readonly Dictionary<string, Func<JObject, JObject>> routes = new Dictionary<string, Func<JObject, JObject>>();
         private readonly Dictionary<string, int> failNext = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> failTimes = new Dictionary<string, int>();
         private readonly Dictionary<string, int> forceResult = new Dictionary<string, int>();
         private readonly Dictionary<string, int> delayNext = new Dictionary<string, int>();
         private readonly object gate = new object();
@@ -79,9 +80,14 @@ namespace Server
             }
         }
 
-        public void FailNext(string path, int httpStatus)
+        /// <summary>The next request (or the next times requests) on the path, an /api path or a file, get this HTTP status and no body.</summary>
+        public void FailNext(string path, int httpStatus, int times = 1)
         {
-            lock (gate) { failNext[path] = httpStatus; }
+            lock (gate)
+            {
+                failNext[path] = httpStatus;
+                failTimes[path] = times;
+            }
         }
 
         public void ForceResult(string path, int result)
@@ -122,7 +128,16 @@ namespace Server
                 }
                 else
                 {
-                    Send(context, 200, "application/octet-stream", Placeholders.File(path, store));
+                    int? fail;
+                    lock (gate) { fail = TakeFail(path); }
+                    if (fail.HasValue)
+                    {
+                        Send(context, fail.Value, "application/octet-stream", new byte[0]);
+                    }
+                    else
+                    {
+                        Send(context, 200, "application/octet-stream", Placeholders.File(path, store));
+                    }
                 }
             }
             catch (Exception e)
@@ -161,7 +176,7 @@ namespace Server
             lock (gate)
             {
                 int n = ++ott;
-                int? fail = Take(failNext, path);
+                int? fail = TakeFail(path);
                 int? forced = fail.HasValue ? null : Take(forceResult, path);
                 Func<JObject, JObject> handler;
                 if (fail.HasValue)
@@ -194,6 +209,17 @@ namespace Server
                 }
             }
             Send(context, status, "application/json", Envelope(body));
+        }
+
+        /// <summary>The failure set for the path, kept for the times still to come.</summary>
+        private int? TakeFail(string path)
+        {
+            int? status = Take(failNext, path);
+            if (status.HasValue && --failTimes[path] > 0)
+            {
+                failNext[path] = status.Value;
+            }
+            return status;
         }
 
         private static int? Take(Dictionary<string, int> once, string path)
