@@ -54,6 +54,9 @@ namespace Server
 
         public List<JObject> Requests { get; private set; }
 
+        /// <summary>The path of each file fetched (any GET); FailNext applies to these paths too.</summary>
+        public List<string> Files { get; } = new List<string>();
+
         public void Start(int port = 0)
         {
             if (port == 0)
@@ -129,15 +132,12 @@ namespace Server
                 else
                 {
                     int? fail;
-                    lock (gate) { fail = TakeFail(path); }
-                    if (fail.HasValue)
+                    lock (gate)
                     {
-                        Send(context, fail.Value, "application/octet-stream", new byte[0]);
+                        Files.Add(path);
+                        fail = TakeFail(path);
                     }
-                    else
-                    {
-                        Send(context, 200, "application/octet-stream", Placeholders.File(path, store));
-                    }
+                    Send(context, fail ?? 200, "application/octet-stream", fail.HasValue ? new byte[0] : Placeholders.File(path, store));
                 }
             }
             catch (Exception e)
