@@ -228,4 +228,53 @@ public class Live2DTests : GameTest
 		Engine.Wait(0.2f);
 		Assert.StartsWith("akari_01_idle_", Last);
 	}
+
+	[Fact]
+	public void SpriteAndTextureCharactersShowARandomHomeLineWithItsPictureAndVoice()
+	{
+		StartServer();
+		var lines = new List<CMessageInformation>();
+		for (int i = 0; i < 3; i++)
+		{
+			lines.Add(new CMessageInformation { message = "home line " + i, message_id = i, voice_file_name = "msg_" + i + ".mp3",
+				assetbundle_name = "texture/home/character/pic_" + i, asset_name = "pic_" + i, version = 1 });
+			Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "live2d/akari/sounds"));
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, "live2d/akari/sounds/msg_" + i + ".mp3"), "");
+		}
+		ES2.Save(lines, SaveKey.Id.HomeSceneMessageInformation.ToString());
+		UnityEngine.SceneManagement.SceneManager.LoadScene("HomeScene");
+		GameObject.Find("Live2D_Canvas").SetActive(false);
+		var sprite = new GameObject("SpriteCharacter");
+		sprite.AddComponent<UISprite>();
+		sprite.AddComponent<CStandingCharacterUISpriteController>();
+		Engine.Wait(0.5f);
+		Assert.Equal("pic_0", sprite.GetComponent<UISprite>().spriteName);
+		Engine.Wait(1f);
+		int no = int.Parse(AudioSource.played.Single().Substring(4));
+		Assert.Equal("pic_" + no, sprite.GetComponent<UISprite>().spriteName);
+		Assert.Equal("pic_" + no, sprite.GetComponent<UISprite>().atlas.name);
+		Assert.True(Engine.RunUntil(() => Bubble == "home line " + no, 2f));
+
+		sprite.SetActive(false);
+		var texture = new GameObject("TextureCharacter").AddComponent<UITexture>();
+		texture.gameObject.AddComponent<CStandingUITextureCharacterController>();
+		Engine.Wait(4f);
+		Assert.Equal(2, AudioSource.played.Count);
+		no = int.Parse(AudioSource.played.Last().Substring(4));
+		Assert.Equal("pic_" + no, texture.mainTexture.name);
+		Assert.Contains("TextureCharacter {pic_" + no + "}", Run("show TextureCharacter"));
+	}
+
+	[Fact]
+	public void InTheProfileSceneTheTwoDCharactersShowTheirResourcePicture()
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene("ProfileScene");
+		var sprite = new GameObject("SpriteCharacter").AddComponent<UISprite>();
+		sprite.gameObject.AddComponent<CStandingCharacterUISpriteController>();
+		var texture = new GameObject("TextureCharacter").AddComponent<UITexture>();
+		texture.gameObject.AddComponent<CStandingUITextureCharacterController>();
+		Engine.Frame();
+		Assert.Equal("ch03", sprite.mainTexture.name);
+		Assert.Equal("ch02", texture.mainTexture.name);
+	}
 }

@@ -24,12 +24,18 @@ public class UILabel : UIWidget
 	public Overflow overflowMethod;
 }
 
-public class UIAtlas : MonoBehaviour { }
+public class UIAtlas : MonoBehaviour
+{
+	/// <summary>The atlas's blank texture.</summary>
+	public Texture texture = new Texture2D(2, 2);
+}
 
 public class UISprite : UIWidget
 {
 	public string spriteName = "";
 	public UIAtlas atlas;
+	/// <summary>As NGUI's: the atlas's texture, while it has an atlas.</summary>
+	public override Texture mainTexture { get { return atlas != null ? atlas.texture : base.mainTexture; } set { base.mainTexture = value; } }
 }
 
 public class UITexture : UIWidget
