@@ -1,5 +1,6 @@
 /// <summary>
-/// Turns a refused reply into the matching exception, and shows network errors.
+/// Turns a refused reply into the matching exception, and shows network errors. A refusal without
+/// an error message goes on to the screen, which reads the result itself.
 /// </summary>
 public static class NetworkErrorHandler
 {
@@ -20,7 +21,11 @@ public static class NetworkErrorHandler
 			case RESULT_DATA_TRANSFERRED:
 				throw new DataTransferredException("このデータは別の端末に引き継がれました。$タイトルに戻ります。");
 			default:
-				throw new NetworkException("エラーが発生しました。(result=" + body.result + ")");
+				if (!string.IsNullOrEmpty(body.error_message))
+				{
+					throw new NetworkException(body.error_message);
+				}
+				return;
 		}
 	}
 

@@ -219,11 +219,8 @@ public class CardTests : GameTest
 	public void ARefusedSaleIsReportedToTheScreen()
 	{
 		Login();
-		Run("open CardSellController");
-		CardSellController ctrl = SingletonMonoBehaviour<PanelManager>.Instance.Get<CardSellController>();
-		Memory.Data<CardSellToCardSellApiController>().ctrl = ctrl;
-		new CardSellApiController().OnSucceed(new ResponseParams<ResponseCardSellParams> { body = new ResponseCardSellParams { result = 1 } });
-		Assert.Contains("ResultLabel [売却できませんでした]", Run("show UI Root/CardSellPanel"));
+		string view = Send("CardSell", "CardSellToCardSellApiController {\"itemIDList\":[999],\"ctrl\":\"@UI Root/CardSellPanel\"}", "CardSellApiController");
+		Assert.Contains("ResultLabel [売却できませんでした]", view);
 		Assert.Equal(5000, User.user.gold);
 	}
 

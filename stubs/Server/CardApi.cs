@@ -204,7 +204,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Sells owned, unlocked cards for their rank's card_sell_price. gold is the gold earned;
+        /// Sells owned, unlocked cards for their rank's card_sell_price; a refusal goes to the sell screen. gold is the gold earned;
         /// card_sell_cnt times card_sell_price (the mean price) gives it too when the prices agree.
         /// </summary>
         private JObject Sell(JObject request)
@@ -212,16 +212,16 @@ namespace Server
             List<int> ids = (Store.Get(request, "card_sell_info") as JArray ?? new JArray()).Select(t => (int)t).ToList();
             if (ids.Count == 0 || ids.Distinct().Count() < ids.Count)
             {
-                return ResultCode.Fail(ResultCode.Limit);
+                return ResultCode.Refuse(ResultCode.Limit);
             }
             List<JObject> cards = ids.Select(store.Card).ToList();
             if (cards.Any(c => c == null))
             {
-                return ResultCode.Fail(ResultCode.NotFound);
+                return ResultCode.Refuse(ResultCode.NotFound);
             }
             if (cards.Any(c => Store.Int(c, "lock_flg") != 0))
             {
-                return ResultCode.Fail(ResultCode.Locked);
+                return ResultCode.Refuse(ResultCode.Locked);
             }
             int gold = cards.Sum(c => Store.Int(store.Find("mst_card_sell", "card_rank", Store.Int(store.CardView(c), "card_rank")), "card_sell_price"));
             ids.ForEach(store.RemoveCard);

@@ -186,7 +186,8 @@ namespace Server
                 }
                 else if (forced.HasValue)
                 {
-                    body = new JObject { ["result"] = forced.Value, ["ott"] = n };
+                    body = ResultCode.Fail(forced.Value);
+                    body["ott"] = n;
                 }
                 else if (!routes.TryGetValue(path, out handler))
                 {

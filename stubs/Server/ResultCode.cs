@@ -18,8 +18,14 @@ namespace Server
         /// <summary>Data transfer: unknown code or wrong password.</summary>
         public const int TransferRefused = 5;
 
-        /// <summary>The fields of a refused request: the result alone.</summary>
+        /// <summary>The fields of a refused request: the result and the message the player is shown.</summary>
         public static JObject Fail(int code)
+        {
+            return new JObject { ["result"] = code, ["error_message"] = "エラーが発生しました。(result=" + code + ")" };
+        }
+
+        /// <summary>A refusal that the asking screen handles itself: the result alone.</summary>
+        public static JObject Refuse(int code)
         {
             return new JObject { ["result"] = code };
         }
