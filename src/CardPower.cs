@@ -7,4 +7,5 @@ public class CardPower
 	public int tap;
 	public int swipe;
 	public int suspend;
+	public int put;
 }

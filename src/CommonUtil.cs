@@ -1,3 +1,4 @@
+using UnityEngine;
 using System;
 
 /// <summary>
@@ -11,5 +12,18 @@ public static class CommonUtil
 		string guid = Guid.NewGuid().ToString();
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveString(guid, SaveKey.Id.GUID.ToString());
 		return guid;
+	}
+
+	/// <summary>Hides the tutorial's finger.</summary>
+	public static void FingerDisable(GameObject fingerPanel)
+	{
+		fingerPanel.SetActive(false);
+	}
+
+	/// <summary>Shows the tutorial's finger at that place.</summary>
+	public static void FingerMove(GameObject fingerPanel, float x, float y)
+	{
+		fingerPanel.transform.localPosition = new Vector3(x, y, 0f);
+		fingerPanel.SetActive(true);
 	}
 }

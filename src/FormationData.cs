@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using api.response.data;
+
+/// <summary>
+/// The formation screen's data, from the user's decks and characters: which characters can be
+/// placed, and the decks with their power.
+/// </summary>
+public class FormationData
+{
+	public bool[] enableCharacter = new bool[FormationPanel.CHARACTER_NUM];
+	public FormationDeckData[] deck = new FormationDeckData[FormationController.DECK_NUM];
+
+	/// <summary>Each character's deck row as the server last sent it (power and leader skill).</summary>
+	private Dictionary<int, DeckData> characterRows = new Dictionary<int, DeckData>();
+	private List<LeaderSkill> leaderSkills;
+
+	public FormationData(UserData userData, List<LeaderSkill> leaderSkills)
+	{
+		this.leaderSkills = leaderSkills ?? new List<LeaderSkill>();
+		foreach (UserCharacter character in userData.userCharacter)
+		{
+			if (character.character_id >= 1 && character.character_id <= enableCharacter.Length)
+			{
+				enableCharacter[character.character_id - 1] = true;
+			}
+		}
+		for (int i = 0; i < deck.Length; i++)
+		{
+			deck[i] = new FormationDeckData();
+			deck[i].name = "デッキ" + (i + 1);
+		}
+		foreach (UserDeck row in userData.userDeck)
+		{
+			int deckNo = int.Parse(row.deck_no);
+			int position = int.Parse(row.position);
+			int characterID = int.Parse(row.character_id);
+			characterRows[characterID] = row;
+			if (deckNo >= 1 && deckNo <= deck.Length && position >= 1 && position <= FormationController.DECK_CHARACTER_NUM)
+			{
+				deck[deckNo - 1].characterID[position - 1] = characterID;
+			}
+		}
+		for (int i = 0; i < deck.Length; i++)
+		{
+			CalcDeck(i);
+		}
+	}
+
+	/// <summary>The deck's power as the sum of its members', and the leader skill of the member at the first position.</summary>
+	public void CalcDeck(int deckID)
+	{
+		FormationDeckData d = deck[deckID];
+		d.power = new CardPower();
+		d.skill = string.Empty;
+		foreach (int id in d.characterID)
+		{
+			DeckData row;
+			if (id == 0 || !characterRows.TryGetValue(id, out row))
+			{
+				continue;
+			}
+			d.power.hp += int.Parse(row.hp);
+			d.power.tap += int.Parse(row.score_power_tap);
+			d.power.swipe += int.Parse(row.score_power_swip);
+			d.power.put += int.Parse(row.score_power_put);
+			d.power.suspend += int.Parse(row.score_power_sus);
+		}
+		DeckData leader;
+		if (characterRows.TryGetValue(d.characterID[0], out leader))
+		{
+			LeaderSkill skill = leaderSkills.Find(s => s.leader_skill_id.ToString() == leader.leader_skill_id);
+			d.skill = skill != null ? skill.leader_skill_text : string.Empty;
+		}
+	}
+}
