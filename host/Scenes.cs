@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -69,6 +70,18 @@ namespace Host
 			Add("Canvas/OpeningTitle", typeof(UnityEngine.UI.Text), typeof(OpeningTitleController));
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
+		}
+
+		/// <summary>The stage select: the song select panel under UI Root beside the main bar's scene name.</summary>
+		static void ChooseStage()
+		{
+			Add("Initializer", typeof(BaseInitializer));
+			Add("BackGround", typeof(UITexture));
+			Add("RemainingTimeCounter", typeof(RemainingTimeCounter));
+			Add("UI Root/MainBarPanel/SceneName", typeof(UISprite)).SetActive(false);
+			GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Stage/MusicSelect/MusicSelectPanel"));
+			panel.name = "MusicSelectPanel";
+			panel.transform.SetParent(GameObject.Find("UI Root").transform, false);
 		}
 	}
 }

@@ -440,11 +440,11 @@ public class MusicSelectPanel : BasePanel
 
             MusicButtonData musicButtonData = GameObjectUtil.GetComp<MusicButtonData>(o);
             musicButtonData.SetStageNum(cnt, musicData.mode[mode].musicDataList[number].musicID, ctrl, listObject);
-            UIButton btn = GameObjectUtil.GetComp<UIButton>(o);
+            UIButton musicBtn = GameObjectUtil.GetComp<UIButton>(o);
             
             // During the tutorial, song buttons get no click callback, so the player cannot change
             // the song.
-            if (GameManager.Instance.isTutorialFinished()) CallbackUtil.SetButtonCallBack(btn, musicButtonData.OnClickMusicButton);
+            if (GameManager.Instance.isTutorialFinished()) CallbackUtil.SetButtonCallBack(musicBtn, musicButtonData.OnClickMusicButton);
         }
 
         GameObjectUtil.AddChildren(musicGrid, musicObjectList);

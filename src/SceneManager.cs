@@ -15,7 +15,8 @@ public class SceneManager : SingletonMonoBehaviour<SceneManager>
 		TitleScene,
 		HomeScene,
 		ChooseStageScene,
-		StageResultScene
+		StageResultScene,
+		RhythmScene
 	}
 
 	private int waitingApiCount;

@@ -351,26 +351,37 @@ namespace Server
             return new JObject { ["gmd_user"] = store.UserView() };
         }
 
-        /// <summary>The songs and their stages with the user's best results, and the song banners.</summary>
+        /// <summary>
+        /// The songs and their stages with the user's best results and the item an event stage takes
+        /// (with how many the user holds), the assets of the song banners, event banners and item
+        /// icons, and the event banner and miracle of the stage select.
+        /// </summary>
         private JObject MusicStageList(JObject request)
         {
+            JObject select = (JObject)store.State["stage_select"] ?? new JObject();
             return new JObject
             {
                 ["music_list"] = new JArray(store.Rows("musics").Select(m =>
                 {
-                    JObject v = Store.Pick(m, "music_id", "music_name", "music_kind", "mode", "new_flg");
+                    JObject v = Store.Pick(m, "music_id", "music_name", "music_kind", "music_kind_id", "mode", "new_flg");
                     v["stages"] = new JArray(store.Rows("stages").Where(s => Store.Int(s, "music_id") == Store.Int(m, "music_id")).Select(s =>
                     {
                         JObject result = store.Find("user_stages", "music_stage_id", Store.Int(s, "music_stage_id"));
-                        JObject stage = Store.Pick(s, "music_stage_id", "stage_rank", "energy", "total_note");
+                        JObject stage = Store.Pick(s, "music_stage_id", "stage_rank", "energy", "difficulty", "total_note");
+                        int eventItem = Store.Int(s, "event_item_id");
+                        stage["event_item"] = eventItem == 0 ? null : new JObject { ["item_id"] = eventItem, ["item_num"] = Store.Int(store.Find("items", "item_id", eventItem), "num") };
                         stage["high_score"] = Store.Int(result, "high_score");
                         stage["clear_flg"] = Store.Int(result, "clear_flg");
                         stage["perfect_flg"] = Store.Int(result, "perfect_flg");
+                        stage["attainment_rank"] = Store.Int(result, "attainment_rank");
                         return stage;
                     }));
                     return v;
                 })),
-                ["asset_data"] = new JArray(store.Rows("assets").Where(a => Store.Int(a, "type") == 12)),
+                ["asset_data"] = new JArray(store.Rows("assets").Where(a => new[] { 11, 12, 13 }.Contains(Store.Int(a, "type")))),
+                ["banner_asset_id"] = select["banner_asset_id"] ?? -1,
+                ["miracle_time"] = Store.Int(select, "miracle_time"),
+                ["miracle_num"] = Store.Int(select, "miracle_num"),
             };
         }
     }
