@@ -31,7 +31,23 @@ namespace Host
 
 		static void Home()
 		{
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>Instantiates the panel views under UI Root and registers them with the scene's panel manager.</summary>
+		static void Panels(PanelManager manager, params string[] views)
+		{
+			var list = new System.Collections.Generic.List<BasePanelController>();
+			foreach (string view in views)
+			{
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(view));
+				go.name = go.name.Replace("(Clone)", "");
+				go.transform.SetParent(manager.transform.parent, false);
+				list.Add(go.GetComponent<BasePanelController>());
+			}
+			typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, list);
 		}
 
 		static void Title()
@@ -70,6 +86,7 @@ namespace Host
 			Add("Canvas/OpeningTitle", typeof(UnityEngine.UI.Text), typeof(OpeningTitleController));
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
+			Add("Canvas/PauseButton", typeof(PauseButton));
 		}
 
 		/// <summary>The stage select: the song select panel under UI Root beside the main bar's scene name.</summary>
