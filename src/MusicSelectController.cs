@@ -32,7 +32,7 @@ public class MusicSelectController : BasePanelController
 	protected override void OpenPanel()
 	{
 		MemoryDataManager memory = SingletonMonoBehaviour<MemoryDataManager>.Instance;
-		data = new MusicSelectData(memory.Data<ResponseMusicStageListParams>());
+		data = new MusicSelectData(memory.Data<MusicStageListData>());
 		int level = 0;
 		bool back = memory.ContainsKey<SendMusicSelectToStageCheck>();
 		if (back)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using api.response.data;
 
 /// <summary>
-/// The stage select's data, from the stage list reply: the songs of each mode with their levels,
+/// The stage select's data, from the stage list in memory: the songs of each mode with their levels,
 /// the event banner and miracle, and the selected mode and song.
 /// </summary>
 public class MusicSelectData
@@ -19,17 +19,17 @@ public class MusicSelectData
 	public int selectStage;
 
 	/// <summary>A level can be played when the song has a stage there and no stage below it, or a cleared one.</summary>
-	public MusicSelectData(ResponseMusicStageListParams res)
+	public MusicSelectData(MusicStageListData res)
 	{
-		miracleTime = res.miracle_time;
-		miracleNum = res.miracle_num;
-		bannerAssetID = res.banner_asset_id;
-		assetData = res.asset_data;
+		miracleTime = res.miracleTime;
+		miracleNum = res.miracleNum;
+		bannerAssetID = res.bannerAssetID;
+		assetData = res.assetData;
 		for (int i = 0; i < MODE_NUM; i++)
 		{
 			mode[i] = new MusicSelectModeData();
 		}
-		foreach (StageSelectMusic music in res.music_list)
+		foreach (MusicStageListMusic music in res.musicList)
 		{
 			if (music.mode < 0 || music.mode >= MODE_NUM)
 			{
@@ -41,7 +41,7 @@ public class MusicSelectData
 			data.musicID = music.music_id;
 			data.kind = music.music_kind;
 			data.kindID = music.music_kind_id;
-			foreach (StageSelectStage stage in music.stages)
+			foreach (MusicStageListStage stage in music.stages)
 			{
 				if (stage.stage_rank >= 1 && stage.stage_rank <= LEVEL_NUM)
 				{

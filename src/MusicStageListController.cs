@@ -17,6 +17,9 @@ public class MusicStageListController : BaseApiController
 		MusicStageListData data = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<MusicStageListData>();
 		data.musicList = responseParams.body.music_list ?? data.musicList;
 		data.assetData = responseParams.body.asset_data ?? data.assetData;
+		data.bannerAssetID = responseParams.body.banner_asset_id;
+		data.miracleTime = responseParams.body.miracle_time;
+		data.miracleNum = responseParams.body.miracle_num;
 		Succeed(GetType());
 	}
 

@@ -9,4 +9,10 @@ public class MusicStageListData : IMemoryData
 	public List<MusicStageListMusic> musicList = new List<MusicStageListMusic>();
 
 	public List<AssetData> assetData = new List<AssetData>();
+
+	public int bannerAssetID = -1;
+
+	public int miracleTime;
+
+	public int miracleNum;
 }

@@ -18,5 +18,7 @@ namespace api.response.data
 		public bool new_flg { get; set; }
 
 		public List<MusicStageListStage> stages { get; set; }
+
+		public int music_kind_id { get; set; }
 	}
 }

@@ -18,5 +18,12 @@ namespace api.response.data
 		public int clear_flg { get; set; }
 
 		public int perfect_flg { get; set; }
+
+		public int difficulty { get; set; }
+
+		public int attainment_rank { get; set; }
+
+		/// <summary>The item an event stage takes, with how many the user holds; null for other stages.</summary>
+		public EventItem event_item { get; set; }
 	}
 }
