@@ -42,14 +42,12 @@ public class MusicSelectController : BasePanelController
 			data.selectStage = send.selectStage;
 			level = send.selectLevel;
 			training = send.training;
+			// The list starts at the song chosen before, songs standing 63 apart.
+			GetComponentInChildren<UIScrollView>().MoveRelative(new Vector3(-63f * data.selectStage, 0f, 0f));
 		}
 		panel.SetPanelData(data.selectMode, data.selectStage, level);
 		panel.SetTraining(true);
 		SetTraining(training);
-		if (back)
-		{
-			panel.SetCenterMusic(data.selectStage);
-		}
 	}
 
 	public MusicSelectData GetData()

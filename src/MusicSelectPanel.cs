@@ -742,8 +742,8 @@ public class MusicSelectPanel : BasePanel
     public void CheckSelectLevel()
     {
         RadioButtonParent radioButton = GameObjectUtil.GetComp<RadioButtonParent>(goLevel);
-        // If the selected level is not locked, the selection moves to the level from
-        // FindFirstStage, and the button that was selected is disabled.
+        // GetLockFlg answers whether the level can be played: if the selected level is locked,
+        // the selection moves to the level from FindFirstStage, and its button is disabled.
         LevelButtonData levelData = GameObjectUtil.GetComp<LevelButtonData>(radioButton.selecting.gameObject);
         if (!levelData.GetLockFlg())
         {
@@ -858,9 +858,8 @@ public class MusicSelectPanel : BasePanel
 
     public int GetSelectLevel()
     {
-        // This looks under "InfoBack", while SetPanelData found the level grid under "MusicBack".
-        // It also reassigns goLevel.
-        GameObject musicBackObject = GameObjectUtil.GetChild(gameObject, "InfoBack", true);
+        // It reassigns goLevel to the level grid that SetPanelData found.
+        GameObject musicBackObject = GameObjectUtil.GetChild(gameObject, "MusicBack", true);
         GameObject levelParent = GameObjectUtil.GetChild(musicBackObject, "Level", true);
         goLevel = GameObjectUtil.GetChild(levelParent, "LevelGrid", true);
         RadioButtonParent radioButton = GameObjectUtil.GetComp<RadioButtonParent>(goLevel);
