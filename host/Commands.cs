@@ -11,6 +11,9 @@ namespace Host
 {
 	public static class Commands
 	{
+		/// <summary>The stand-in server that `fail` and `server` act on.</summary>
+		public static global::Server.GameServer Server;
+
 		/// <summary>Runs one command line; answers false on quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
@@ -36,7 +39,21 @@ namespace Host
 					string[] d = arg.Split(' ');
 					Target(string.Join(" ", d, 0, d.Length - 2)).SendMessage("OnDrag", new Vector2(float.Parse(d[d.Length - 2]), float.Parse(d[d.Length - 1])), SendMessageOptions.DontRequireReceiver);
 					break;
+				case "shake":
+					Vector3 still = Input.acceleration;
+					Input.acceleration = still + new Vector3(2f, 0f, 0f);
+					Engine.Frame();
+					Input.acceleration = still;
+					return true;
 				case "set": Set(arg); return true;
+				case "fail":
+					string[] f = arg.Split(' ');
+					Server.FailNext(f[0], f.Length > 1 ? int.Parse(f[1]) : 500, f.Length > 2 ? int.Parse(f[2]) : 1);
+					return true;
+				case "server":
+					string[] v = arg.Split(' ', 2);
+					Server.State.SelectToken(v[0]).Replace(JToken.Parse(v[1]));
+					return true;
 				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;
 				case "open": Panel(arg.Split(' ')[0], arg.EndsWith(" fade") ? "OpenWithFadeIn" : "Open"); break;
 				case "close": Panel(arg, "Close"); break;
@@ -87,6 +104,8 @@ namespace Host
 		{
 			GameObject go = GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
 			if (go == null) throw new ArgumentException("no active object " + path);
+			// The pointer is over the object, as a finger on it would be.
+			Input.mousePosition = new Vector3(Screen.width / 2f + go.transform.position.x, Screen.height / 2f + go.transform.position.y, 0f);
 			return go;
 		}
 
@@ -116,6 +135,7 @@ namespace Host
 				if (c is UILabel label) text.Append(" [" + label.text.Replace("\n", "\\n") + "]");
 				else if (c is UnityEngine.UI.Text t) text.Append(" [" + t.text + "]");
 				else if (c is UISprite sprite) text.Append(" <" + sprite.spriteName + ">");
+				else if (c is UITexture texture && texture.mainTexture != null) text.Append(" {" + texture.mainTexture.name + "}");
 				else if (c is UIButton button && !button.isEnabled) text.Append(" (disabled)");
 			}
 			text.AppendLine();
