@@ -32,8 +32,9 @@ namespace Host
 		static void Home()
 		{
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel", "Prefabs/Home/LoginBonusPanel");
 			Add("Initializer", typeof(BaseInitializer));
+			HomeDownloads();
 			HomeCharacter();
 		}
 
@@ -59,6 +60,13 @@ namespace Host
 			allMenu.cardConnect.SetActive(false);
 			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
 			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>What the login bonus panel's downloads use: DownLoadUtil, and the sheet that blocks input while they run.</summary>
+		static void HomeDownloads()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("UI Root/InputBlockSheet");
 		}
 
 		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>

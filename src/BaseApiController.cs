@@ -9,4 +9,18 @@ public class BaseApiController
 	{
 		SingletonMonoBehaviour<SceneManager>.Instance.Succeed(api);
 	}
+
+	protected EventDelegate.Callback callbackSucceeded;
+
+	protected EventDelegate.Callback callbackFailed;
+
+	public void SetCallbackSucceeded(EventDelegate.Callback callback)
+	{
+		callbackSucceeded = callback;
+	}
+
+	public void SetCallbackFailed(EventDelegate.Callback callback)
+	{
+		callbackFailed = callback;
+	}
 }

@@ -73,4 +73,17 @@ public class DialogManager : MonoBehaviour
 		EventDelegate.Callback next = () => ShowPage(pageIds, index + 1, title, onQuit);
 		EventDelegate.Set(btnOk.onClick, index + 1 < pageIds.Count ? next : onQuit ?? Close);
 	}
+
+	/// <summary>Shows the loading gauge with the tip of that tag; onClose runs when the tip is closed.</summary>
+	public void ShowDialogTipsWithGauge(DialogTips.Tag tag, EventDelegate.Callback onClose)
+	{
+		NowLoadingManager nowLoading = SingletonMonoBehaviour<SystemManager>.Instance.NowLoading;
+		nowLoading.gameObject.SetActive(true);
+		nowLoading.tips.Show(tag, onClose);
+	}
+
+	public void CloseDialogTips()
+	{
+		SingletonMonoBehaviour<SystemManager>.Instance.NowLoading.tips.Close();
+	}
 }

@@ -437,7 +437,7 @@ public class LoginBonusController : BasePanelController {
 	public void OnDownloadSucceededCharacterAppear() {
 		GameObject.Find("DownLoadUtil").GetComponent<DownLoadUtil>().UnZip(Application.persistentDataPath + "/character_appear.zip",Application.persistentDataPath+"/");
 		GameObject.Find("DownLoadUtil").GetComponent<DownLoadUtil>().DeleteFile(Application.persistentDataPath + "/character_appear.zip");
-		CostumeFileListController.SetVersion(costumeFileList, CHARACTERID_CHARACTERAPPEAR, 0, 1);
+		CostumeFileListController.SetVersion(costumeFileList, CHARACTERID_CHARACTERAPPEAR, 0, ver_characterappear);
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.Save<CostumeFileList> (costumeFileList, SaveKey.Id.CostumeFileList.ToString ());
 		GameObject.Find("DownLoadUtil").GetComponent<DownLoadUtil>().SetNoBackupFlag(Application.persistentDataPath + "/character_appear");
 		sequence++;

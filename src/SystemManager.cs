@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the system dialog, kept across scenes.
+/// Holds the system dialog and the loading gauge, kept across scenes.
 /// </summary>
 public class SystemManager : SingletonMonoBehaviour<SystemManager>
 {
 	public DialogManager Dialog;
+
+	public NowLoadingManager NowLoading;
 
 	private void Awake()
 	{
@@ -13,5 +15,9 @@ public class SystemManager : SingletonMonoBehaviour<SystemManager>
 		dialog.name = "Dialog";
 		dialog.transform.SetParent(transform, false);
 		Dialog = dialog.GetComponent<DialogManager>();
+		GameObject nowLoading = Instantiate(Resources.Load("Prefabs/System/NowLoading")) as GameObject;
+		nowLoading.name = "NowLoading";
+		nowLoading.transform.SetParent(transform, false);
+		NowLoading = nowLoading.GetComponent<NowLoadingManager>();
 	}
 }

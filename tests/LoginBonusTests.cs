@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using com.solvedex.harvest;
+using UnityEngine;
+using Xunit;
+
+public class LoginBonusTests : GameTest
+{
+	const string Panel = "UI Root/LoginBonusPanel";
+
+	static GameState State { get { return GameManager.Instance.state; } }
+
+	static string Saved(string path) { return Path.Combine(Application.persistentDataPath, path); }
+
+	/// <summary>Logs in, opens the login bonus and taps on until the downloads end at Home; the files fetched meanwhile.</summary>
+	List<string> LoginAndSync(int taps = 2)
+	{
+		Login();
+		State.ChangeState(GameState.State.Title);
+		int before = server.Files.Count;
+		Run("open LoginBonusController");
+		for (int i = 0; i < taps; i++) Run("click " + Panel + "/BtnNext");
+		Assert.True(Engine.RunUntil(() => State.state == GameState.State.Home, 60f));
+		return server.Files.Skip(before).ToList();
+	}
+
+	static int SavedVersion(int characterId, int clothId)
+	{
+		var list = SingletonMonoBehaviour<PersistentDataManager>.Instance.Load<CostumeFileList>("CostumeFileList");
+		return CostumeFileListController.GetVersion(list, characterId, clothId);
+	}
+
+	[Fact]
+	public void ADayWithTwoBonusesShowsTwoPagesThenDownloads()
+	{
+		Login();
+		Run("open LoginBonusController");
+		string page = Run("show " + Panel);
+		Assert.Contains("Day [3日目]", page);
+		Assert.Contains("Icon <itemthum_3>\n    Count [×2]", page.Replace("\r", ""));
+		Run("click " + Panel + "/BtnNext");
+		page = Run("show " + Panel);
+		Assert.Contains("Day [1日目]", page);
+		Assert.Contains("Icon <itemthum_2>\n    Count [×2]", page.Replace("\r", ""));
+		Assert.DoesNotContain(server.Requests, r => (string)r["path"] == "/api/get_costume_all");
+		Run("click " + Panel + "/BtnNext");
+		Run("wait 0.1");
+		Assert.Contains("NowLoading", Run("show SystemManager"));
+		Assert.Contains(server.Requests, r => (string)r["path"] == "/api/get_costume_all");
+	}
+
+	[Fact]
+	public void WithoutMultiplePagesOneTapEndsTheBonus()
+	{
+		server = StartServer();
+		server.State["startup_settings"]["m_multiLoginBunusPageActive"] = false;
+		List<string> files = LoginAndSync(1);
+		Assert.Contains("Day [3日目]", Run("show " + Panel));
+		Assert.NotEmpty(files);
+	}
+
+	[Fact]
+	public void FirstLoginDownloadsAllSecondNothingNewerVersionsAgain()
+	{
+		List<string> files = LoginAndSync();
+		Assert.Equal(new[] { "/texture/firstcontact/firstcontact", "/bg/bg_3.zip", "/atlas/costume/costume_atlas_1", "/story_cv/story_cv_2.zip",
+			"/characterlist/characterlist_1.zip", "/story_sound/story_sound_1.zip", "/character_appear/character_appear.zip" },
+			files.Where(f => !f.StartsWith("/live2d/")));
+		Assert.Equal(12, files.Count(f => f.StartsWith("/live2d/")));
+		foreach (string f in new[] { "live2d/akari/akari_02_model.json", "live2d/noa/noa_01_model.json", "bg/bg_001.png", "story_cv/story_cv_001.mp3", "character_appear/character_appear_001.png" })
+			Assert.True(File.Exists(Saved(f)), f);
+		Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*.zip", SearchOption.AllDirectories));
+		Assert.Equal(3, SavedVersion(LoginBonusController.CHARACTERID_BG, 0));
+		Assert.Equal(2, SavedVersion(2, 2));
+		Assert.False(GameObject.Find("/SystemManager/NowLoading"));
+
+		Assert.Empty(LoginAndSync());
+
+		Run("server resources[2].resource_version 4");
+		Run("server resources[4].resource_version 2");
+		Run("server mst_costume[3].version 3");
+		Assert.Equal(new[] { "/bg/bg_4.zip", "/character_appear/character_appear_2.zip", "/live2d/akari_02.zip" }, LoginAndSync());
+		Assert.Equal(2, SavedVersion(LoginBonusController.CHARACTERID_CHARACTERAPPEAR, 0));
+		Assert.Empty(LoginAndSync());
+	}
+
+	[Fact]
+	public void AFailedDownloadShowsTheErrorAndReturnsToTheTitle()
+	{
+		Login();
+		Run("fail /bg/bg_3.zip 500 4");
+		Run("open LoginBonusController");
+		Run("click " + Panel + "/BtnNext");
+		Run("click " + Panel + "/BtnNext");
+		Assert.True(Engine.RunUntil(() => Dialog.gameObject.activeSelf));
+		Assert.Equal("ファイルのダウンロードに失敗しました\nタイトルに戻ります", Dialog.message.text);
+		Assert.False(GameObject.Find("InputBlockSheet"));
+		Assert.Equal(0, SavedVersion(LoginBonusController.CHARACTERID_BG, 0));
+		Run("click Dialog/BtnOk");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "TitleScene"));
+		Assert.Equal(GameState.State.Title, State.state);
+	}
+
+	[Fact]
+	public void NoBonusTodaySkipsThePagesAndDownloadsAtOnce()
+	{
+		server = StartServer();
+		Run("server login_bonus []");
+		Login();
+		State.ChangeState(GameState.State.Title);
+		Run("open LoginBonusController");
+		Assert.Equal(1f, GameObject.Find(Panel + "/SpriteBlack").GetComponent<UISprite>().alpha);
+		Assert.DoesNotContain("Item (0)", Run("show " + Panel));
+		Run("click " + Panel + "/BtnNext");
+		Assert.True(Engine.RunUntil(() => State.state == GameState.State.Home, 60f));
+		Assert.Single(server.Requests, r => (string)r["path"] == "/api/get_resource");
+	}
+
+	[Fact]
+	public void SkipOnlyWhenThePageOrItsItemsAreMissing()
+	{
+		var ctrl = new GameObject("LoginBonus").AddComponent<LoginBonusController>();
+		var data = typeof(LoginBonusController).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Assert.True(ctrl.IsSkipLoginBonus());
+		LoginBonusDataList list = ctrl.GetEmptyData();
+		Assert.False(ctrl.IsSkipLoginBonus());
+		list.loginBonus[0].bonusItem[0] = null;
+		Assert.True(ctrl.IsSkipLoginBonus());
+		list.loginBonus[0].bonusItem = new BonusItem[0];
+		Assert.True(ctrl.IsSkipLoginBonus());
+		list.loginBonus = new LoginBonusData[0];
+		data.SetValue(ctrl, list);
+		Assert.True(ctrl.IsSkipLoginBonus());
+	}
+
+	[Fact]
+	public void VersionsAreKeptPerCharacterAndClothes()
+	{
+		var list = new CostumeFileList { costume_file = new List<CostumeFile>() };
+		Assert.Equal(0, CostumeFileListController.GetVersion(list, 2, 1));
+		CostumeFileListController.SetVersion(list, 2, 1, 1);
+		CostumeFileListController.SetVersion(list, 2, 2, 3);
+		CostumeFileListController.SetVersion(list, 2, 1, 4);
+		Assert.Equal(4, CostumeFileListController.GetVersion(list, 2, 1));
+		Assert.Equal(3, CostumeFileListController.GetVersion(list, 2, 2));
+		Assert.Equal(2, list.costume_file.Count);
+	}
+}
