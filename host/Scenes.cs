@@ -12,6 +12,7 @@ namespace Host
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
+			Engine.SceneSetups["RhythmScene"] = Rhythm;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -98,6 +99,13 @@ namespace Host
 			Add("Text", typeof(UnityEngine.UI.Text));
 			GameObject key = Add("InputKey", typeof(SampleInputKey), typeof(UIButton));
 			key.GetComponent<UIButton>().onClick.Add(new EventDelegate(key.GetComponent<SampleInputKey>().InputKey));
+		}
+
+		/// <summary>The rhythm scene: its objects and the phase machine, which plays the saved stage start.</summary>
+		static void Rhythm()
+		{
+			RhythmObjects();
+			Add("PhaseManager", typeof(PhaseManager)).GetComponent<PhaseManager>().PauseDialogPrefab = Resources.Load<GameObject>("Prefabs/Rhythm/PauseDialog");
 		}
 
 		/// <summary>

@@ -334,7 +334,9 @@ public class PhaseManager : MonoBehaviour
                     }
                     else
                     {
-                        // Tutorial play retires locally without a server request.
+                        // Tutorial play retires locally without a server request; the time scale is
+                        // restored first, as RetireCallback does.
+                        Time.timeScale = 1.0f;
                         SetPhase("Retire");
                     }
                 } 
@@ -549,7 +551,7 @@ public class PhaseManager : MonoBehaviour
                 // 少ない(-)と「キー」の位置は左にずれる(到達が早くなる)
                 float correctionValue = songInfo.beatPerSecond * ((optionMenuData.correctionValue) - 0.5f);
                 
-                songInfo.beatPerBar = musicStart.music_data.music_data.beat_per_bar / 60f;
+                songInfo.beatPerBar = musicStart.music_data.music_data.beat_per_bar;
                 
                 // OnBeatActionInfoシーケンス生成
                 var sequence = new List<OnBeatActionInfo>();

@@ -1,3 +1,4 @@
+using api.response.data;
 using UnityEngine;
 
 /// <summary>
@@ -11,8 +12,11 @@ public static class StageData
 	public const float TimingErrorToleranceGood = 0.3f;
 	public const float TimingErrorToleranceBad = 0.5f;
 
-	/// <summary>HP lost on each MISS.</summary>
-	public const float MissDamage = 10f;
+	/// <summary>The share of the full HP lost on each MISS.</summary>
+	public const float MissDamageRate = 0.2f;
+
+	/// <summary>The music_attainment category of the score rewards; its ranks 1 to 4 are C, B, A and S.</summary>
+	private const int SCORE_ATTAINMENT_CATEGORY = 1;
 
 	private static readonly float[] judgmentRate = { 1f, 0.7f, 0.3f, 0f };
 
@@ -35,7 +39,6 @@ public static class StageData
 	public static int StageRank;
 	/// <summary>The chart's note count; not the running TotalNoteCount.</summary>
 	public static int TotalNote;
-	public static float ScorePower = 1f;
 	public static float HP;
 	public static float MaxHP;
 	public static int SRankBorderScore;
@@ -67,6 +70,41 @@ public static class StageData
 	public static float GoodBonusParameter;
 	public static float SpecialComboRatio;
 
+	/// <summary>Starts the stage from the saved stage start reply.</summary>
+	public static void Initialize(MusicStart musicStart)
+	{
+		ResetStageData();
+		MusicStartStageData stage = musicStart.music_data.stage_data;
+		StageID = stage.music_stage_id;
+		MusicID = stage.music_id;
+		StageRank = stage.stage_rank;
+		TotalNote = stage.total_note;
+		SongTitle = musicStart.music_data.music_data.music_name ?? string.Empty;
+		HP = MaxHP = musicStart.hp;
+		foreach (MusicAttainment attainment in musicStart.music_attainment)
+		{
+			if (attainment.attainment_category_id != SCORE_ATTAINMENT_CATEGORY)
+			{
+				continue;
+			}
+			switch (attainment.attainment_rank)
+			{
+				case 1:
+					CRankBorderScore = attainment.attainment_num;
+					break;
+				case 2:
+					BRankBorderScore = attainment.attainment_num;
+					break;
+				case 3:
+					ARankBorderScore = attainment.attainment_num;
+					break;
+				case 4:
+					SRankBorderScore = attainment.attainment_num;
+					break;
+			}
+		}
+	}
+
 	public static string GetDegreeOfDifficulty()
 	{
 		return StageRank > 0 && StageRank < degreeNames.Length ? degreeNames[StageRank] : string.Empty;
@@ -74,8 +112,8 @@ public static class StageData
 
 	/// <summary>
 	/// Counts one judged note. A MISS breaks the combo (unless ComboKeepFlag) and takes HP (unless
-	/// NoDamageFlag); any other judgment adds to the combo and scores beatPoint times the score power,
-	/// the judgment's rate and the active bonuses.
+	/// NoDamageFlag); any other judgment adds to the combo and scores beatPoint times the judgment's
+	/// rate and the active bonuses.
 	/// </summary>
 	public static void CalculateScore(float beatPoint, JudgmentEnum judgment)
 	{
@@ -102,7 +140,7 @@ public static class StageData
 				}
 				if (!NoDamageFlag)
 				{
-					HP = Mathf.Max(0f, HP - MissDamage);
+					HP = Mathf.Max(0f, HP - MaxHP * MissDamageRate);
 					HPEmptyFlag = HP <= 0f;
 				}
 				return;
@@ -111,7 +149,7 @@ public static class StageData
 		MaxCombo = Mathf.Max(MaxCombo, CurrentCombo);
 		// The special combo effect grows with the combo, up to its full ratio at 100.
 		bonus += SpecialComboRatio * Mathf.Min(CurrentCombo, 100) / 100f;
-		PartyScore += Mathf.RoundToInt(beatPoint * ScorePower * judgmentRate[(int)judgment] * bonus);
+		PartyScore += Mathf.RoundToInt(beatPoint * judgmentRate[(int)judgment] * bonus);
 	}
 
 	/// <summary>Counts a processed note by its kind for the skill triggers; unscored marks are not counted.</summary>
@@ -147,7 +185,6 @@ public static class StageData
 		DebugSeekCount = -1;
 		StageID = MusicID = StageRank = TotalNote = 0;
 		SongTitle = string.Empty;
-		ScorePower = 1f;
 		HP = MaxHP = 0f;
 		SRankBorderScore = ARankBorderScore = BRankBorderScore = CRankBorderScore = 0;
 		ElegantCount = GoodCount = BadCount = MissCount = CurrentCombo = MaxCombo = PartyScore = 0;

@@ -31,7 +31,7 @@ public class PlayRulesTests : GameTest
 		Engine.Frame();
 		GameObject.Find("Connecter").GetComponent<SEManagerConnecter>().Init();
 		StageData.ResetStageData();
-		StageData.MaxHP = StageData.HP = 100f;
+		StageData.MaxHP = StageData.HP = 1000f;
 		GameObject.Find("SeekerManager").GetComponent<SeekerManager>().BeginSequence();
 		music.PlayMusicFromStart();
 	}
@@ -64,8 +64,8 @@ public class PlayRulesTests : GameTest
 		Assert.Equal(3, StageData.MaxCombo);
 		Assert.Equal(1, StageData.CurrentCombo);
 		Assert.Equal(100 + 70 + 30 + 30, StageData.PartyScore);
-		Assert.Equal(90f, StageData.HP);
-		Assert.Contains("BAD SCORE 230 HP 90/100", Run("show PlayingGUIManager"));
+		Assert.Equal(800f, StageData.HP);
+		Assert.Contains("BAD SCORE 230 HP 800/1000", Run("show PlayingGUIManager"));
 	}
 
 	[Theory]

@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>Exceptions that messages and coroutines threw; they are logged and the frame goes on, as in Unity.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); go.inScene = true; }
+		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); SetInScene(go, true); }
 
 		internal static void SetInScene(GameObject go, bool value)
 		{

@@ -14,5 +14,7 @@ namespace api.response.data
 		public float beat_per_bar { get; set; }
 
 		public string copyright_text { get; set; }
+
+		public string music_name { get; set; }
 	}
 }
