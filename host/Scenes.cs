@@ -33,7 +33,9 @@ namespace Host
 		static void Home()
 		{
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
+				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
 			Add("Initializer", typeof(BaseInitializer));
 			HomeCharacter();
 		}
