@@ -68,7 +68,7 @@ public class LoginBonusTests : GameTest
 			"/characterlist/characterlist_1.zip", "/story_sound/story_sound_1.zip", "/character_appear/character_appear.zip" },
 			files.Where(f => !f.StartsWith("/live2d/")));
 		Assert.Equal(12, files.Count(f => f.StartsWith("/live2d/")));
-		foreach (string f in new[] { "live2d/akari/akari_02_model.json", "live2d/noa/noa_01_model.json", "bg/bg_001.png", "story_cv/story_cv_001.mp3", "character_appear/character_appear_001.png" })
+		foreach (string f in new[] { "live2d/akari/akari_02_model.json", "live2d/anya/anya_01_model.json", "bg/bg_001.png", "story_cv/story_cv_001.mp3", "character_appear/character_appear_001.png" })
 			Assert.True(File.Exists(Saved(f)), f);
 		Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*.zip", SearchOption.AllDirectories));
 		Assert.Equal(3, SavedVersion(LoginBonusController.CHARACTERID_BG, 0));
@@ -83,6 +83,27 @@ public class LoginBonusTests : GameTest
 		Assert.Equal(new[] { "/bg/bg_4.zip", "/character_appear/character_appear_2.zip", "/live2d/akari_02.zip" }, LoginAndSync());
 		Assert.Equal(2, SavedVersion(LoginBonusController.CHARACTERID_CHARACTERAPPEAR, 0));
 		Assert.Empty(LoginAndSync());
+	}
+
+	[Fact]
+	public void AfterTheDownloadsTheHomeCharacterGreetsAndReactsToATap()
+	{
+		LoginAndSync();
+		live2d.MotionQueueManager.started.Clear();
+		AudioSource.played.Clear();
+		new LAppModelProxy().UnlockPlayLoginVoice();
+		Run("scene HomeScene");
+		Engine.Wait(1.1f);
+		string login = "login_" + ((int)DateTimeUtil.GetNowTimePeriodB()).ToString("D2");
+		Assert.Matches("^idle_0[034].mtn$", live2d.MotionQueueManager.started.First());
+		Assert.Equal(login + ".mtn", live2d.MotionQueueManager.started.Last());
+		Assert.Equal(new[] { login }, AudioSource.played);
+		Assert.True(Engine.RunUntil(() => Run("show UI Root/CharacterMessageWindow").Contains("[Stand-in line: login "), 3f));
+		Run("press Live2D_Canvas");
+		Run("release Live2D_Canvas");
+		Engine.Frame();
+		Assert.StartsWith("tap_body_", live2d.MotionQueueManager.started.Last());
+		Assert.StartsWith("tap_body_", AudioSource.played.Last());
 	}
 
 	[Fact]

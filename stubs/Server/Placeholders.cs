@@ -97,23 +97,33 @@ namespace Server
 
         /// <summary>
         /// A Live2D model as LAppModel reads it: folder/stem_model.json naming the model (".bytes"
-        /// added by the client), one texture (".png" added), motions per group (".bytes" added) with
-        /// sound and text, two expressions, physics and pose; each named file a blank placeholder.
+        /// added by the client; the stand-in runtime's JSON with the head and body rectangles of the
+        /// hit areas), one texture (".png" added), motions per group (".bytes" added) with sound and
+        /// text, two expressions, physics and pose; each other named file a blank placeholder.
+        /// Each group holds as many motions as the numbers LAppModel picks for it: idle 0-7 (the
+        /// mascot's moods), login 0-7 (time periods, 7 after more than a day), wait_execute 0-17,
+        /// tap_body 0-16; flick_head and shake pick among what there is.
         /// </summary>
         private static void AddModel(ZipArchive zip, string folder, string stem)
         {
             JObject motions = new JObject();
-            foreach (string group in new[] { "idle", "login", "wait_execute", "tap_body", "flick_head", "shake" })
+            foreach (var (group, count) in new[] { ("idle", 8), ("login", 8), ("wait_execute", 18), ("tap_body", 17), ("flick_head", 1), ("shake", 1) })
             {
-                JObject motion = new JObject { ["file"] = "motions/" + group + "_00.mtn", ["fade_in"] = 500, ["fade_out"] = 500 };
-                if (group != "idle")
+                JArray list = new JArray();
+                for (int i = 0; i < count; i++)
                 {
-                    motion["sound"] = "sounds/" + group + "_00.mp3";
-                    motion["text"] = "Stand-in line: " + group;
-                    Add(zip, folder + "/sounds/" + group + "_00.mp3", Wav(1));
+                    string no = group + "_" + i.ToString("D2");
+                    JObject motion = new JObject { ["file"] = "motions/" + no + ".mtn", ["fade_in"] = 500, ["fade_out"] = 500 };
+                    if (group != "idle")
+                    {
+                        motion["sound"] = "sounds/" + no + ".mp3";
+                        motion["text"] = "Stand-in line: " + group + " " + i;
+                        Add(zip, folder + "/sounds/" + no + ".mp3", Wav(1));
+                    }
+                    list.Add(motion);
+                    Add(zip, folder + "/motions/" + no + ".mtn.bytes", Encoding.ASCII.GetBytes("# Live2D Animator Motion Data\n$fps=30\n"));
                 }
-                motions[group] = new JArray(motion);
-                Add(zip, folder + "/motions/" + group + "_00.mtn.bytes", Encoding.ASCII.GetBytes("# Live2D Animator Motion Data\n$fps=30\n"));
+                motions[group] = list;
             }
             JObject model = new JObject
             {
@@ -132,7 +142,8 @@ namespace Server
                     new JObject { ["name"] = "body", ["id"] = "D_REF.BODY" }),
             };
             Add(zip, folder + "/" + stem + "_model.json", Encoding.UTF8.GetBytes(model.ToString()));
-            Add(zip, folder + "/" + stem + ".moc.bytes", Encoding.ASCII.GetBytes("moc"));
+            Add(zip, folder + "/" + stem + ".moc.bytes", Encoding.ASCII.GetBytes(
+                "{\"canvas\":[1000,1000],\"draw\":{\"D_REF.HEAD\":[300,0,700,300],\"D_REF.BODY\":[200,300,800,1000]}}"));
             Add(zip, folder + "/" + stem + ".1024/texture_00.png", Png);
             Add(zip, folder + "/expressions/f01.exp.json", Encoding.ASCII.GetBytes("{}"));
             Add(zip, folder + "/expressions/f02.exp.json", Encoding.ASCII.GetBytes("{}"));
