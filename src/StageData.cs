@@ -140,7 +140,7 @@ public static class StageData
 				}
 				if (!NoDamageFlag)
 				{
-					HP = Mathf.Max(0f, HP - MaxHP * MissDamageRate);
+					HP = Mathf.Max(0f, HP - Mathf.Ceil(MaxHP * MissDamageRate));
 					HPEmptyFlag = HP <= 0f;
 				}
 				return;
