@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["StageResultScene"] = StageResult;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -86,6 +87,17 @@ namespace Host
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
 			Add("Canvas/PauseButton", typeof(PauseButton));
+		}
+
+		/// <summary>The result panel, shown as the scene starts, and the level-up panel that its taps open.</summary>
+		static void StageResult()
+		{
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/StageResult/StageResultLevelUpPanel");
+			GameObject result = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/StageResult/StageResultSuccessPanel"));
+			result.name = "StageResultSuccessPanel";
+			result.transform.SetParent(panels.transform.parent, false);
+			Add("Initializer", typeof(BaseInitializer));
 		}
 	}
 }

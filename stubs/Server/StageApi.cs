@@ -195,7 +195,7 @@ namespace Server
             return new JObject();
         }
 
-        /// <summary>Ends the play: exp and gold of the stage (level up refills stamina), drops, score rewards, high score, closeness.</summary>
+        /// <summary>Ends the play: exp and gold of the stage (level up refills stamina), drops, score rewards, high score, closeness, and the stage's event and unread stories if it has them.</summary>
         private JObject EndMusic(JObject request)
         {
             JObject play = store.Find("plays", "play_id", Store.Int(request, "play_id"));
@@ -243,10 +243,10 @@ namespace Server
             stageEnd["trophy_message"] = null;
             List<int> itemIds = drops.Concat(attained).Select(d => Store.Int(d, "item_id")).Distinct().ToList();
             stageEnd["item_list"] = new JArray(itemIds.Select(store.ItemView));
-            stageEnd["event_data"] = null;
+            stageEnd["event_data"] = stage["event_data"]?.DeepClone();
             GainCloseness(character, stageEnd, perfect, Store.Int(request, "miss_value") > 0);
             stageEnd["new_story"] = new JArray();
-            stageEnd["unread_story"] = null;
+            stageEnd["unread_story"] = stage["unread_story"]?.DeepClone();
             return new JObject
             {
                 ["stage_end"] = stageEnd,
