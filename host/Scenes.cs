@@ -12,6 +12,8 @@ namespace Host
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
 			Engine.SceneSetups["StageResultScene"] = StageResult;
+			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
+			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -32,8 +34,48 @@ namespace Host
 		static void Home()
 		{
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
+				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
 			Add("Initializer", typeof(BaseInitializer));
+			HomeCharacter();
+		}
+
+		/// <summary>The home character (akari, costume 1), its voice and speech bubble, and the home widgets around it.</summary>
+		static void HomeCharacter()
+		{
+			Add("CharacterManager", typeof(CharacterManager));
+			Add("HomeInputManager", typeof(HomeInputManager));
+			Add("L2DSoundUtil", typeof(AudioSource), typeof(GameCharacterVoiceManager));
+			Add("Live2D_Canvas", typeof(AudioSource), typeof(LAppModelProxy));
+			Add("UI Root/CharacterMessageWindow", typeof(CStandingCharacterMessageWindow));
+			Add("UI Root/CharacterMessageWindow/TextureMsg", typeof(UITexture));
+			Add("UI Root/CharacterMessageWindow/LabelMsg", typeof(UILabel));
+			var home = Add("UI Root/Home", typeof(HomeController)).GetComponent<HomeController>();
+			home.menuBtnGrp = Add("UI Root/Home/MenuBtnGrp");
+			home.newsBtnGrp = Add("UI Root/Home/NewsBtnGrp");
+			home.grayScreen = Add("UI Root/Home/GrayScreen", typeof(GrayScreenTap));
+			foreach (GameObject go in new[] { home.menuBtnGrp, home.newsBtnGrp, home.grayScreen }) go.SetActive(false);
+			Add("UI Root/Home/BtnMenu", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickMenu));
+			Add("UI Root/Home/BtnNews", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickNews));
+			var allMenu = Add("UI Root/AllMenu", typeof(AllMenuController), typeof(AllMenuPanel)).GetComponent<AllMenuPanel>();
+			allMenu.cardConnect = Add("UI Root/AllMenu/CardConnect");
+			allMenu.cardConnect.SetActive(false);
+			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
+			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>
+		static void DownLoadSample()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("Text", typeof(UnityEngine.UI.Text));
+			GameObject sample = Add("DownLoadSample", typeof(global::DownLoadSample), typeof(DownLoadLive2d));
+			var s = sample.GetComponent<global::DownLoadSample>();
+			foreach (var (name, action) in new (string, EventDelegate.Callback)[] { ("BtnDownload", s.DownloadFile), ("BtnUnzip", s.UnzipFile), ("BtnDelete", s.DeleteFile), ("BtnLive2d", sample.GetComponent<DownLoadLive2d>().Execute) })
+			{
+				Add("DownLoadSample/" + name, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(action));
+			}
 		}
 
 		/// <summary>Instantiates the panel views under UI Root and registers them with the scene's panel manager.</summary>
@@ -87,6 +129,18 @@ namespace Host
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
 			Add("Canvas/PauseButton", typeof(PauseButton));
+		}
+
+		/// <summary>The stage select: the song select panel under UI Root beside the main bar's scene name.</summary>
+		static void ChooseStage()
+		{
+			Add("Initializer", typeof(BaseInitializer));
+			Add("BackGround", typeof(UITexture));
+			Add("RemainingTimeCounter", typeof(RemainingTimeCounter));
+			Add("UI Root/MainBarPanel/SceneName", typeof(UISprite)).SetActive(false);
+			GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Stage/MusicSelect/MusicSelectPanel"));
+			panel.name = "MusicSelectPanel";
+			panel.transform.SetParent(GameObject.Find("UI Root").transform, false);
 		}
 
 		/// <summary>The result panel, shown as the scene starts, and the level-up panel that its taps open.</summary>
