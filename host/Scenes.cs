@@ -36,8 +36,9 @@ namespace Host
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
 			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
 				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
-				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel", "Prefabs/Home/LoginBonusPanel");
 			Add("Initializer", typeof(BaseInitializer));
+			HomeDownloads();
 			HomeCharacter();
 		}
 
@@ -63,6 +64,13 @@ namespace Host
 			allMenu.cardConnect.SetActive(false);
 			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
 			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>What the login bonus panel's downloads use: DownLoadUtil, and the sheet that blocks input while they run.</summary>
+		static void HomeDownloads()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("UI Root/InputBlockSheet");
 		}
 
 		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>
