@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["StageResultScene"] = StageResult;
 			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 			Engine.SceneSetups["RhythmScene"] = Rhythm;
@@ -156,6 +157,17 @@ namespace Host
 			GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Stage/MusicSelect/MusicSelectPanel"));
 			panel.name = "MusicSelectPanel";
 			panel.transform.SetParent(GameObject.Find("UI Root").transform, false);
+		}
+
+		/// <summary>The result panel, shown as the scene starts, and the level-up panel that its taps open.</summary>
+		static void StageResult()
+		{
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/StageResult/StageResultLevelUpPanel");
+			GameObject result = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/StageResult/StageResultSuccessPanel"));
+			result.name = "StageResultSuccessPanel";
+			result.transform.SetParent(panels.transform.parent, false);
+			Add("Initializer", typeof(BaseInitializer));
 		}
 	}
 }
