@@ -13,6 +13,7 @@ namespace Host
 			Engine.SceneSetups["HomeScene"] = Home;
 			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
+			Engine.SceneSetups["RhythmScene"] = Rhythm;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -35,9 +36,10 @@ namespace Host
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
 			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
 				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
-				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel",
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel", "Prefabs/Home/LoginBonusPanel",
 				"Prefabs/CharacterList/Formation/FormationPanel");
 			Add("Initializer", typeof(BaseInitializer));
+			HomeDownloads();
 			HomeCharacter();
 		}
 
@@ -63,6 +65,13 @@ namespace Host
 			allMenu.cardConnect.SetActive(false);
 			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
 			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>What the login bonus panel's downloads use: DownLoadUtil, and the sheet that blocks input while they run.</summary>
+		static void HomeDownloads()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("UI Root/InputBlockSheet");
 		}
 
 		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>
@@ -102,6 +111,13 @@ namespace Host
 			Add("Text", typeof(UnityEngine.UI.Text));
 			GameObject key = Add("InputKey", typeof(SampleInputKey), typeof(UIButton));
 			key.GetComponent<UIButton>().onClick.Add(new EventDelegate(key.GetComponent<SampleInputKey>().InputKey));
+		}
+
+		/// <summary>The rhythm scene: its objects and the phase machine, which plays the saved stage start.</summary>
+		static void Rhythm()
+		{
+			RhythmObjects();
+			Add("PhaseManager", typeof(PhaseManager)).GetComponent<PhaseManager>().PauseDialogPrefab = Resources.Load<GameObject>("Prefabs/Rhythm/PauseDialog");
 		}
 
 		/// <summary>
