@@ -34,7 +34,7 @@ namespace Host
 					break;
 				case "drag":
 					string[] d = arg.Split(' ');
-					Target(d[0]).SendMessage("OnDrag", new Vector2(float.Parse(d[1]), float.Parse(d[2])), SendMessageOptions.DontRequireReceiver);
+					Target(string.Join(" ", d.Take(d.Length - 2))).SendMessage("OnDrag", new Vector2(float.Parse(d[d.Length - 2]), float.Parse(d[d.Length - 1])), SendMessageOptions.DontRequireReceiver);
 					break;
 				case "set": Set(arg); return true;
 				case "send": FindType(arg).GetMethod("Send", Type.EmptyTypes).Invoke(Activator.CreateInstance(FindType(arg)), null); break;

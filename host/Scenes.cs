@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["CardScene"] = Card;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -31,6 +32,23 @@ namespace Host
 		static void Home()
 		{
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>Puts the panel views under UI Root and lists their controllers in the scene's PanelManager (made when there is none).</summary>
+		static void Panels(params string[] views)
+		{
+			GameObject root = Add("UI Root");
+			PanelManager manager = UnityEngine.Object.FindObjectOfType<PanelManager>() ?? Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			var field = typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			var list = (System.Collections.Generic.List<BasePanelController>)field.GetValue(manager) ?? new System.Collections.Generic.List<BasePanelController>();
+			foreach (string view in views)
+			{
+				GameObject prefab = (GameObject)Resources.Load(view);
+				GameObject panel = UnityEngine.Object.Instantiate(prefab, root.transform);
+				panel.name = prefab.name;
+				list.Add(panel.GetComponent<BasePanelController>());
+			}
+			field.SetValue(manager, list);
 		}
 
 		static void Title()
@@ -70,6 +88,25 @@ namespace Host
 			Add("Canvas/TapHereText", typeof(UnityEngine.UI.Text));
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
 			Add("Canvas/PauseButton", typeof(PauseButton));
+		}
+	
+		/// <summary>
+		/// A card screen stand-in: the user's cards in a CardList, and the card set, card detail and
+		/// sort panels.
+		/// </summary>
+		static void Card()
+		{
+			Add("UI Root/MainBarPanel/SceneName", typeof(UILabel));
+			Panels("Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
+			GameObject list = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Card/CardList/CardList"), GameObject.Find("/UI Root").transform);
+			list.name = "CardList";
+			Add("Initializer", typeof(BaseInitializer));
+			CardListData data = new CardListData();
+			data.list = com.solvedex.harvest.GameManager.Instance.userData.userCard.ConvertAll(c => new CardListParameter(c));
+			data.parameter = CardSortParameter.LEVEL;
+			CardList cardList = list.GetComponent<CardList>();
+			cardList.Init("所持カード", c => CardSelectCode.CanSelect, v => { });
+			cardList.SetPanelData(ref data, (i, go) => { }, () => { }, (go, i, v) => { });
 		}
 	}
 }

@@ -225,7 +225,7 @@ public class CardList : CHTMonoBehaviour {
         // the object index. Example: list count 30, keep count 12 and data index 20 give object 2.
         // Cards outside the window only change their data and pick up the lock state when they are
         // next drawn.
-        if(index >= (loadScrollView.GetListCount() - loadScrollView.GetLoadKeepNum()) && index <= loadScrollView.GetListCount()) {
+        if(index >= (loadScrollView.GetListCount() - loadScrollView.GetLoadKeepNum()) && index < loadScrollView.GetListCount()) {
             int shift = loadScrollView.GetListCount() - loadScrollView.GetLoadKeepNum();
             if(shift > 0) {
                 index -= shift;
@@ -406,6 +406,7 @@ public class CardList : CHTMonoBehaviour {
         if (cnt < 0) {
             cnt = 0;
         }
+        int first = cnt;
         List<AssetBundleData> assetList = new List<AssetBundleData>();
 
         foreach (GameObject obj in list) {
@@ -465,15 +466,15 @@ public class CardList : CHTMonoBehaviour {
             }
         }
         // When fewer items were drawn than the keep count, extra pooled objects are created for
-        // the rest of the list and wired the same way as in SetPanelData. This assumes
-        // GetListObject(i) can reach the new objects for data index i.
+        // the rest of the list and wired the same way as in SetPanelData. The object of data
+        // index i sits at i less the window's first data index.
         if (cnt < loadScrollView.GetLoadKeepNum()) {
             Object original = Resources.Load("Prefabs/Card/CardList/Card");
             int num = data.list.Count - cnt;
             loadScrollView.CreateData(original, num);
             for (int i = cnt; i < data.list.Count; i++) {
                 CardListParameter cardData = data.list[i];
-                GameObject card = loadScrollView.GetListObject(i);
+                GameObject card = loadScrollView.GetListObject(i - first);
                 GameObject instance = GameObjectUtil.GetChild(card, "Card");
 
                 SetStatusStr(instance, data.list[i]);

@@ -1,4 +1,5 @@
 using api.response.data;
+using com.solvedex.harvest;
 
 /// <summary>
 /// One card as the card screens list it; cards are told apart by reference.
@@ -16,4 +17,24 @@ public class CardListParameter
 	public int eventIcon;
 	public AssetData assetData;
 	public AssetData eventAsset;
+
+	public CardListParameter()
+	{
+	}
+
+	/// <summary>The user's card, with its thumbnail from the user's assets.</summary>
+	public CardListParameter(UserCard card)
+	{
+		id = card.card_id;
+		cardLock = card.lock_flg == 1;
+		level = card.level;
+		power.hp = card.hp;
+		power.tap = card.score_power_tap;
+		power.swipe = card.score_power_swip;
+		power.suspend = card.score_power_sus;
+		integrate = card.integrate;
+		skillLevel = card.skill_level;
+		rarelity = card.card_rank;
+		assetData = GameManager.Instance.userData.FindAssetData(1, card.card_id);
+	}
 }

@@ -41,6 +41,7 @@ public class EquipButtonData : MonoBehaviour
         }
         else
         {
+            button.isEnabled = true;
             sprite.spriteName = str;
             button.normalSprite = str;
             button.pressedSprite = str;

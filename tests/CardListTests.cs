@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using api.response.data;
+using com.solvedex.harvest;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +28,85 @@ public class CardListTests : GameTest
 		Assert.Equal(new[] { 2, 4, 3, 1 }, data.list.Select(c => c.id));
 		Assert.Equal(1, data.FindData(data.list[1]));
 		Assert.Equal(-1, data.FindData(Card(2, 3, 10)));
+	}
+
+	const string List = "UI Root/CardList", Grid = List + "/ScrollBack/CardScroll/Grid";
+
+	static PanelManager Panels { get { return SingletonMonoBehaviour<PanelManager>.Instance; } }
+
+	/// <summary>What the list shows of the sort parameter, item by item.</summary>
+	static int[] Shown(int parameter)
+	{
+		return GameObject.Find(Grid).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => parameter == (int)CardSortParameter.LEVEL
+			? int.Parse(t.Find("Card/LevelLabel").GetComponent<UILabel>().text.Substring(2))
+			: int.Parse(t.Find("Card/StatusLabel").GetComponent<UILabel>().text)).ToArray();
+	}
+
+	static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+	static JObject ServerCard(Server.GameServer server, int id) { return server.State["cards"].Cast<JObject>().First(c => (int)c["card_id"] == id); }
+
+	[Fact]
+	public void TheUsersCardsAreListedAndSortedByEachParameterBothWays()
+	{
+		Login();
+		Run("scene CardScene");
+		Assert.Equal(9, GameObject.Find(Grid).transform.childCount);
+		for (int p = 0; p <= (int)CardSortParameter.LEVEL; p++)
+		{
+			Run("click " + List + "/Sort/SortButton");
+			Run("click UI Root/CardSortPanel/Parameter (" + p + ")");
+			Assert.False(Panels.IsOpen<CardSortController>());
+			Assert.Equal(CardSortData.ParameterNumToStr(p), Label(List + "/Sort/SortButton/Label"));
+			int[] shown = Shown(p);
+			Assert.Equal(shown.OrderBy(v => v), shown);
+			Run("click " + List + "/Sort/TurnButton");
+			Assert.Equal("降順", Label(List + "/Sort/TurnButton/Label"));
+			shown = Shown(p);
+			Assert.Equal(shown.OrderByDescending(v => v), shown);
+			Run("click " + List + "/Sort/TurnButton");
+		}
+	}
+
+	[Fact]
+	public void ACardIsLockedAndUnlockedFromItsDetail()
+	{
+		Login();
+		Run("scene CardScene");
+		string card = Grid + "/Card (0)/Card";
+		foreach (int locked in new[] { 1, 0 })
+		{
+			Run("longpress " + card);
+			Assert.True(Panels.IsOpen<CardInfoController>());
+			int id = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<SendToCardInfo>().data.id;
+			Run("click UI Root/CardInfoPanel/LockButton");
+			Assert.True(Engine.RunUntil(() => !Panels.IsOpen<CardInfoController>()));
+			Assert.Equal(locked, (int)ServerCard(server, id)["lock_flg"]);
+			Assert.Equal(locked == 1, Run("show " + card).Contains("Lock <lock>"));
+		}
+	}
+
+	[Fact]
+	public void ThePoolHoldsAWindowOfTheListThatShiftsWithTheScroll()
+	{
+		Login();
+		for (int i = 0; i < 21; i++) GameManager.Instance.userData.userCard.Add(new UserCard { card_id = 1000 + i, level = 20 + i });
+		Run("scene CardScene");
+		CardList list = GameObject.Find(List).GetComponent<CardList>();
+		LoadScrollView view = GameObject.Find(List + "/ScrollBack/CardScroll").GetComponent<LoadScrollView>();
+		var data = (CardListData)typeof(CardList).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+		Assert.Equal(20, view.GetObjectNum());
+		Assert.Equal(20, view.GetListCount());
+		list.ChangeCardLock(data.list[20], true);
+		Assert.True(data.list[20].cardLock);
+
+		Run("drag " + List + "/ScrollBack/CardScroll 0 250");
+		Assert.Equal(30, view.GetListCount());
+		Assert.Equal(10, GameObject.Find(Grid + "/Card (0)/Card").GetComponent<CardButtonData>().GetIndex());
+		Assert.Equal("Lv" + data.list[10].level, Label(Grid + "/Card (0)/Card/LevelLabel"));
+		Assert.Equal("Lv" + data.list[29].level, Label(Grid + "/Card (19)/Card/LevelLabel"));
+		Assert.Contains("Lock <lock>", Run("show " + Grid + "/Card (10)/Card"));
+		list.ChangeCardLock(data.list[29], true);
+		Assert.Contains("Lock <lock>", Run("show " + Grid + "/Card (19)/Card"));
 	}
 }

@@ -29,5 +29,13 @@ namespace api.response.data
 
 		/// <summary>1 when locked against sale and merging, else 0.</summary>
 		public int lock_flg { get; set; }
+
+		public int hp { get; set; }
+
+		public int score_power_tap { get; set; }
+
+		public int score_power_swip { get; set; }
+
+		public int score_power_sus { get; set; }
 	}
 }
