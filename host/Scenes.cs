@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 			Engine.SceneSetups["CardScene"] = Card;
 		}
 
@@ -31,24 +32,61 @@ namespace Host
 
 		static void Home()
 		{
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
 			Add("Initializer", typeof(BaseInitializer));
+			HomeCharacter();
 		}
 
-		/// <summary>Puts the panel views under UI Root and lists their controllers in the scene's PanelManager (made when there is none).</summary>
-		static void Panels(params string[] views)
+		/// <summary>The home character (akari, costume 1), its voice and speech bubble, and the home widgets around it.</summary>
+		static void HomeCharacter()
 		{
-			GameObject root = Add("UI Root");
-			PanelManager manager = UnityEngine.Object.FindObjectOfType<PanelManager>() ?? Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			var field = typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			var list = (System.Collections.Generic.List<BasePanelController>)field.GetValue(manager) ?? new System.Collections.Generic.List<BasePanelController>();
+			Add("CharacterManager", typeof(CharacterManager));
+			Add("HomeInputManager", typeof(HomeInputManager));
+			Add("L2DSoundUtil", typeof(AudioSource), typeof(GameCharacterVoiceManager));
+			Add("Live2D_Canvas", typeof(AudioSource), typeof(LAppModelProxy));
+			Add("UI Root/CharacterMessageWindow", typeof(CStandingCharacterMessageWindow));
+			Add("UI Root/CharacterMessageWindow/TextureMsg", typeof(UITexture));
+			Add("UI Root/CharacterMessageWindow/LabelMsg", typeof(UILabel));
+			var home = Add("UI Root/Home", typeof(HomeController)).GetComponent<HomeController>();
+			home.menuBtnGrp = Add("UI Root/Home/MenuBtnGrp");
+			home.newsBtnGrp = Add("UI Root/Home/NewsBtnGrp");
+			home.grayScreen = Add("UI Root/Home/GrayScreen", typeof(GrayScreenTap));
+			foreach (GameObject go in new[] { home.menuBtnGrp, home.newsBtnGrp, home.grayScreen }) go.SetActive(false);
+			Add("UI Root/Home/BtnMenu", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickMenu));
+			Add("UI Root/Home/BtnNews", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(home.OnClickNews));
+			var allMenu = Add("UI Root/AllMenu", typeof(AllMenuController), typeof(AllMenuPanel)).GetComponent<AllMenuPanel>();
+			allMenu.cardConnect = Add("UI Root/AllMenu/CardConnect");
+			allMenu.cardConnect.SetActive(false);
+			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
+			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>The download sample: DownLoadUtil, the Text it reports on, and a button for each of DownLoadSample's actions and DownLoadLive2d.Execute.</summary>
+		static void DownLoadSample()
+		{
+			Add("DownLoadUtil", typeof(DownLoadUtil));
+			Add("Text", typeof(UnityEngine.UI.Text));
+			GameObject sample = Add("DownLoadSample", typeof(global::DownLoadSample), typeof(DownLoadLive2d));
+			var s = sample.GetComponent<global::DownLoadSample>();
+			foreach (var (name, action) in new (string, EventDelegate.Callback)[] { ("BtnDownload", s.DownloadFile), ("BtnUnzip", s.UnzipFile), ("BtnDelete", s.DeleteFile), ("BtnLive2d", sample.GetComponent<DownLoadLive2d>().Execute) })
+			{
+				Add("DownLoadSample/" + name, typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(action));
+			}
+		}
+
+		/// <summary>Instantiates the panel views under UI Root and registers them with the scene's panel manager.</summary>
+		static void Panels(PanelManager manager, params string[] views)
+		{
+			var list = new System.Collections.Generic.List<BasePanelController>();
 			foreach (string view in views)
 			{
-				GameObject prefab = (GameObject)Resources.Load(view);
-				GameObject panel = UnityEngine.Object.Instantiate(prefab, root.transform);
-				panel.name = prefab.name;
-				list.Add(panel.GetComponent<BasePanelController>());
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(view));
+				go.name = go.name.Replace("(Clone)", "");
+				go.transform.SetParent(manager.transform.parent, false);
+				list.Add(go.GetComponent<BasePanelController>());
 			}
-			field.SetValue(manager, list);
+			typeof(PanelManager).GetField("panelControllers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, list);
 		}
 
 		static void Title()
@@ -97,7 +135,8 @@ namespace Host
 		static void Card()
 		{
 			Add("UI Root/MainBarPanel/SceneName", typeof(UILabel));
-			Panels("Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
 			GameObject list = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Card/CardList/CardList"), GameObject.Find("/UI Root").transform);
 			list.name = "CardList";
 			Add("Initializer", typeof(BaseInitializer));

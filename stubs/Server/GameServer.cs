@@ -29,6 +29,7 @@ namespace Server
         private readonly Store store;
         private readonly Dictionary<string, Func<JObject, JObject>> routes = new Dictionary<string, Func<JObject, JObject>>();
         private readonly Dictionary<string, int> failNext = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> failTimes = new Dictionary<string, int>();
         private readonly Dictionary<string, int> forceResult = new Dictionary<string, int>();
         private readonly Dictionary<string, int> delayNext = new Dictionary<string, int>();
         private readonly object gate = new object();
@@ -82,9 +83,14 @@ namespace Server
             }
         }
 
-        public void FailNext(string path, int httpStatus)
+        /// <summary>The next request (or the next times requests) on the path, an /api path or a file, get this HTTP status and no body.</summary>
+        public void FailNext(string path, int httpStatus, int times = 1)
         {
-            lock (gate) { failNext[path] = httpStatus; }
+            lock (gate)
+            {
+                failNext[path] = httpStatus;
+                failTimes[path] = times;
+            }
         }
 
         public void ForceResult(string path, int result)
@@ -129,7 +135,7 @@ namespace Server
                     lock (gate)
                     {
                         Files.Add(path);
-                        fail = Take(failNext, path);
+                        fail = TakeFail(path);
                     }
                     Send(context, fail ?? 200, "application/octet-stream", fail.HasValue ? new byte[0] : Placeholders.File(path, store));
                 }
@@ -170,7 +176,7 @@ namespace Server
             lock (gate)
             {
                 int n = ++ott;
-                int? fail = Take(failNext, path);
+                int? fail = TakeFail(path);
                 int? forced = fail.HasValue ? null : Take(forceResult, path);
                 Func<JObject, JObject> handler;
                 if (fail.HasValue)
@@ -203,6 +209,17 @@ namespace Server
                 }
             }
             Send(context, status, "application/json", Envelope(body));
+        }
+
+        /// <summary>The failure set for the path, kept for the times still to come.</summary>
+        private int? TakeFail(string path)
+        {
+            int? status = Take(failNext, path);
+            if (status.HasValue && --failTimes[path] > 0)
+            {
+                failNext[path] = status.Value;
+            }
+            return status;
         }
 
         private static int? Take(Dictionary<string, int> once, string path)
