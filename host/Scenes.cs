@@ -136,7 +136,7 @@ namespace Host
 		{
 			Add("UI Root/MainBarPanel/SceneName", typeof(UILabel));
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			Panels(panels, "Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
+			Panels(panels, "Prefabs/Card/CardSet/CardSetPanel", "Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
 			GameObject list = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Card/CardList/CardList"), GameObject.Find("/UI Root").transform);
 			list.name = "CardList";
 			Add("Initializer", typeof(BaseInitializer));

@@ -109,4 +109,56 @@ public class CardListTests : GameTest
 		list.ChangeCardLock(data.list[29], true);
 		Assert.Contains("Lock <lock>", Run("show " + Grid + "/Card (19)/Card"));
 	}
+
+	const string CardSet = "UI Root/CardSetPanel/Back", Slots = CardSet + "/CharacterBack/EquipGrid/EquipButton ";
+
+	static string SetCard(int i) { return CardSet + "/CardBack/Scroll View/Grid/SetCardButton (" + i + ")/Card"; }
+
+	static int[] ServerDeck(Server.GameServer server, int character)
+	{
+		JObject deck = server.State["organizations"].Cast<JObject>().FirstOrDefault(o => (int)o["character_id"] == character && (int)o["organization_no"] == 1);
+		return deck == null ? new int[0] : deck["set_card"].OrderBy(c => (int)c["position_number"]).Select(c => (int)c["card_id"]).ToArray();
+	}
+
+	[Fact]
+	public void ThreeCardsEquippedOneTakenOffAndTheDeckSaved()
+	{
+		Login();
+		Run("scene CardScene");
+		Run("set CharacterToCardSet {\"characterID\":3,\"deckID\":1}");
+		Run("open CardSetController");
+		Assert.Equal("Sora", Label(CardSet + "/CharacterBack/Name/NameLabel"));
+		Assert.Contains("EquipButton (0) <> (disabled)", Run("show " + CardSet));
+		CardSetData data = new CardSetData { list = GameManager.Instance.userData.userCard.Select(c => new CardListParameter(c)).ToList() };
+		data.Sort(CardSortPriority.NONE, CardSortParameter.LEVEL, SORT_TURN.ASCENDING);
+		for (int i = 0; i < 4; i++) Run("click " + SetCard(i));
+		Run("click " + SetCard(0));
+		Assert.Equal(data.list.Take(3).Sum(c => c.power.hp).ToString(), Label(CardSet + "/CharacterBack/PowerGrid/Power (0)/Data"));
+		Assert.Contains("Equip <equiped>", Run("show " + SetCard(2)));
+
+		Run("click " + Slots + "(1)");
+		Assert.Contains("EquipButton (1) <cardthum180_" + data.list[1].id + "> (disabled)", Run("show " + CardSet));
+		Assert.DoesNotContain("Equip", Run("show " + SetCard(1)));
+		Run("click " + SetCard(3));
+		Run("click " + CardSet + "/Buttons/EnterButton");
+		Assert.True(Engine.RunUntil(() => !Panels.IsOpen<CardSetController>()));
+		int[] saved = { data.list[0].id, data.list[3].id, data.list[2].id };
+		Assert.Equal(saved, ServerDeck(server, 3));
+		Assert.Equal(saved, GameManager.Instance.userData.characterOrganization.Find(o => o.character_id == 3).set_card.Select(c => c.card_id));
+	}
+
+	[Fact]
+	public void RecommendFillsTheSlotsWithTheBestBySortAndBackSavesNothing()
+	{
+		Login();
+		Run("scene CardScene");
+		Run("set CharacterToCardSet {\"characterID\":1,\"deckID\":1}");
+		Run("open CardSetController");
+		Run("click " + CardSet + "/Buttons/RecommendButton");
+		string[] best = GameManager.Instance.userData.userCard.OrderByDescending(c => c.level).Take(3).Select(c => "cardthum180_" + c.card_id).ToArray();
+		for (int i = 0; i < 3; i++) Assert.Equal(best[i], GameObject.Find(Slots + "(" + i + ")").GetComponent<UISprite>().spriteName);
+		Run("click " + CardSet + "/Buttons/BackButton");
+		Assert.False(Panels.IsOpen<CardSetController>());
+		Assert.Equal(new[] { 105, 106, 101 }, ServerDeck(server, 1));
+	}
 }
