@@ -11,6 +11,7 @@ namespace Host
 		{
 			Engine.SceneSetups["TitleScene"] = Title;
 			Engine.SceneSetups["HomeScene"] = Home;
+			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 			Engine.SceneSetups["CardScene"] = Card;
 		}
@@ -33,7 +34,9 @@ namespace Host
 		static void Home()
 		{
 			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
-			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel");
+			Panels(panels, "Prefabs/Character/CharactorDetailPanel", "Prefabs/Costume/CostumeChangePanel",
+				"Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/LimitBreak/LimitBreakPanel", "Prefabs/Card/PowerUp/PowerUpPanel",
+				"Prefabs/Card/SkillUp/SkillUpPanel", "Prefabs/Card/CardSell/CardSellPanel");
 			Add("Initializer", typeof(BaseInitializer));
 			HomeCharacter();
 		}
@@ -127,7 +130,19 @@ namespace Host
 			Add("Canvas/BlackCurtain", typeof(UnityEngine.UI.Image), typeof(BlackCurtainController));
 			Add("Canvas/PauseButton", typeof(PauseButton));
 		}
-	
+
+		/// <summary>The stage select: the song select panel under UI Root beside the main bar's scene name.</summary>
+		static void ChooseStage()
+		{
+			Add("Initializer", typeof(BaseInitializer));
+			Add("BackGround", typeof(UITexture));
+			Add("RemainingTimeCounter", typeof(RemainingTimeCounter));
+			Add("UI Root/MainBarPanel/SceneName", typeof(UISprite)).SetActive(false);
+			GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Stage/MusicSelect/MusicSelectPanel"));
+			panel.name = "MusicSelectPanel";
+			panel.transform.SetParent(GameObject.Find("UI Root").transform, false);
+		}
+
 		/// <summary>
 		/// A card screen stand-in: the user's cards in a CardList, and the card set, card detail and
 		/// sort panels.

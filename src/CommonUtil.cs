@@ -1,3 +1,4 @@
+using UnityEngine;
 using System;
 using System.Collections.Generic;
 using api.response.data.common;
@@ -54,5 +55,18 @@ public static class CommonUtil
 			return "aria";
 		}
 		return (in_charaId >= 1 && in_charaId <= names.Length) ? names[in_charaId - 1] : string.Empty;
+	}
+
+	/// <summary>Hides the tutorial's finger.</summary>
+	public static void FingerDisable(GameObject fingerPanel)
+	{
+		fingerPanel.SetActive(false);
+	}
+
+	/// <summary>Shows the tutorial's finger at that place.</summary>
+	public static void FingerMove(GameObject fingerPanel, float x, float y)
+	{
+		fingerPanel.transform.localPosition = new Vector3(x, y, 0f);
+		fingerPanel.SetActive(true);
 	}
 }
