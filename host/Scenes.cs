@@ -15,6 +15,7 @@ namespace Host
 			Engine.SceneSetups["ChooseStageScene"] = ChooseStage;
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 			Engine.SceneSetups["RhythmScene"] = Rhythm;
+			Engine.SceneSetups["CardScene"] = Card;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -169,6 +170,26 @@ namespace Host
 			result.name = "StageResultSuccessPanel";
 			result.transform.SetParent(panels.transform.parent, false);
 			Add("Initializer", typeof(BaseInitializer));
+		}
+
+		/// <summary>
+		/// A card screen stand-in: the user's cards in a CardList, and the card set, card detail and
+		/// sort panels.
+		/// </summary>
+		static void Card()
+		{
+			Add("UI Root/MainBarPanel/SceneName", typeof(UILabel));
+			PanelManager panels = Add("UI Root/PanelManager", typeof(PanelManager)).GetComponent<PanelManager>();
+			Panels(panels, "Prefabs/Card/CardSet/CardSetPanel", "Prefabs/Card/CardInfo/CardInfoPanel", "Prefabs/Card/CardSort/CardSortPanel");
+			GameObject list = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Card/CardList/CardList"), GameObject.Find("/UI Root").transform);
+			list.name = "CardList";
+			Add("Initializer", typeof(BaseInitializer));
+			CardListData data = new CardListData();
+			data.list = com.solvedex.harvest.GameManager.Instance.userData.userCard.ConvertAll(c => new CardListParameter(c));
+			data.parameter = CardSortParameter.LEVEL;
+			CardList cardList = list.GetComponent<CardList>();
+			cardList.Init("所持カード", c => CardSelectCode.CanSelect, v => { });
+			cardList.SetPanelData(ref data, (i, go) => { }, () => { }, (go, i, v) => { });
 		}
 	}
 }
