@@ -18,7 +18,7 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public enum Overflow { ResizeFreely }
 	public string text = "";
 	public Color effectColor = Color.black;
 	public Overflow overflowMethod;
@@ -40,9 +40,8 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-	Texture texture;
-	public override Texture mainTexture { get { return texture; } set { texture = value; } }
-	protected internal override void OnCopied(Component copy) { ((UITexture)copy).texture = texture; }
+	[SerializeField] Texture mTexture;
+	public override Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 }
 
 public class UIButton : MonoBehaviour

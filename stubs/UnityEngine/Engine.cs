@@ -95,7 +95,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, root = routine, method = routine?.GetType().Name };
+			var co = new Coroutine { owner = owner };
 			if (routine == null) { co.done = true; return co; }
 			co.stack.Push(routine);
 			coroutines.Add(co);
@@ -103,17 +103,9 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, string method = null)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine co in coroutines)
-				if (co.owner == owner && (routine == null || co.root == routine) && (method == null || co.method.Contains("<" + method + ">")))
-					co.stopped = true;
-		}
-
-		internal static IEnumerator InvokeLater(MonoBehaviour owner, string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(owner, method, null);
+			foreach (Coroutine co in coroutines) if (co.owner == owner) co.stopped = true;
 		}
 
 		static void Step(Coroutine co)

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public sealed class GameObject : Object
 	{
@@ -14,8 +14,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool keep;
 		internal bool inScene;
-		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -29,7 +27,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy
 		{
@@ -47,7 +44,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c)); }
-		public Component GetComponent(string typeName) { return components.FirstOrDefault(c => c.GetType().Name == typeName); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -75,19 +71,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour) Engine.Call(c, method, value);
-		}
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options)
-		{
-			SendMessage(method, value, options);
-			foreach (Transform c in transform.children.ToArray()) if (c.gameObject.activeSelf) c.gameObject.BroadcastMessage(method, value, options);
 		}
 
 		/// <summary>Unity's Find: a name, or a path of names split by '/' (a leading '/' starts at a root); active objects only.</summary>
@@ -116,7 +104,5 @@ namespace UnityEngine
 			}
 			return Engine.AllObjects().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 		}
-
-		public static GameObject FindWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(go => go.tag == tag && go.activeInHierarchy); }
 	}
 }

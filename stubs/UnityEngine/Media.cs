@@ -17,33 +17,17 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
 		public bool LoadImage(byte[] data) { return data != null; }
-		public void Apply() { }
 	}
 
-	public class Sprite : Object
-	{
-		public Texture2D texture = new Texture2D(2, 2);
-		public Rect rect;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
-	}
-
-	public class Material : Object { public Texture mainTexture; }
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
+	public class Sprite : Object { }
 	public class Mesh : Object { public Bounds bounds; }
-	public class MeshFilter : Component { public Mesh sharedMesh = new Mesh(); public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } } }
-	public class Renderer : Component { public bool enabled = true; public Material material = new Material(); public int sortingOrder; }
-	public class MeshRenderer : Renderer { }
-	public class Collider : Component { public bool enabled = true; }
-	public class BoxCollider : Collider { public Vector3 size, center; }
-	public class Camera : Behaviour { public static Camera main { get { return Object.FindObjectOfType<Camera>(); } } public float orthographicSize = 1; }
+	public class MeshFilter : Component { public Mesh sharedMesh = new Mesh(); }
+	public class BoxCollider : Component { public Vector3 size; }
 
 	public class AudioClip : Object
 	{
 		internal float lengthValue;
 		public float length { get { return lengthValue; } }
-		public int frequency = 44100;
-		public int channels = 1;
-		public int samples { get { return (int)(lengthValue * frequency); } }
 		public static AudioClip Create(string name, float length) { return new AudioClip { name = name, lengthValue = length }; }
 
 		/// <summary>A clip from WAV bytes (its length from the header), or a one-second clip for other data.</summary>
@@ -54,8 +38,6 @@ namespace UnityEngine
 			{
 				int channels = BitConverter.ToInt16(data, 22), rate = BitConverter.ToInt32(data, 24), bits = BitConverter.ToInt16(data, 34);
 				int bytesPerSecond = Math.Max(1, rate * channels * bits / 8);
-				clip.frequency = rate;
-				clip.channels = channels;
 				clip.lengthValue = (data.Length - 44) / (float)bytesPerSecond;
 			}
 			return clip;
@@ -66,7 +48,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public float volume = 1f, pitch = 1f, spatialBlend;
 		public float time;
 		bool playing, paused;
@@ -93,21 +75,16 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Texture2D)); }
 		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 		public Object LoadAsset(string name, Type type)
 		{
 			if (type == typeof(Sprite)) return new Sprite { name = name };
-			if (type == typeof(AudioClip)) return new AudioClip { name = name, lengthValue = 1f };
-			if (type == typeof(TextAsset)) return new TextAsset("") { name = name };
 			return new Texture2D(2, 2) { name = name };
 		}
-		public Object mainAsset { get { return LoadAsset(name); } }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	/// <summary>Downloads a file:// path or an http:// URL of the stand-in server; the frame loop waits for it.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient();
 		public readonly string url;
@@ -136,12 +113,8 @@ namespace UnityEngine
 			}));
 		}
 
-		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 		public AudioClip audioClip { get { return AudioClip.FromBytes(Path.GetFileNameWithoutExtension(url), bytes); } }
-		public AudioClip GetAudioClip(bool threeD) { return audioClip; }
-		public Texture2D texture { get { return new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url) }; } }
 		public AssetBundle assetBundle { get { return bytes == null ? null : new AssetBundle { name = Path.GetFileNameWithoutExtension(url) }; } }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public void Dispose() { }
 	}
 }

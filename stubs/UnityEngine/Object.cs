@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float delay) { if (!ReferenceEquals(o, null)) Engine.destroyQueue.Add(o); }
-		public static void DestroyImmediate(Object o) { if (!ReferenceEquals(o, null)) Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -118,7 +117,6 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(from.GetType()))
 				f.SetValue(to, CopyValue(f.GetValue(from), map));
 			if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
-			from.OnCopied(to);
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)
@@ -142,7 +140,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Resources (Unity cannot run here): Load(path) reads <Resources>/<path>.json.
 // A view is {"name","active","components":[{"type":..., field: value}],"children":[...]}; a value
 // "@Some/Path" is the object at that path inside the view, or its component of the field's type.
-// An asset placeholder is {"asset":"Texture2D"|"Sprite"|"AudioClip"|"TextAsset", ...}.
+// An asset placeholder is {"asset":"Texture2D"} or {"asset":"AudioClip","length":seconds}.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,21 +33,12 @@ namespace UnityEngine
 			return type.IsInstanceOfType(o) ? o : null;
 		}
 
-		public static void UnloadUnusedAssets() { }
-
 		static Object Build(JObject json, string name)
 		{
 			string asset = (string)json["asset"];
 			if (asset == null) return BuildView(json);
-			Object o;
-			switch (asset)
-			{
-				case "AudioClip": o = new AudioClip { lengthValue = (float?)json["length"] ?? 1f }; break;
-				case "TextAsset": o = new TextAsset((string)json["text"] ?? ""); break;
-				case "Sprite": o = new Sprite(); break;
-				default: o = new Texture2D(2, 2); break;
-			}
-			o.name = (string)json["name"] ?? name;
+			Object o = asset == "AudioClip" ? new AudioClip { lengthValue = (float?)json["length"] ?? 1f } : new Texture2D(2, 2);
+			o.name = name;
 			return o;
 		}
 
@@ -139,6 +130,5 @@ namespace UnityEngine
 	{
 		public string text;
 		public TextAsset(string text) { this.text = text; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 }

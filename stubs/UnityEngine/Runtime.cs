@@ -11,9 +11,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
@@ -21,44 +18,31 @@ namespace UnityEngine
 			deltaTime = Engine.FrameStep * timeScale;
 			time += deltaTime;
 			unscaledTime += unscaledDeltaTime;
-			frameCount++;
 		}
-		internal static void ResetClock() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; frameCount = 0; }
+		internal static void ResetClock() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; }
 	}
 
 	public static class Input
 	{
-		static bool down, held, up;
+		static bool down;
 		public static Vector3 acceleration;
 		public static Vector3 mousePosition;
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static int touchCount { get { return held ? 1 : 0; } }
-		public static bool multiTouchEnabled;
 
-		/// <summary>The host's tap: the button is down for the next frame and up in the one after.</summary>
-		public static void Tap() { down = held = true; }
-		internal static void EndFrame()
-		{
-			up = down;
-			down = held = false;
-		}
+		/// <summary>The host's tap: the button is down for the next frame.</summary>
+		public static void Tap() { down = true; }
+		internal static void EndFrame() { down = false; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application
 	{
 		public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
-		public static string dataPath = AppContext.BaseDirectory;
 		public static string loadedLevelName = "";
 		public static bool isPlaying = true;
 		public static string version = "1.0.0";
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static int targetFrameRate = 60;
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class Debug
@@ -72,10 +56,9 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1136, height = 640;
-		public static int sleepTimeout;
 	}
 
-	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum TouchScreenKeyboardType { Default, NamePhonePad }
 
 	/// <summary>The on-screen keyboard: what the host types lands in the open keyboard and ends the edit.</summary>
 	public class TouchScreenKeyboard
@@ -83,7 +66,6 @@ namespace UnityEngine
 		public static TouchScreenKeyboard current;
 		public string text;
 		public bool done;
-		public bool active = true;
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type)
 		{
@@ -95,7 +77,6 @@ namespace UnityEngine
 			if (current == null || current.done) return;
 			current.text = text;
 			current.done = true;
-			current.active = false;
 		}
 	}
 }

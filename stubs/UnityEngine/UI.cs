@@ -1,4 +1,4 @@
-// Stand-ins for UnityEngine.UI's Text and Image and UnityEngine.SceneManagement (Unity cannot run here).
+// Stand-ins for UnityEngine.UI's Text and Image and UnityEngine.SceneManagement's SceneManager (Unity cannot run here).
 namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour { public Color color = Color.white; }
@@ -8,12 +8,9 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public string name; }
-
 	public static class SceneManager
 	{
 		/// <summary>Destroys what is not kept, sets the level name and runs the setup registered for the scene.</summary>
 		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
 	}
 }
