@@ -9,10 +9,10 @@ using UnityEngine;
 
 namespace BestHTTP
 {
-	public enum HTTPMethods { Get, Head, Post, Put, Delete, Patch }
+	public enum HTTPMethods { Post }
 
 	/// <summary>The states in BestHTTP's order: a running request is below Finished.</summary>
-	public enum HTTPRequestStates { Initial, Queued, Processing, Finished, Error, Aborted, ConnectionTimedOut, TimedOut }
+	public enum HTTPRequestStates { Processing, Finished, Error, ConnectionTimedOut }
 
 	public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest, HTTPResponse response);
 
@@ -28,7 +28,6 @@ namespace BestHTTP
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
 		readonly Uri uri;
-		readonly HTTPMethods method;
 		readonly OnRequestFinishedDelegate callback;
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
@@ -36,14 +35,12 @@ namespace BestHTTP
 		public HTTPResponse Response { get; private set; }
 		public Exception Exception { get; private set; }
 		public TimeSpan ConnectTimeout = TimeSpan.FromSeconds(20);
-		public TimeSpan Timeout = TimeSpan.FromSeconds(60);
 		public bool DisableCache;
 		public bool DisableRetry;
 
 		public HTTPRequest(Uri uri, HTTPMethods method, OnRequestFinishedDelegate callback)
 		{
 			this.uri = uri;
-			this.method = method;
 			this.callback = callback;
 		}
 
@@ -61,7 +58,7 @@ namespace BestHTTP
 				{
 					try
 					{
-						var message = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, uri);
+						var message = new HttpRequestMessage(HttpMethod.Post, uri);
 						if (fields.Count > 0) message.Content = new FormUrlEncodedContent(fields);
 						HttpResponseMessage r = await http.SendAsync(message, cancel.Token).ConfigureAwait(false);
 						response = new HTTPResponse { StatusCode = (int)r.StatusCode, Message = r.ReasonPhrase, DataAsText = await r.Content.ReadAsStringAsync().ConfigureAwait(false) };

@@ -1,5 +1,5 @@
 // Stand-in for the Live2D Cubism 2 framework's model base and helpers (the Live2D SDK cannot be had
-// here): files are read from disk and kept; physics, pose and eye blink only keep their data.
+// here): files are read from disk and kept; physics and pose only keep their data, eye blink does nothing.
 // L2DBaseModel derives from the game's CHTObject, because LAppModel returns itself as one.
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +19,7 @@ namespace live2d.framework
 		protected L2DPhysics physics;
 		protected L2DPose pose;
 		protected bool initialized, updating, lipSync;
-		protected float lipSyncValue, accelX, accelY, accelZ, dragX, dragY;
+		protected float lipSyncValue, accelX, dragX, dragY;
 		protected long startTimeMSec;
 
 		public L2DBaseModel() { startTimeMSec = UtSystem.getUserTimeMSec(); }
@@ -27,11 +27,8 @@ namespace live2d.framework
 		public bool isInitialized() { return initialized; }
 		public bool isUpdating() { return updating; }
 		public ALive2DModel getLive2DModel() { return live2DModel; }
-		public L2DMotionManager getMainMotionManager() { return mainMotionManager; }
-		public L2DMotionManager getExpressionManager() { return expressionManager; }
-		public void setLipSync(bool value) { lipSync = value; }
 		public void setLipSyncValue(float value) { lipSyncValue = value; }
-		public void setAccel(float x, float y, float z) { accelX = x; accelY = y; accelZ = z; }
+		public void setAccel(float x, float y, float z) { accelX = x; }
 		public void setDrag(float x, float y) { dragX = x; dragY = y; }
 
 		public void loadModelData(string path)
@@ -103,8 +100,6 @@ namespace live2d.framework
 		public float[] getArray() { return tr; }
 		public void setWidth(float w) { tr[0] = tr[5] = w / width; }
 		public void setCenterPosition(float x, float y) { tr[12] = x - width * tr[0] / 2f; tr[13] = y - height * tr[5] / 2f; }
-		public float transformX(float x) { return tr[0] * x + tr[12]; }
-		public float transformY(float y) { return tr[5] * y + tr[13]; }
 		public float invertTransformX(float x) { return (x - tr[12]) / tr[0]; }
 		public float invertTransformY(float y) { return (y - tr[13]) / tr[5]; }
 	}
@@ -121,8 +116,5 @@ namespace live2d.framework
 		public void updateParam(ALive2DModel model) { }
 	}
 
-	public class L2DEyeBlink
-	{
-		public void updateParam(ALive2DModel model) { }
-	}
+	public class L2DEyeBlink { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Live2D Cubism 2 runtime's model classes (the Live2D SDK cannot be had here): a
-// model keeps its parameters and part opacities in dictionaries; nothing is drawn. A model file that
+// model keeps its parameters in a dictionary; nothing is drawn. A model file that
 // holds JSON gives the canvas size and the drawables' rectangles (canvas units, y down):
 // {"canvas":[1000,1000],"draw":{"D_REF.HEAD":[left,top,right,bottom]}}; any other file is a model
 // with a 1000 x 1000 canvas and no drawables.
@@ -14,7 +14,6 @@ namespace live2d
 	{
 		Dictionary<string, float> param = new Dictionary<string, float>();
 		readonly Dictionary<string, float> saved = new Dictionary<string, float>();
-		readonly Dictionary<string, float> parts = new Dictionary<string, float>();
 		protected float canvasWidth = 1000f, canvasHeight = 1000f;
 		protected readonly List<KeyValuePair<string, float[]>> drawables = new List<KeyValuePair<string, float[]>>();
 
@@ -22,8 +21,7 @@ namespace live2d
 		public void setParamFloat(string id, float value) { setParamFloat(id, value, 1f); }
 		public void setParamFloat(string id, float value, float weight) { param[id] = getParamFloat(id) * (1f - weight) + value * weight; }
 		public void addToParamFloat(string id, float value, float weight) { param[id] = getParamFloat(id) + value * weight; }
-		public void setPartsOpacity(string id, float value) { parts[id] = value; }
-		public float getPartsOpacity(string id) { float v; return parts.TryGetValue(id, out v) ? v : 1f; }
+		public void setPartsOpacity(string id, float value) { }
 		/// <summary>Restores the values that saveParam kept.</summary>
 		public void loadParam() { foreach (var p in saved) param[p.Key] = p.Value; }
 		public void saveParam() { saved.Clear(); foreach (var p in param) saved[p.Key] = p.Value; }
@@ -44,7 +42,6 @@ namespace live2d
 	public class Live2DModelUnity : ALive2DModel
 	{
 		readonly Dictionary<int, Texture2D> textures = new Dictionary<int, Texture2D>();
-		public Matrix4x4 matrix = Matrix4x4.identity;
 
 		public static Live2DModelUnity loadModel(byte[] data)
 		{
@@ -59,7 +56,7 @@ namespace live2d
 		}
 
 		public void setTexture(int no, Texture2D texture) { textures[no] = texture; }
-		public void setMatrix(Matrix4x4 m) { matrix = m; }
+		public void setMatrix(Matrix4x4 m) { }
 	}
 
 	public static class UtSystem

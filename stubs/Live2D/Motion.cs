@@ -13,14 +13,11 @@ namespace live2d
 {
 	public abstract class AMotion
 	{
-		protected int fadeInMsec = 1000, fadeOutMsec = 1000;
 		/// <summary>The file it was loaded from, without its folder.</summary>
 		public string name = "";
 
-		public void setFadeIn(int msec) { fadeInMsec = msec; }
-		public void setFadeOut(int msec) { fadeOutMsec = msec; }
-		public int getFadeIn() { return fadeInMsec; }
-		public int getFadeOut() { return fadeOutMsec; }
+		public void setFadeIn(int msec) { }
+		public void setFadeOut(int msec) { }
 		/// <summary>The length in milliseconds; -1 runs until replaced.</summary>
 		public abstract int getDurationMSec();
 		public abstract void updateParam(ALive2DModel model, long elapsedMSec);
@@ -91,8 +88,6 @@ namespace live2d
 			long now = UtSystem.getUserTimeMSec();
 			return entries.All(e => e.end <= now);
 		}
-
-		public void stopAllMotions() { entries.Clear(); }
 	}
 }
 
@@ -103,8 +98,6 @@ namespace live2d.framework
 	{
 		int currentPriority, reservePriority;
 
-		public int getCurrentPriority() { return currentPriority; }
-		public int getReservePriority() { return reservePriority; }
 		public void setReservePriority(int priority) { reservePriority = priority; }
 
 		public bool reserveMotion(int priority)

@@ -9,7 +9,6 @@ public class EventDelegate
 	public bool oneShot;
 
 	public EventDelegate(Callback call) { callback = call; }
-	public bool isValid { get { return callback != null; } }
 	public void Execute() { if (callback != null) callback(); }
 
 	public static void Execute(List<EventDelegate> list)
