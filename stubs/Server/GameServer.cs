@@ -5,8 +5,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using Newtonsoft.Json;
@@ -31,7 +29,6 @@ namespace Server
         private readonly Dictionary<string, int> failNext = new Dictionary<string, int>();
         private readonly Dictionary<string, int> failTimes = new Dictionary<string, int>();
         private readonly Dictionary<string, int> forceResult = new Dictionary<string, int>();
-        private readonly Dictionary<string, int> delayNext = new Dictionary<string, int>();
         private readonly object gate = new object();
         private HttpListener listener;
         private int ott;
@@ -98,11 +95,6 @@ namespace Server
             lock (gate) { forceResult[path] = result; }
         }
 
-        public void DelayNext(string path, int milliseconds)
-        {
-            lock (gate) { delayNext[path] = milliseconds; }
-        }
-
         private async Task Loop(HttpListener running)
         {
             while (running.IsListening)
@@ -160,21 +152,11 @@ namespace Server
         {
             JObject request = ReadBody(context.Request);
             request["path"] = path;
-            int delay;
-            lock (gate)
-            {
-                Requests.Add(request);
-                delay = Take(delayNext, path) ?? 0;
-            }
-            if (delay > 0)
-            {
-                Thread.Sleep(delay);
-            }
-
             int status = 200;
             JObject body;
             lock (gate)
             {
+                Requests.Add(request);
                 int n = ++ott;
                 int? fail = TakeFail(path);
                 int? forced = fail.HasValue ? null : Take(forceResult, path);
@@ -240,7 +222,7 @@ namespace Server
             return Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
         }
 
-        /// <summary>The request JSON from the body form field (url-encoded or multipart); {} when there is none.</summary>
+        /// <summary>The request JSON from the url-encoded body form field; {} when there is none.</summary>
         private static JObject ReadBody(HttpListenerRequest request)
         {
             string raw;
@@ -248,29 +230,13 @@ namespace Server
             {
                 raw = reader.ReadToEnd();
             }
-            string type = request.ContentType ?? "";
-            string field = type.StartsWith("multipart/form-data") ? MultipartField(raw, type, "body") : HttpUtility.ParseQueryString(raw)["body"];
+            string field = HttpUtility.ParseQueryString(raw)["body"];
             if (string.IsNullOrEmpty(field))
             {
                 return new JObject();
             }
-            // A '+' sent without url-encoding arrives as a space.
-            string json = Encoding.UTF8.GetString(Convert.FromBase64String(field.Trim().Replace(' ', '+')));
+            string json = Encoding.UTF8.GetString(Convert.FromBase64String(field));
             return JObject.Parse(json);
-        }
-
-        private static string MultipartField(string raw, string contentType, string name)
-        {
-            string boundary = contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
-            foreach (string part in raw.Split("--" + boundary))
-            {
-                int split = part.IndexOf("\r\n\r\n");
-                if (split > 0 && Regex.IsMatch(part.Substring(0, split), "name=\"?" + name + "\"?(;|\r|$)", RegexOptions.Multiline))
-                {
-                    return part.Substring(split + 4).TrimEnd('\r', '\n');
-                }
-            }
-            return null;
         }
 
         private static void Send(HttpListenerContext context, int status, string contentType, byte[] data)

@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Server
 {
-    /// <summary>The paths of menus.md and live2d.md that have no path in src: resource versions, costume URLs, the formation.</summary>
+    /// <summary>The paths of menus.md and live2d.md: resource versions, costume URLs, the formation.</summary>
     public class MenuApi
     {
         private const int DeckCount = 5;

@@ -181,12 +181,6 @@ namespace Server
             return new JArray(cards.Select(CardView));
         }
 
-        /// <summary>Whether the card sits in any character's organization.</summary>
-        public bool IsSet(int cardId)
-        {
-            return Rows("organizations").Any(o => o["set_card"].Any(s => Int((JObject)s, "card_id") == cardId));
-        }
-
         /// <summary>Removes an owned card, and takes it out of any organization.</summary>
         public void RemoveCard(int cardId)
         {
