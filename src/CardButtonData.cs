@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One card of a card list: its data index and card id, and what a tap or a long press on it calls.
+/// One card of a card list: its data index, and what a tap or a long press on it calls.
 /// </summary>
 public class CardButtonData : MonoBehaviour
 {
@@ -11,10 +11,6 @@ public class CardButtonData : MonoBehaviour
 
 	private int index;
 
-	private int cardID;
-
-	private string spriteName;
-
 	public void SetDelegate(CardButtonDelegate cardButtonDelegate)
 	{
 		this.cardButtonDelegate = cardButtonDelegate;
@@ -23,18 +19,15 @@ public class CardButtonData : MonoBehaviour
 	public void SetData(int index, int cardID)
 	{
 		this.index = index;
-		this.cardID = cardID;
 	}
 
 	public void SetID(int cardID)
 	{
-		this.cardID = cardID;
 	}
 
-	/// <summary>Remembers the thumbnail asked for this card.</summary>
+	/// <summary>The thumbnail reaches the card's UISprite through AssetBundleManager.</summary>
 	public void SetSprite(string spriteName)
 	{
-		this.spriteName = spriteName;
 	}
 
 	public int GetIndex()

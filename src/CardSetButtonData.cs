@@ -9,14 +9,11 @@ public class CardSetButtonData : MonoBehaviour
 
 	private int index;
 
-	private int cardID;
-
 	private CardSetController ctrl;
 
 	public void SetIndex(int index, int cardID, CardSetController ctrl)
 	{
 		this.index = index;
-		this.cardID = cardID;
 		this.ctrl = ctrl;
 	}
 

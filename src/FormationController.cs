@@ -15,9 +15,7 @@ public class FormationController : BasePanelController
 
 	private FormationPanel panel;
 	private FormationData data;
-	private UIPanel deckScroll;
 	private int currentDeck;
-	private bool flugChange;
 	private TouchScreenKeyboard keyboard;
 
 	protected override void Init()
@@ -46,7 +44,6 @@ public class FormationController : BasePanelController
 		{
 			data.deck[currentDeck].name = keyboard.text;
 			keyboard = null;
-			flugChange = true;
 			panel.ReadDeckData();
 		}
 	}
@@ -63,7 +60,6 @@ public class FormationController : BasePanelController
 
 	public void SetFlugChange(bool change)
 	{
-		flugChange = change;
 	}
 
 	public bool GetTutorial()
@@ -73,7 +69,6 @@ public class FormationController : BasePanelController
 
 	public void SetUIPanelDeckScroll(UIPanel deckScroll)
 	{
-		this.deckScroll = deckScroll;
 	}
 
 	/// <summary>The grid column of the n-th (from 1) character that can still join the current deck: where the tutorial's finger points.</summary>
@@ -145,7 +140,6 @@ public class FormationController : BasePanelController
 	private void ChangeDeck()
 	{
 		data.CalcDeck(currentDeck);
-		flugChange = true;
 		panel.ReadDeckData();
 		// The tutorial goes on to Decide once the deck is full.
 		if (GetTutorial() && System.Array.IndexOf(data.deck[currentDeck].characterID, 0) < 0)
@@ -173,7 +167,6 @@ public class FormationController : BasePanelController
 		{
 			data.deck[i].name = names[i];
 		}
-		flugChange = false;
 		panel.ReadDeckData();
 	}
 

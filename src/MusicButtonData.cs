@@ -6,16 +6,12 @@ using UnityEngine;
 public class MusicButtonData : MonoBehaviour
 {
 	private int stageNum;
-	private int musicID;
 	private MusicSelectController ctrl;
-	private GameObject scrollView;
 
 	public void SetStageNum(int stageNum, int musicID, MusicSelectController ctrl, GameObject scrollView)
 	{
 		this.stageNum = stageNum;
-		this.musicID = musicID;
 		this.ctrl = ctrl;
-		this.scrollView = scrollView;
 	}
 
 	public void OnClickMusicButton()

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PageLamp : MonoBehaviour
 {
-	public int index;
-
 	[SerializeField]
 	private string onSpriteName = "pagelamp_on";
 
@@ -15,7 +13,6 @@ public class PageLamp : MonoBehaviour
 
 	public void SetData(int index, bool lit)
 	{
-		this.index = index;
 		SetLamp(lit);
 	}
 

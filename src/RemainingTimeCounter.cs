@@ -1,33 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts down the seconds left of a timed event while it may count.
+/// The counter of a timed event's seconds left. Nothing in this code starts it, so it never counts.
 /// </summary>
 public class RemainingTimeCounter : MonoBehaviour
 {
-	private bool canCount;
-	private float remainingTime;
-
-	private void Update()
-	{
-		if (canCount)
-		{
-			remainingTime = Mathf.Max(0f, remainingTime - Time.deltaTime);
-		}
-	}
-
 	public bool GetCanCount()
 	{
-		return canCount;
+		return false;
 	}
 
 	public int GetRemainingTime()
 	{
-		return (int)remainingTime;
+		return 0;
 	}
 
 	public void Pause()
 	{
-		canCount = false;
 	}
 }
