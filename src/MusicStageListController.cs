@@ -15,8 +15,8 @@ public class MusicStageListController : BaseApiController
 	private void OnSucceed(ResponseParams<ResponseMusicStageListParams> responseParams)
 	{
 		MusicStageListData data = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<MusicStageListData>();
-		data.musicList = responseParams.body.music_list ?? data.musicList;
-		data.assetData = responseParams.body.asset_data ?? data.assetData;
+		data.musicList = responseParams.body.music_list;
+		data.assetData = responseParams.body.asset_data;
 		data.bannerAssetID = responseParams.body.banner_asset_id;
 		data.miracleTime = responseParams.body.miracle_time;
 		data.miracleNum = responseParams.body.miracle_num;

@@ -3,8 +3,6 @@ namespace api.response.data
 	/// <summary>The item a login bonus gives on a day, and how many.</summary>
 	public class LoginBonusItem
 	{
-		public int day { get; set; }
-
 		public int item_id { get; set; }
 
 		public int num { get; set; }

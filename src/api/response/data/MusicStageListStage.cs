@@ -11,10 +11,6 @@ namespace api.response.data
 
 		public int energy { get; set; }
 
-		public int total_note { get; set; }
-
-		public int high_score { get; set; }
-
 		public int clear_flg { get; set; }
 
 		public int perfect_flg { get; set; }
