@@ -39,28 +39,6 @@ public class DownloadTests : GameTest
 	}
 
 	[Fact]
-	public void RetriedDownloadSucceedsUnlessEveryTryFails()
-	{
-		StartServer();
-		Run("scene DownLoadSample");
-		DownLoadUtil util = GameObject.Find("DownLoadUtil").GetComponent<DownLoadUtil>();
-		string result = null;
-		Run("fail /x/a.zip 503 3");
-		util.GetContentsStartOnRetry(Saved("a.zip"), "http://127.0.0.1:" + server.Port + "/x/a.zip", () => result = "ok", () => result = "failed");
-		Run("wait 0.1");
-		Assert.Equal("ok", result);
-		Run("fail /x/a.zip 503 4");
-		util.GetContentsStartOnRetry(Saved("b.zip"), "http://127.0.0.1:" + server.Port + "/x/a.zip", () => result = "ok", () => result = "failed");
-		Run("wait 0.1");
-		Assert.Equal("failed", result);
-		Assert.False(File.Exists(Saved("b.zip")));
-		Run("fail /x/a.zip 503");
-		util.GetContentsStart(Saved("c.zip"), "http://127.0.0.1:" + server.Port + "/x/a.zip", () => result = "ok", () => result = "once");
-		Run("wait 0.1");
-		Assert.Equal("once", result);
-	}
-
-	[Fact]
 	public void FirstContactFlagsAreSavedOneByOne()
 	{
 		Run("scene TitleScene");

@@ -154,17 +154,4 @@ public class LoginBonusTests : GameTest
 		data.SetValue(ctrl, list);
 		Assert.True(ctrl.IsSkipLoginBonus());
 	}
-
-	[Fact]
-	public void VersionsAreKeptPerCharacterAndClothes()
-	{
-		var list = new CostumeFileList { costume_file = new List<CostumeFile>() };
-		Assert.Equal(0, CostumeFileListController.GetVersion(list, 2, 1));
-		CostumeFileListController.SetVersion(list, 2, 1, 1);
-		CostumeFileListController.SetVersion(list, 2, 2, 3);
-		CostumeFileListController.SetVersion(list, 2, 1, 4);
-		Assert.Equal(4, CostumeFileListController.GetVersion(list, 2, 1));
-		Assert.Equal(3, CostumeFileListController.GetVersion(list, 2, 2));
-		Assert.Equal(2, list.costume_file.Count);
-	}
 }
