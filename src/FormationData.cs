@@ -19,10 +19,7 @@ public class FormationData
 		this.leaderSkills = leaderSkills ?? new List<LeaderSkill>();
 		foreach (UserCharacter character in userData.userCharacter)
 		{
-			if (character.character_id >= 1 && character.character_id <= enableCharacter.Length)
-			{
-				enableCharacter[character.character_id - 1] = true;
-			}
+			enableCharacter[character.character_id - 1] = true;
 		}
 		for (int i = 0; i < deck.Length; i++)
 		{
@@ -35,10 +32,7 @@ public class FormationData
 			int position = int.Parse(row.position);
 			int characterID = int.Parse(row.character_id);
 			characterRows[characterID] = row;
-			if (deckNo >= 1 && deckNo <= deck.Length && position >= 1 && position <= FormationController.DECK_CHARACTER_NUM)
-			{
-				deck[deckNo - 1].characterID[position - 1] = characterID;
-			}
+			deck[deckNo - 1].characterID[position - 1] = characterID;
 		}
 		for (int i = 0; i < deck.Length; i++)
 		{

@@ -31,10 +31,6 @@ public class MusicSelectData
 		}
 		foreach (MusicStageListMusic music in res.musicList)
 		{
-			if (music.mode < 0 || music.mode >= MODE_NUM)
-			{
-				continue;
-			}
 			MusicData data = new MusicData();
 			data.name = music.music_name;
 			data.newFlg = music.new_flg;
@@ -43,18 +39,15 @@ public class MusicSelectData
 			data.kindID = music.music_kind_id;
 			foreach (MusicStageListStage stage in music.stages)
 			{
-				if (stage.stage_rank >= 1 && stage.stage_rank <= LEVEL_NUM)
-				{
-					MusicLevelData level = new MusicLevelData();
-					level.stageID = stage.music_stage_id;
-					level.energy = stage.energy;
-					level.difficult = stage.difficulty;
-					level.scoreMedal = stage.attainment_rank;
-					level.comboMedal = stage.perfect_flg;
-					level.clearMedal = stage.clear_flg;
-					level.eventItem = stage.event_item;
-					data.level[stage.stage_rank - 1] = level;
-				}
+				MusicLevelData level = new MusicLevelData();
+				level.stageID = stage.music_stage_id;
+				level.energy = stage.energy;
+				level.difficult = stage.difficulty;
+				level.scoreMedal = stage.attainment_rank;
+				level.comboMedal = stage.perfect_flg;
+				level.clearMedal = stage.clear_flg;
+				level.eventItem = stage.event_item;
+				data.level[stage.stage_rank - 1] = level;
 			}
 			for (int i = 0; i < LEVEL_NUM; i++)
 			{
