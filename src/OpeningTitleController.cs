@@ -11,9 +11,10 @@ public class OpeningTitleController : MonoBehaviour
 	/// <summary>How long the title takes to leave, in seconds.</summary>
 	public float removeTime = 1f;
 
+	/// <summary>stageRank is StageData.StageRank; its name comes from StageData.GetDegreeOfDifficulty.</summary>
 	public void SetInfo(int stageRank, string songTitle, string copyright)
 	{
-		GetComponent<Text>().text = StageRankName(stageRank) + " " + songTitle + "\n" + copyright;
+		GetComponent<Text>().text = StageData.GetDegreeOfDifficulty() + " " + songTitle + "\n" + copyright;
 	}
 
 	/// <summary>Animates the title out, calls back, and removes it.</summary>
@@ -27,11 +28,5 @@ public class OpeningTitleController : MonoBehaviour
 		yield return new WaitForSeconds(removeTime);
 		onRemoved();
 		Destroy(gameObject);
-	}
-
-	private static string StageRankName(int stageRank)
-	{
-		string[] names = { "EASY", "NORMAL", "HARD", "EXTRA" };
-		return stageRank >= 1 && stageRank <= names.Length ? names[stageRank - 1] : string.Empty;
 	}
 }
