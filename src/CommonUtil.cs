@@ -34,7 +34,7 @@ public static class CommonUtil
 	}
 
 	/// <summary>The first asset of that kind, thing and position in the list; null when there is none or no list.</summary>
-	public static api.response.data.AssetData FindAssetData(System.Collections.Generic.List<api.response.data.AssetData> list, int type, int id, int position = 0)
+	public static api.response.data.AssetData FindAssetData(List<api.response.data.AssetData> list, int type, int id, int position = 0)
 	{
 		if (list == null)
 		{

@@ -9,14 +9,11 @@ public class ConfigManager : SingletonMonoBehaviour<ConfigManager>
 {
 	public enum Tag
 	{
-		Host,
 		RetryCount,
 		TimeoutInSecond,
 		ConnectionTimeoutInSecond,
-		ApiDomain,
 		CdnDomain,
-		LimitDomain,
-		PrivateDomain
+		LimitDomain
 	}
 
 	public enum ConfigTag

@@ -12,12 +12,9 @@ public class NetworkException : Exception
 
 	public ErrorMessage.ErrorCode failedErrorCode;
 
-	public int code;
-
 	public NetworkException(string msg, int code) : base(msg)
 	{
 		errorMessage = msg;
-		this.code = code;
 		failedErrorCode = ErrorMessage.ErrorCode.CommonError;
 	}
 

@@ -21,8 +21,6 @@ public class SceneManager : SingletonMonoBehaviour<SceneManager>
 
 	private int waitingApiCount;
 
-	private bool errorOccurred;
-
 	public void Load(Scene scene)
 	{
 		Load(scene, new List<Action>());
@@ -50,14 +48,12 @@ public class SceneManager : SingletonMonoBehaviour<SceneManager>
 	/// <summary>A local error that the game can't recover from in place.</summary>
 	public void ErrorOccurred()
 	{
-		errorOccurred = true;
 		Log.Error("エラーが発生しました。");
 	}
 
 	private IEnumerator LoadProcess(Scene scene, List<Action> requests)
 	{
 		waitingApiCount = requests.Count;
-		errorOccurred = false;
 		foreach (Action request in requests)
 		{
 			request();

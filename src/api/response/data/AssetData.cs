@@ -31,17 +31,11 @@ namespace api.response.data
 			ItemThumb = 13
 		}
 
-		/// <summary>The same kinds under the names the menus use.</summary>
+		/// <summary>The kinds the menus use, under the same numbers.</summary>
 		public enum AssetDataType
 		{
-			CardThumb = Type.CardThumb,
-			CardSD = Type.CardSD,
-			CardLive2D = Type.CardLive2D,
-			StageCard = Type.StageCard,
-			Background = Type.Background,
 			EventImage = Type.EventImage,
-			UnlockMusicBunnerImage = Type.UnlockMusicBunnerImage,
-			ItemThumb = Type.ItemThumb
+			UnlockMusicBunnerImage = Type.UnlockMusicBunnerImage
 		}
 	}
 }

@@ -23,8 +23,6 @@ namespace api.response.data
 
 		public int integrate { get; set; }
 
-		public int skill_id { get; set; }
-
 		public int skill_level { get; set; }
 
 		/// <summary>1 when locked against sale and merging, else 0.</summary>

@@ -7,8 +7,6 @@ namespace api.response.data
 	{
 		public int user_id { get; set; }
 
-		public string user_name { get; set; }
-
 		public int level { get; set; }
 
 		public int exp { get; set; }
@@ -20,8 +18,6 @@ namespace api.response.data
 		public int point { get; set; }
 
 		public int free_point { get; set; }
-
-		public int energy { get; set; }
 
 		public int max_energy { get; set; }
 

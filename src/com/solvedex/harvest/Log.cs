@@ -10,10 +10,7 @@ namespace com.solvedex.harvest
 		public enum ERichTextColor
 		{
 			normal,
-			orange,
-			red,
-			green,
-			blue
+			orange
 		}
 
 		public static void Info(string message)

@@ -1,5 +1,8 @@
 namespace com.solvedex.harvest.util
 {
+	/// <summary>
+	/// Text helpers; StringUtil does the work.
+	/// </summary>
 	public static class String
 	{
 		public static string ReplaceNewLine(string text)
