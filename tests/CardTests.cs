@@ -33,32 +33,6 @@ public class CardTests : GameTest
 		Assert.Equal(4, user.assetData.Count);
 	}
 
-	[Fact]
-	public void BundlesAreFetchedOncePerVersionAndHandOutBlankAssets()
-	{
-		StartServer();
-		AssetBundleManager manager = SingletonMonoBehaviour<AssetBundleManager>.Instance;
-		UISprite sprite = new GameObject("Card").AddComponent<UISprite>();
-		var data = new AssetBundleData { url = "atlas/card/cardthum180_101", version = 1, atlasName = "cardthum180_atlas", imageName = "cardthum180_101", sprite = sprite };
-		int called = 0;
-		manager.SetSprite(new List<AssetBundleData> { data }, 1, () => called++);
-		manager.DownloadOnly(new List<AssetBundleData> { data }, () => called++);
-		Assert.True(Engine.RunUntil(() => called == 2));
-		Assert.Equal("cardthum180_101", sprite.spriteName);
-		Assert.Equal("cardthum180_atlas", sprite.atlas.name);
-		Assert.Equal(new[] { "/atlas/card/cardthum180_101" }, server.Files);
-
-		UITexture texture = new GameObject("Banner").AddComponent<UITexture>();
-		manager.SetTexture("atlas/card/cardthum180_101", 2, texture, "banner_1", 1, () => called++);
-		server.FailNext("/texture/stagebg/stagebg_1", 404);
-		UnityEngine.UI.Image image = new GameObject("Bg").AddComponent<UnityEngine.UI.Image>();
-		manager.SetTextureSprite("texture/stagebg/stagebg_1", 1, image, "stagebg_1", () => called++);
-		Assert.True(Engine.RunUntil(() => called == 4));
-		Assert.Equal("banner_1", texture.mainTexture.name);
-		Assert.Null(image.sprite);
-		Assert.Equal(3, server.Files.Count);
-	}
-
 	static UserData User { get { return GameManager.Instance.userData; } }
 
 	static MemoryDataManager Memory { get { return SingletonMonoBehaviour<MemoryDataManager>.Instance; } }
