@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public class FeverPanelController : MonoBehaviour
 {
-	public UILabel feverNameLabel;
+	private const float DURATION = 2f;
 
-	public float duration = 2f;
+	public UILabel feverNameLabel;
 
 	public void StartAnimation(string feverName, Callback onFinished)
 	{
@@ -19,7 +19,7 @@ public class FeverPanelController : MonoBehaviour
 
 	private IEnumerator Animation(Callback onFinished)
 	{
-		yield return new WaitForSeconds(duration);
+		yield return new WaitForSeconds(DURATION);
 		Destroy(gameObject);
 		onFinished();
 	}
