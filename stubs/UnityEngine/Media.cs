@@ -8,14 +8,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
+		public Texture2D(int width, int height) { name = ""; }
 		public bool LoadImage(byte[] data) { return data != null; }
 	}
 
