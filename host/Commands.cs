@@ -14,11 +14,19 @@ namespace Host
 		/// <summary>The stand-in server that `fail` and `server` act on.</summary>
 		public static global::Server.GameServer Server;
 
+		/// <summary>The input device's commands: the game takes none of them while its input is off.</summary>
+		static readonly string[] InputCommands = { "tap", "click", "press", "release", "longpress", "drag", "shake" };
+
 		/// <summary>Runs one command line; answers false on quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
 			string[] words = line.Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1].Trim() : "";
+			if (InputCommands.Contains(words[0]) && !SingletonMonoBehaviour<GameInputManager>.Instance.inputEnable)
+			{
+				output.WriteLine("input is off");
+				return true;
+			}
 			switch (words[0])
 			{
 				case "": case "#": return true;

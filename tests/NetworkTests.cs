@@ -27,7 +27,9 @@ public class NetworkTests : GameTest
 	{
 		Login();
 		new CharacterListApiController().Send();
+		Assert.Contains("input is off", Run("tap"));
 		Engine.Frame();
+		Assert.True(SingletonMonoBehaviour<GameInputManager>.Instance.inputEnable);
 		JObject last = server.Requests[server.Requests.Count - 1];
 		Assert.Equal("/api/character", (string)last["path"]);
 		Assert.Equal((string)server.State["session"], (string)last["sess"]);
