@@ -37,7 +37,6 @@ namespace Server
         {
             string path = seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json");
             store = new Store(JObject.Parse(File.ReadAllText(path)));
-            Requests = new List<JObject>();
             new UserApi(store).Register(routes);
             new CardApi(store).Register(routes);
             Func<string> host = () => "http://127.0.0.1:" + Port;
@@ -49,10 +48,14 @@ namespace Server
 
         public JObject State { get { return store.State; } }
 
-        public List<JObject> Requests { get; private set; }
+        private readonly List<JObject> requests = new List<JObject>();
+        private readonly List<string> files = new List<string>();
 
-        /// <summary>The path of each file fetched (any GET); FailNext applies to these paths too.</summary>
-        public List<string> Files { get; } = new List<string>();
+        /// <summary>A copy of the requests so far, each the decoded body with its "path".</summary>
+        public List<JObject> Requests { get { lock (gate) { return new List<JObject>(requests); } } }
+
+        /// <summary>A copy of the path of each file fetched (any GET); FailNext applies to these paths too.</summary>
+        public List<string> Files { get { lock (gate) { return new List<string>(files); } } }
 
         public void Start(int port = 0)
         {
@@ -126,7 +129,7 @@ namespace Server
                     int? fail;
                     lock (gate)
                     {
-                        Files.Add(path);
+                        files.Add(path);
                         fail = TakeFail(path);
                     }
                     Send(context, fail ?? 200, "application/octet-stream", fail.HasValue ? new byte[0] : Placeholders.File(path, store));
@@ -156,7 +159,7 @@ namespace Server
             JObject body;
             lock (gate)
             {
-                Requests.Add(request);
+                requests.Add(request);
                 int n = ++ott;
                 int? fail = TakeFail(path);
                 int? forced = fail.HasValue ? null : Take(forceResult, path);
