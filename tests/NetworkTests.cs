@@ -82,7 +82,7 @@ public class NetworkTests : GameTest
 		silent.BeginAcceptTcpClient(Accept, null);
 		void Accept(IAsyncResult r)
 		{
-			try { silent.EndAcceptTcpClient(r); accepted++; silent.BeginAcceptTcpClient(Accept, null); } catch (ObjectDisposedException) { }
+			try { silent.EndAcceptTcpClient(r); accepted++; silent.BeginAcceptTcpClient(Accept, null); } catch (Exception) { }
 		}
 		ConfigManager config = SingletonMonoBehaviour<ConfigManager>.Instance;
 		config.serverConfig.Host = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;
