@@ -41,7 +41,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Plays a clip on simulated time; what was started is kept in a log for tests and the screen.</summary>
+	/// <summary>Plays a clip on simulated time; each clip started is printed ("[audio] NAME") and kept in a log.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -52,12 +52,13 @@ namespace UnityEngine
 		public static readonly System.Collections.Generic.List<string> played = new System.Collections.Generic.List<string>();
 
 		public bool isPlaying { get { return playing && !paused; } }
-		public void Play() { if (clip == null) return; time = 0; playing = true; paused = false; played.Add(clip.name); }
+		public void Play() { if (clip == null) return; time = 0; playing = true; paused = false; Played(clip); }
 		public void Stop() { playing = paused = false; time = 0; }
 		public void Pause() { paused = true; }
 		public void UnPause() { paused = false; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) played.Add(c.name); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) Played(c); }
+		static void Played(AudioClip c) { played.Add(c.name); Debug.Log("[audio] " + c.name); }
 		public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
 
 		internal void Advance(float dt)
