@@ -15,6 +15,7 @@ namespace Host
 			server.Start(new Uri((string)JObject.Parse(File.ReadAllText(Path.Combine(Resources.Folder, "Config.json")))["ServerConfig"]["Host"]).Port);
 			Commands.Server = server;
 			Scenes.Register();
+			if (Array.IndexOf(args, "2d") >= 0) Engine.SceneSetups["HomeScene"] = Scenes.Home2D;
 			UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
 			Engine.Frame();
 			string line;

@@ -16,6 +16,7 @@ namespace Host
 			Engine.SceneSetups["DownLoadSample"] = DownLoadSample;
 			Engine.SceneSetups["RhythmScene"] = Rhythm;
 			Engine.SceneSetups["CardScene"] = Card;
+			Engine.SceneSetups["ProfileScene"] = Engine.SceneSetups["FriendScene"] = TwoDCharacters;
 		}
 
 		static GameObject Add(string path, params Type[] components)
@@ -67,6 +68,21 @@ namespace Host
 			allMenu.cardConnect.SetActive(false);
 			Add("UI Root/AllMenu/BtnCardConnect", typeof(UIButton)).GetComponent<UIButton>().onClick.Add(new EventDelegate(allMenu.ShowCardConnect));
 			Add("UI Root/AllMenu/GrayScreen", typeof(GrayScreenTapForAllMenu));
+		}
+
+		/// <summary>HomeScene with the 2D sprite and texture characters in place of the Live2D one (the host's `2d` start option).</summary>
+		public static void Home2D()
+		{
+			Home();
+			GameObject.Find("Live2D_Canvas").SetActive(false);
+			TwoDCharacters();
+		}
+
+		/// <summary>The 2D characters: akari as a UISprite and as a UITexture, each with its controller.</summary>
+		static void TwoDCharacters()
+		{
+			Add("SpriteCharacter", typeof(UISprite), typeof(CStandingCharacterUISpriteController));
+			Add("TextureCharacter", typeof(UITexture), typeof(CStandingUITextureCharacterController));
 		}
 
 		/// <summary>What the login bonus panel's downloads use: DownLoadUtil, and the sheet that blocks input while they run.</summary>

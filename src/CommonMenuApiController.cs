@@ -44,5 +44,7 @@ public class CommonMenuApiController : BaseApiController
 		userData.ReplaceNewNotification(res.new_notification);
 		// The whole UserData is saved under the UserData key after the notifications are replaced.
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.Save<UserData>(userData, SaveKey.Id.UserData.ToString());
+		// The home lines, which CharacterManager reads for the 2D characters.
+		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveOther(res.message_information, SaveKey.Id.HomeSceneMessageInformation.ToString());
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using api.response.data;
 
@@ -25,4 +26,7 @@ public class ResponseCommonMenuParams : ResponseBodyParams
 	/// <remarks></remarks>
 	///////////////////////////////////////////////////////////
 	public NewNotification new_notification{ get; set; }
+
+	/// <summary>The home lines of the 2D characters.</summary>
+	public List<CMessageInformation> message_information{ get; set; }
 }

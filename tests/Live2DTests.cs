@@ -277,4 +277,15 @@ public class Live2DTests : GameTest
 		Assert.Equal("ch03", sprite.mainTexture.name);
 		Assert.Equal("ch02", texture.mainTexture.name);
 	}
+
+	[Fact]
+	public void TheHomeLinesFromTheServerReachTheTwoDCharactersAfterLogin()
+	{
+		Engine.SceneSetups["HomeScene"] = Host.Scenes.Home2D;
+		Login();
+		Engine.Wait(0.5f);
+		Assert.Equal(2, ES2.Load<List<CMessageInformation>>(SaveKey.Id.HomeSceneMessageInformation.ToString()).Count);
+		Assert.Contains("SpriteCharacter <home_msg_1>", Run("show SpriteCharacter"));
+		Assert.Contains("TextureCharacter {home_msg_1}", Run("show TextureCharacter"));
+	}
 }

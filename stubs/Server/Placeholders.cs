@@ -24,7 +24,7 @@ namespace Server
             string ext = Path.GetExtension(name).ToLowerInvariant();
             if (ext == ".zip")
             {
-                return Zip(name, path.Contains("live2d") || path.Contains("costume"));
+                return Zip(name, path.Contains("live2d") || path.Contains("costume"), store);
             }
             if (IsSound(ext) || path.Contains("/music/"))
             {
@@ -70,9 +70,10 @@ namespace Server
         /// <summary>
         /// A zip holding one folder named after the file less ".zip" and any "_NN" version suffix
         /// (akari_01.zip holds akari/, bg_3.zip holds bg/), as the client unzips it beside the others.
-        /// A Live2D zip holds a model; any other one a blank file.
+        /// A Live2D zip holds a model and the home lines' voices (sounds/voice_file_name, where the 2D
+        /// characters play them); any other one a blank file.
         /// </summary>
-        public static byte[] Zip(string fileName, bool live2d)
+        public static byte[] Zip(string fileName, bool live2d, Store store)
         {
             string stem = Path.GetFileNameWithoutExtension(fileName);
             string folder = Regex.Replace(stem, @"_\d+$", "");
@@ -82,6 +83,10 @@ namespace Server
                 if (live2d)
                 {
                     AddModel(zip, folder, stem);
+                    foreach (JToken line in store.State["home_messages"])
+                    {
+                        Add(zip, folder + "/sounds/" + line["voice_file_name"], Wav(1));
+                    }
                 }
                 else if (folder.StartsWith("story"))
                 {
