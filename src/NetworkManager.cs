@@ -412,6 +412,8 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                     // エラーハンドリング 
                     NetworkErrorHandler.Error("データに更新がありました\nタイトルに戻ります", 
                                                 () => {
+                                                    // The server's version is held from here, so the next login (which reloads the data) is not refused again.
+                                                    SingletonMonoBehaviour<CHTInstanceManager>.Instance.Set(SaveKey.Id.DatabaseVersion, new CHTWrapper<string>(res.body.database_version));
                                                     ErrorHandler.MoveStart();
                                                 }
                                              );

@@ -59,6 +59,8 @@ public class NetworkTests : GameTest
 		Assert.Contains("データに更新がありました", Dialog.message.text);
 		Run("click SystemManager/Dialog/BtnOk");
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "TitleScene"));
+		Run("tap");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeScene"));
 	}
 
 	[Fact]
