@@ -48,6 +48,7 @@ public class StageResultController : BaseApiController
 
 		// 所持ゴールドを入れ替え
 		SingletonMonoBehaviour<GameManager>.Instance.userData.user.AddGold(response.stage_end.user_data.plus_gold);
+		SingletonMonoBehaviour<GameManager>.Instance.userData.user.max_energy = response.stage_end.user_data.max_energy;
 
 		// 結果データの適用
 		PresentResult result = new PresentResult();

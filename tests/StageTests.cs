@@ -93,6 +93,7 @@ public class StageTests : GameTest
 		StageEnd end = Play(1, 11, 650);
 		Assert.Equal(1, end.user_data.level_up);
 		Assert.Equal(2, end.user_data.additional_energy);
+		Assert.Equal(52, User.max_energy);
 		Assert.Equal(6, User.level);
 		Assert.Equal(20, User.exp);
 		Assert.Equal(240, User.next_exp);
@@ -103,6 +104,7 @@ public class StageTests : GameTest
 
 		end = Play(1, 11, 100);
 		Assert.Equal(0, end.user_data.level_up);
+		Assert.Equal(0, end.user_data.additional_energy);
 		Assert.Equal(6, User.level);
 		Assert.Equal(120, User.exp);
 		Assert.Equal(5600, User.gold);
