@@ -155,6 +155,15 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void AStagesDroppedCardsAreGivenAndListed()
+	{
+		int card = Play(2, 21, 200).card_data.Single().card_id;
+		Assert.Equal(3002, (int)server.State["cards"].Single(c => (int)c["card_id"] == card)["m_card_id"]);
+		Run("scene CardScene");
+		Assert.Equal(10, GameObject.Find("UI Root/CardList/ScrollBack/CardScroll/Grid").transform.childCount);
+	}
+
+	[Fact]
 	public void WithoutAnEventATapOpensTheLevelUpAtOnce()
 	{
 		Play(1, 11, 100);

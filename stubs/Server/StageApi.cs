@@ -9,7 +9,7 @@ namespace Server
     /// <summary>
     /// The paths of stage.md and play.md. A play starts at get_start_music (stamina taken, play_id
     /// issued), may be continued for stones or retired, and ends at set_end_music with exp, level,
-    /// gold, drops and the high score.
+    /// gold, drops (items, and new cards of the stage's drop_cards master ids) and the high score.
     /// </summary>
     public class StageApi
     {
@@ -236,7 +236,10 @@ namespace Server
             JObject character = store.Character(Store.Int(play, "character_id"));
             stageEnd["character_data"] = new JArray(GainCharacter(character, Store.Int(stage, "exp")));
             stageEnd["insert_character"] = new JArray();
-            stageEnd["card_data"] = new JArray();
+            List<JObject> cards = (stage["drop_cards"] ?? new JArray()).Select(m => new JObject { ["card_id"] = store.NextId(), ["m_card_id"] = m,
+                ["level"] = 1, ["cap_break"] = 0, ["integrate"] = 0, ["skill_level"] = 1, ["lock_flg"] = 0 }).ToList();
+            cards.ForEach(store.List("cards").Add);
+            stageEnd["card_data"] = store.CardViews(cards);
             stageEnd["deck_data"] = null;
             stageEnd["after_deck_data"] = null;
             stageEnd["friend_request_user_id"] = 0;
