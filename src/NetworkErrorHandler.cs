@@ -29,9 +29,10 @@ public static class NetworkErrorHandler
 		}
 	}
 
-	/// <summary>Shows the message; OK runs onOk, or only closes when onOk is null.</summary>
+	/// <summary>Stops a waiting scene load and shows the message; OK runs onOk, or only closes when onOk is null.</summary>
 	public static void Error(string message, EventDelegate.Callback onOk)
 	{
+		SingletonMonoBehaviour<SceneManager>.Instance.Failed();
 		SingletonMonoBehaviour<SystemManager>.Instance.Dialog.ShowDialogOk(message, onOk);
 	}
 }

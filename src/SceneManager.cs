@@ -6,7 +6,8 @@ using com.solvedex.harvest;
 
 /// <summary>
 /// Moves between scenes: sends the requests the next scene needs, waits until each reports Succeed
-/// (at most the startup reply's wait for the API), then loads the scene.
+/// (at most the startup reply's wait for the API), then loads the scene. A request that ends in an
+/// error stops the load.
 /// </summary>
 public class SceneManager : SingletonMonoBehaviour<SceneManager>
 {
@@ -43,6 +44,12 @@ public class SceneManager : SingletonMonoBehaviour<SceneManager>
 	{
 		waitingApiCount--;
 		Log.Info(string.Format("{0}が完了しました。残り{1}", api, waitingApiCount));
+	}
+
+	/// <summary>A request ended in an error: a load waiting for it stops, and the player stays on the screen.</summary>
+	public void Failed()
+	{
+		StopAllCoroutines();
 	}
 
 	/// <summary>A local error that the game can't recover from in place.</summary>

@@ -106,6 +106,21 @@ public class MusicSelectTests : GameTest
 		Assert.Equal("トレーニング", Text("MusicBack/Training/TrainingLabel"));
 	}
 
+	[Fact]
+	public void ARefusedStageStartStopsTheLoadAndNextWorksAgain()
+	{
+		Enter();
+		server.State["user"]["energy"] = 0;
+		Run("click " + P + "Buttons/NextButton");
+		Run("wait 25");
+		Assert.Equal("ChooseStageScene", Application.loadedLevelName);
+		Assert.Equal("エラーが発生しました。(result=2)", Dialog.message.text);
+		Run("click SystemManager/Dialog/BtnOk");
+		server.State["user"]["energy"] = 40;
+		Run("click " + P + "Buttons/NextButton");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "RhythmScene"));
+	}
+
 	/// <summary>Six songs of mode 0, each with one open level.</summary>
 	static void SixSongs()
 	{
