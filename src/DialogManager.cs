@@ -16,11 +16,12 @@ public class DialogManager : MonoBehaviour
 
 	public UIButton btnNo;
 
-	/// <summary>OK runs onOk, or only closes when onOk is null.</summary>
+	/// <summary>OK runs onOk, or only closes when onOk is null and brings back the dialog this one covered.</summary>
 	public void ShowDialogOk(string msg, EventDelegate.Callback onOk)
 	{
+		EventDelegate.Callback covered = onOk == null && gameObject.activeSelf ? ShownAgain() : null;
 		Show(msg, true);
-		EventDelegate.Set(btnOk.onClick, onOk ?? Close);
+		EventDelegate.Set(btnOk.onClick, onOk ?? covered ?? Close);
 	}
 
 	public void ShowDialogYesNo(string msg, EventDelegate.Callback onYes, EventDelegate.Callback onNo)
@@ -38,6 +39,21 @@ public class DialogManager : MonoBehaviour
 	public void Close()
 	{
 		gameObject.SetActive(false);
+	}
+
+	/// <summary>What shows the open dialog again: its message, its buttons and what they run.</summary>
+	private EventDelegate.Callback ShownAgain()
+	{
+		string msg = message.text;
+		bool ok = btnOk.gameObject.activeSelf;
+		List<EventDelegate> onOk = new List<EventDelegate>(btnOk.onClick), onYes = new List<EventDelegate>(btnYes.onClick), onNo = new List<EventDelegate>(btnNo.onClick);
+		return () =>
+		{
+			Show(msg, ok);
+			btnOk.onClick = onOk;
+			btnYes.onClick = onYes;
+			btnNo.onClick = onNo;
+		};
 	}
 
 	private void Show(string msg, bool ok)

@@ -86,11 +86,8 @@ public class CharacterTests : GameTest
 		Assert.Equal(0, called);
 		Assert.Null(Memory.Data<SaveCharacterDetailParams>().closeness_character);
 		Assert.Contains("result=1", Dialog.message.text);
+		// The controller's own dialog, which the network layer's dialog covered, is back.
 		Run("click SystemManager/Dialog/BtnOk");
-		Assert.False(Dialog.gameObject.activeSelf);
-
-		// The controller's own dialog, which the network layer's dialog covers in the same frame.
-		new CharacterDetailApiController().OnError(NetworkManager.ErrorCode.Error, "");
 		Assert.Equal("キャラクタ詳細の取得に失敗しました。", Dialog.message.text);
 		Run("click SystemManager/Dialog/BtnOk");
 		Assert.False(Dialog.gameObject.activeSelf);

@@ -170,6 +170,25 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void ARefusedContinueOrRetireBringsItsDialogBack()
+	{
+		StartStage();
+		EmptyHP();
+		server.State["user"]["point"] = 0;
+		server.State["user"]["free_point"] = 0;
+		Run("click SystemManager/Dialog/BtnYes");
+		Assert.True(Engine.RunUntil(() => DialogText == "エラーが発生しました。(result=2)"));
+		Run("click SystemManager/Dialog/BtnOk");
+		Assert.StartsWith("HPが0になりました", DialogText);
+		Run("click SystemManager/Dialog/BtnNo");
+		server.State["plays"] = new JArray();
+		Run("click SystemManager/Dialog/BtnYes");
+		Assert.True(Engine.RunUntil(() => DialogText == "エラーが発生しました。(result=1)"));
+		Run("click SystemManager/Dialog/BtnOk");
+		Assert.Contains("本当によろしいですか", DialogText);
+	}
+
+	[Fact]
 	public void ASkillFiresShowsInTheScoreAndReverts()
 	{
 		StartStage(1); // Tap Up (every 3 notes, +10% for 3 s) at slots 1 and 3
