@@ -10,13 +10,18 @@ public class FormationData
 	public bool[] enableCharacter = new bool[FormationPanel.CHARACTER_NUM];
 	public FormationDeckData[] deck = new FormationDeckData[FormationController.DECK_NUM];
 
-	/// <summary>Each character's deck row as the server last sent it (power and leader skill).</summary>
+	/// <summary>The organization that a deck saved by Decide plays with.</summary>
+	private const int ORGANIZATION_NO = 1;
+
+	/// <summary>Each character's deck row as the server last sent it (leader skill).</summary>
 	private Dictionary<int, DeckData> characterRows = new Dictionary<int, DeckData>();
 	private List<LeaderSkill> leaderSkills;
+	private UserData userData;
 
 	public FormationData(UserData userData, List<LeaderSkill> leaderSkills)
 	{
 		this.leaderSkills = leaderSkills ?? new List<LeaderSkill>();
+		this.userData = userData;
 		foreach (UserCharacter character in userData.userCharacter)
 		{
 			enableCharacter[character.character_id - 1] = true;
@@ -40,7 +45,7 @@ public class FormationData
 		}
 	}
 
-	/// <summary>The deck's power as the sum of its members', and the leader skill of the member at the first position.</summary>
+	/// <summary>The deck's power as the sum of its members' organization cards, as the server sums it, and the leader skill of the member at the first position.</summary>
 	public void CalcDeck(int deckID)
 	{
 		FormationDeckData d = deck[deckID];
@@ -48,16 +53,19 @@ public class FormationData
 		d.skill = string.Empty;
 		foreach (int id in d.characterID)
 		{
-			DeckData row;
-			if (id == 0 || !characterRows.TryGetValue(id, out row))
+			CharacterOrganization organization = userData.characterOrganization.Find(o => o.character_id == id && o.organization_no == ORGANIZATION_NO);
+			if (organization == null || organization.set_card == null)
 			{
 				continue;
 			}
-			d.power.hp += int.Parse(row.hp);
-			d.power.tap += int.Parse(row.score_power_tap);
-			d.power.swipe += int.Parse(row.score_power_swip);
-			d.power.put += int.Parse(row.score_power_put);
-			d.power.suspend += int.Parse(row.score_power_sus);
+			foreach (UserCard card in userData.userCard.FindAll(c => organization.set_card.Exists(s => s.card_id == c.card_id)))
+			{
+				d.power.hp += card.hp;
+				d.power.tap += card.score_power_tap;
+				d.power.swipe += card.score_power_swip;
+				d.power.put += card.score_power_put;
+				d.power.suspend += card.score_power_sus;
+			}
 		}
 		DeckData leader;
 		if (characterRows.TryGetValue(d.characterID[0], out leader))

@@ -93,6 +93,22 @@ public class FormationTests : GameTest
 	}
 
 	[Fact]
+	public void AMemberInNoDeckYetCountsItsCardsBeforeDecide()
+	{
+		StartServer();
+		foreach (JToken row in ((JArray)server.State["decks"]).Where(d => (int)d["character_id"] == 1).ToList()) row.Remove();
+		Open();
+		Run("click " + P + "Menu/Arrow/ArrowRight");
+		Run("click " + Grid + "Character (1)");
+		string before = Run("show " + Decks + "DeckData (4)/PowerBack/PowerAllGrid");
+		Run("click " + P + "Buttons/DecideButton");
+		Assert.True(Engine.RunUntil(() => server.Requests.Any(r => (string)r["path"] == "/api/set_deck")));
+		Run("wait 0.1");
+		Assert.Equal(Run("show " + Decks + "DeckData (4)/PowerBack/PowerAllGrid"), before);
+		Assert.NotEqual("0", Text(Decks + "DeckData (4)/PowerBack/PowerAllGrid/PowerAllLabel (0)"));
+	}
+
+	[Fact]
 	public void BackClosesAndMenuGoesHome()
 	{
 		Open();

@@ -34,6 +34,8 @@ namespace api.response.data
 
 		public int score_power_swip { get; set; }
 
+		public int score_power_put { get; set; }
+
 		public int score_power_sus { get; set; }
 	}
 }
