@@ -14,6 +14,8 @@ public class CardSetController : BasePanelController
 
 	private CardSetPanel panel;
 
+	private LoadScrollView scroll;
+
 	private CardSetData data;
 
 	private CardListParameter[] equip = new CardListParameter[EQUIP_NUM];
@@ -22,6 +24,9 @@ public class CardSetController : BasePanelController
 	{
 		panel = GetComponent<CardSetPanel>();
 		panel.Init(this);
+		// A scroll moves the window of pooled buttons over the list: they show the cards now under them.
+		scroll = GameObjectUtil.GetComp<LoadScrollView>(GameObjectUtil.GetChild(gameObject, "Back/CardBack/Scroll View"));
+		scroll.create = shift => Redraw();
 		inited = true;
 	}
 
@@ -200,16 +205,18 @@ public class CardSetController : BasePanelController
 		}
 	}
 
-	/// <summary>Shows each listed card with its equip mark, and the power of the equipped cards.</summary>
+	/// <summary>Shows each card of the scroll view's window with its equip mark, and the power of the equipped cards.</summary>
 	private void Redraw()
 	{
-		List<GameObject> items = GameObjectUtil.GetChildren(GameObjectUtil.GetChild(gameObject, "Back/CardBack/Scroll View/Grid"));
-		for (int i = 0; i < items.Count && i < data.list.Count; i++)
+		List<GameObject> items = scroll.GetList();
+		int first = scroll.GetListCount() - items.Count;
+		for (int i = 0; i < items.Count && first + i < data.list.Count; i++)
 		{
+			CardListParameter each = data.list[first + i];
 			GameObject card = GameObjectUtil.GetChild(items[i], "Card");
-			GameObjectUtil.GetComp<CardSetButtonData>(card).SetIndex(i, data.list[i].id, this);
-			GameObjectUtil.GetComp<UISprite>(card).spriteName = "cardthum180_" + data.list[i].id;
-			GameObjectUtil.GetChild(card, "Equip").SetActive(System.Array.IndexOf(equip, data.list[i]) >= 0);
+			GameObjectUtil.GetComp<CardSetButtonData>(card).SetIndex(first + i, each.id, this);
+			GameObjectUtil.GetComp<UISprite>(card).spriteName = "cardthum180_" + each.id;
+			GameObjectUtil.GetChild(card, "Equip").SetActive(System.Array.IndexOf(equip, each) >= 0);
 		}
 		CardPower power = new CardPower();
 		foreach (CardListParameter card in equip)

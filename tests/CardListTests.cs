@@ -148,6 +148,27 @@ public class CardListTests : GameTest
 	}
 
 	[Fact]
+	public void EveryCardOfALongListCanBeScrolledToAndEquipped()
+	{
+		Login();
+		for (int i = 0; i < 18; i++) GameManager.Instance.userData.userCard.Add(new UserCard { card_id = 1000 + i, level = 20 + i });
+		Run("scene CardScene");
+		Run("set CharacterToCardSet {\"characterID\":3,\"deckID\":1}");
+		Run("open CardSetController");
+		CardSetData data = new CardSetData { list = GameManager.Instance.userData.userCard.Select(c => new CardListParameter(c)).ToList() };
+		data.Sort(CardSortPriority.NONE, CardSortParameter.LEVEL, SORT_TURN.ASCENDING);
+		Run("click " + SetCard(0));
+		Run("drag " + CardSet + "/CardBack/Scroll View 0 700");
+		Assert.Equal("Card <cardthum180_" + data.list[7].id + ">", Run("show " + SetCard(0)).Trim());
+		Run("click " + SetCard(19));
+		Assert.Contains("EquipButton (1) <cardthum180_" + data.list[26].id + ">", Run("show " + CardSet));
+		Assert.Contains("Equip <equiped>", Run("show " + SetCard(19)));
+		Run("drag " + CardSet + "/CardBack/Scroll View 0 -700");
+		Assert.Contains("Equip <equiped>", Run("show " + SetCard(0)));
+		Assert.DoesNotContain("Equip", Run("show " + SetCard(19)));
+	}
+
+	[Fact]
 	public void RecommendFillsTheSlotsWithTheBestBySortAndBackSavesNothing()
 	{
 		Login();
