@@ -20,7 +20,8 @@ public static class StageData
 
 	private static readonly float[] judgmentRate = { 1f, 0.7f, 0.3f, 0f };
 
-	private static readonly string[] degreeNames = { "", "EASY", "NORMAL", "HARD", "EXTRA" };
+	/// <summary>Rank r is named as the stage select's LevelButton (r - 1) names it.</summary>
+	private static readonly string[] degreeNames = { "", "EASY", "NORMAL", "HARD", "EXPERT", "SPECIAL" };
 
 	// Flags
 	public static bool GameClearFlag;

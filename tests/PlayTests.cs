@@ -18,12 +18,19 @@ public class PlayTests : GameTest
 	void StartStage(int character = 2)
 	{
 		Login();
+		LoadStage(character);
+		Assert.True(Engine.RunUntil(() => Music.IsPlaying()));
+	}
+
+	/// <summary>Starts stage 11 with the character's first organization and loads the play scene.</summary>
+	void LoadStage(int character)
+	{
+		int sent = server.Requests.Count(r => (string)r["path"] == "/api/set_music_copyright");
 		Run("set StageCheckToStageStartController {\"musicID\":1,\"stageID\":11,\"characterID\":" + character + ",\"organizationID\":1}");
 		Run("send StageStartController");
-		Assert.True(Engine.RunUntil(() => server.Requests.Any(r => (string)r["path"] == "/api/set_music_copyright")));
+		Assert.True(Engine.RunUntil(() => server.Requests.Count(r => (string)r["path"] == "/api/set_music_copyright") > sent));
 		Engine.Wait(0.2f);
 		Run("scene RhythmScene");
-		Assert.True(Engine.RunUntil(() => Music.IsPlaying()));
 	}
 
 	/// <summary>Runs until the song is at the note's beat (the chart's beat plus the latency estimate).</summary>
@@ -84,6 +91,29 @@ public class PlayTests : GameTest
 		Run("click SystemManager/Dialog/BtnOk");
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "StageResultScene"));
 		Assert.Equal(1, (int)LastRequest("/api/set_end_music")["perfect_flg"]);
+	}
+
+	[Fact]
+	public void TheTitleAndTheResultNameEachRankAsTheStageSelectDoes()
+	{
+		Login();
+		GameObject select = Resources.Load<GameObject>("Prefabs/Stage/MusicSelect/MusicSelectPanel");
+		for (int rank = 1; rank <= 5; rank++)
+		{
+			string name = select.transform.Find("MusicBack/Level/LevelGrid/LevelButton (" + (rank - 1) + ")/Label").GetComponent<UILabel>().text;
+			Run("server stages[0].stage_rank " + rank);
+			LoadStage(2);
+			Assert.True(Engine.RunUntil(() => GameObject.Find("Canvas/OpeningTitle").GetComponent<UnityEngine.UI.Text>().text.StartsWith(name + " First Step")));
+			Assert.True(Engine.RunUntil(() => Music.IsPlaying()));
+			Pause();
+			Run("click Canvas/PauseDialog(Clone)/BtnAuto");
+			Run("click Canvas/PauseDialog(Clone)/BtnResume");
+			Assert.True(Engine.RunUntil(() => Run("show Canvas").Contains("TapHereText [Tap Here!]")));
+			Run("tap");
+			Run("click SystemManager/Dialog/BtnOk");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "StageResultScene"));
+			Assert.Equal(name, SingletonMonoBehaviour<PersistentDataManager>.Instance.Load<ResultData>("StageResult").degreeOfDifficulty);
+		}
 	}
 
 	[Fact]
