@@ -30,8 +30,8 @@ public class AssetBundleManager : SingletonMonoBehaviour<AssetBundleManager>
 		StartCoroutine(LoadSprites(list, onFinished));
 	}
 
-	/// <summary>Sets each sprite of the list to its image in its bundle's atlas, then calls back once. The meaning of the int is not known; it is unused.</summary>
-	public void SetSprite(List<AssetBundleData> list, int unknown, Action callback)
+	/// <summary>Sets each sprite of the list to its image in its bundle's atlas, then calls back once. The one that each caller passes is unused.</summary>
+	public void SetSprite(List<AssetBundleData> list, int one, Action callback)
 	{
 		StartCoroutine(LoadSprites(list, callback));
 	}
@@ -54,8 +54,8 @@ public class AssetBundleManager : SingletonMonoBehaviour<AssetBundleManager>
 		StartCoroutine(LoadSprites(list, () => callback(string.Empty)));
 	}
 
-	/// <summary>Sets the texture to that texture of the bundle, then calls back. The meaning of the int is not known; it is unused.</summary>
-	public void SetTexture(string url, int version, UITexture target, string textureName, int unknown = 1, Action callback = null)
+	/// <summary>Sets the texture to that texture of the bundle, then calls back. The one that each caller passes is unused.</summary>
+	public void SetTexture(string url, int version, UITexture target, string textureName, int one = 1, Action callback = null)
 	{
 		StartCoroutine(Load(url, version, bundle =>
 		{

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using com.solvedex.harvest;
 
@@ -7,12 +6,8 @@ using com.solvedex.harvest;
 /// </summary>
 public class ParticleManager : MonoBehaviour
 {
-	/// <summary>The member slots whose skill effect played, in order.</summary>
-	public List<int> playedSkillEffects = new List<int>();
-
 	public void PlaySkillEffect(int memberPosition)
 	{
-		playedSkillEffects.Add(memberPosition);
 		Log.Info("Skill effect of member " + memberPosition);
 	}
 }

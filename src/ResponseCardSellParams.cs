@@ -26,9 +26,23 @@ public class ResponseCardSellParams : ResponseBodyParams
 	///////////////////////////////////////////////////////////
 	public int gold{ get; set; }
 
-	// 売却枚数
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// 売却枚数.
+	/// Gets or sets the count of cards sold.
+	/// </summary>
+	/// <value>The count of cards sold.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
 	public int card_sell_cnt{ get; set; }
 
-	// 売却単価
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// 売却単価.
+	/// Gets or sets the price of one card sold.
+	/// </summary>
+	/// <value>The price of one card sold.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
 	public int card_sell_price{ get; set; }
 }

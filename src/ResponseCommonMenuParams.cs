@@ -27,6 +27,12 @@ public class ResponseCommonMenuParams : ResponseBodyParams
 	///////////////////////////////////////////////////////////
 	public NewNotification new_notification{ get; set; }
 
-	/// <summary>The home lines of the 2D characters.</summary>
+	///////////////////////////////////////////////////////////
+	/// <summary>
+	/// Gets or sets the home lines of the 2D characters.
+	/// </summary>
+	/// <value>The home lines.</value>
+	/// <remarks></remarks>
+	///////////////////////////////////////////////////////////
 	public List<CMessageInformation> message_information{ get; set; }
 }

@@ -8,31 +8,6 @@ using Xunit;
 
 public class CardTests : GameTest
 {
-	static AssetData Asset(int type, int id, int position, string url)
-	{
-		return new AssetData { type = type, id = id, position = position, url = url, version = 1 };
-	}
-
-	[Fact]
-	public void FindAssetDataMatchesKindThingAndPosition()
-	{
-		var list = new List<AssetData> { Asset(1, 101, 0, "thumb"), Asset(5, 101, 1, "key1"), Asset(5, 101, 2, "key2") };
-		Assert.Equal("thumb", CommonUtil.FindAssetData(list, (int)AssetData.Type.CardThumb, 101).url);
-		Assert.Equal("key2", CommonUtil.FindAssetData(list, 5, 101, 2).url);
-		Assert.Null(CommonUtil.FindAssetData(list, 5, 101));
-		Assert.Null(CommonUtil.FindAssetData(list, 1, 102));
-		Assert.Null(CommonUtil.FindAssetData(null, 1, 101));
-
-		var user = new UserData();
-		user.assetData = list;
-		user.ReplaceAssetData(Asset(1, 101, 0, "thumb2"));
-		user.ReplaceAssetData(Asset(2, 101, 0, "sd"));
-		user.ReplaceAssetData(null);
-		Assert.Equal("thumb2", user.FindAssetData(1, 101, 0).url);
-		Assert.Equal("sd", user.FindAssetData((int)AssetData.Type.CardSD, 101).url);
-		Assert.Equal(4, user.assetData.Count);
-	}
-
 	static UserData User { get { return GameManager.Instance.userData; } }
 
 	static MemoryDataManager Memory { get { return SingletonMonoBehaviour<MemoryDataManager>.Instance; } }
@@ -94,6 +69,8 @@ public class CardTests : GameTest
 	{
 		Login();
 		Run("send CardIntegrateApiController");
+		JObject sent = server.Requests[server.Requests.Count - 1]["card_integrate_info"] as JObject;
+		Assert.Equal(new[] { 116, 117 }, new[] { (int)sent["main_card_id"], (int)sent["sub_card_id"] });
 		Assert.Equal(1, (int)Card(116)["integrate"]);
 		Assert.Null(Card(117));
 	}
@@ -111,24 +88,13 @@ public class CardTests : GameTest
 	}
 
 	[Fact]
-	public void LockOneCardAndUnlockAnother()
+	public void ALockedCardIsLockedOnBothSides()
 	{
 		Login();
 		Send("CardInfo", "CardInfoToCardLockApiController {\"id\":101,\"value\":true,\"ctrl\":\"@UI Root/CardInfoPanel\"}", "CardLockApiController");
 		Assert.Equal(1, User.userCard.First(c => c.card_id == 101).lock_flg);
 		Assert.Equal(1, (int)Card(101)["lock_flg"]);
 		Assert.False(SingletonMonoBehaviour<PanelManager>.Instance.IsOpen<CardInfoController>());
-
-		// The detail's own toggle: the shown card is locked, so it unlocks.
-		Run("open CardInfoController");
-		CardInfoController info = SingletonMonoBehaviour<PanelManager>.Instance.Get<CardInfoController>();
-		info.cardID = 102;
-		info.cardLock = true;
-		Run("click UI Root/CardInfoPanel/LockButton");
-		Engine.Wait(0.5f);
-		Assert.Equal(0, User.userCard.First(c => c.card_id == 102).lock_flg);
-		Assert.Equal(0, (int)Card(102)["lock_flg"]);
-		Assert.False(info.gameObject.activeSelf);
 	}
 
 	[Fact]

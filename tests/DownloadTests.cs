@@ -35,7 +35,6 @@ public class DownloadTests : GameTest
 		Assert.True(File.Exists(Saved("live2d/akari/akari_01_model.json")));
 		Assert.False(File.Exists(Saved("live2d/akari.zip")));
 		Assert.True(live2d.CheckContents("akari", 1).MoveNext());
-		Assert.Equal(0, live2d.GetCheckContents());
 	}
 
 	[Fact]

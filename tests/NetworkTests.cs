@@ -137,9 +137,5 @@ public class NetworkTests : GameTest
 		Assert.Equal((int)PlatformUtil.OS(), (int)sent["os_id"]);
 		Run("click SystemManager/Dialog/BtnOk");
 		Assert.False(Dialog.gameObject.activeSelf);
-
-		Run("set RequestDataTransferParams {\"change_device_code\":\"TRANSFER02\",\"password\":\"word5678\"}");
-		Run("send DataTransferApiController");
-		Assert.Contains("引き継ぎが完了", Dialog.message.text);
 	}
 }

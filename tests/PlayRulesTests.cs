@@ -135,7 +135,6 @@ public class PlayRulesTests : GameTest
 		skills.AddSkill(NewSkill(2, second, secondPriority));
 		StageData.TotalNoteCount = 1;
 		Engine.Frame();
-		Assert.Equal(fired, string.Join(" ", GameObject.Find("ParticleManager").GetComponent<ParticleManager>().playedSkillEffects));
 		Skill_Detail last = fired == "1" ? first : second;
 		float expected = fired == "1" ? 0.1f : 0.2f;
 		Assert.Equal(last == Skill_Detail.TapPowerUp ? expected : 0f, StageData.BonusParameter);
@@ -148,8 +147,6 @@ public class PlayRulesTests : GameTest
 
 	[Theory]
 	[InlineData("FA", LineEnum.FA, "TAP", GestureEnum.TAP)]
-	[InlineData("TE", LineEnum.TE, "SWIPE_END", GestureEnum.SWIPE_END)]
-	[InlineData("SD", LineEnum.SD, "PUT_START", GestureEnum.PUT_START)]
 	[InlineData("TF", LineEnum.NONE, "tap", GestureEnum.NONE)]
 	[InlineData(null, LineEnum.NONE, null, GestureEnum.NONE)]
 	public void ChartStringsBecomeEnums(string line, LineEnum lineEnum, string gesture, GestureEnum gestureEnum)

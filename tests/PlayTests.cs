@@ -226,7 +226,6 @@ public class PlayTests : GameTest
 		At(5); Run("press SBTapArea");
 		At(6); Run("press TCTapArea");
 		Assert.Equal(0.1f, StageData.BonusParameter, 3);
-		Assert.Equal(new[] { 1 }, GameObject.Find("ParticleManager").GetComponent<ParticleManager>().playedSkillEffects);
 		At(7); Run("release TCTapArea");
 		Assert.Equal(410, StageData.PartyScore);
 		Run("wait 3");

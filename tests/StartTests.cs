@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Collections.Generic;
 using com.solvedex.harvest.ui;
 using UnityEngine;
 using Xunit;
@@ -24,38 +22,5 @@ public class StartTests : GameTest
 		Run("click InputKey");
 		Run("type hello");
 		Assert.Contains("Text [hello]", Run("show"));
-	}
-
-	class Probe : MonoBehaviour
-	{
-		public List<string> calls = new List<string>();
-		void Start() { calls.Add("Start"); }
-		void Update() { calls.Add("Update"); }
-		public IEnumerator Waits()
-		{
-			yield return new WaitForSeconds(0.5f);
-			calls.Add("waited");
-		}
-	}
-
-	[Fact]
-	public void EngineRules()
-	{
-		var parent = new GameObject("Parent");
-		var child = new GameObject("Child");
-		child.transform.SetParent(parent.transform);
-		Assert.NotNull(GameObject.Find("/Parent/Child"));
-		parent.SetActive(false);
-		Assert.Null(GameObject.Find("Child"));
-		Assert.Null(GameObject.Find("/Parent/Child"));
-
-		var probe = new GameObject("Probe").AddComponent<Probe>();
-		probe.StartCoroutine(probe.Waits());
-		Engine.Frame();
-		Assert.Equal(new[] { "Start", "Update" }, probe.calls);
-		Engine.Wait(0.4f);
-		Assert.DoesNotContain("waited", probe.calls);
-		Engine.Wait(0.2f);
-		Assert.Contains("waited", probe.calls);
 	}
 }

@@ -83,7 +83,7 @@ namespace Server
             }
         }
 
-        /// <summary>The next request (or the next times requests) on the path, an /api path or a file, get this HTTP status and no body.</summary>
+        /// <summary>The next request (or the next times requests) on the path, an /api path or a file, get this HTTP status (an /api path with a body of only its ott, a file with no body).</summary>
         public void FailNext(string path, int httpStatus, int times = 1)
         {
             lock (gate)
