@@ -85,8 +85,9 @@ public class CStandingCharacterUISprite : CStanding2DResourceTypeCharacter<UISpr
 		}	
 		else
 		{
+			// The loaded object is not assigned to the sprite, so in these scenes the sprite is
+			// not changed.
 			UnityEngine.Object obj = Resources.Load("Textures/Characters/ch0" + (1+charaID));
-			this.m_resource.mainTexture = obj as Texture;
 		}			
 		// Always false, even after a successful load request.
 		return false;

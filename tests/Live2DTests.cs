@@ -266,7 +266,7 @@ public class Live2DTests : GameTest
 	}
 
 	[Fact]
-	public void InTheProfileSceneTheTwoDCharactersShowTheirResourcePicture()
+	public void InTheProfileSceneTheTextureCharacterShowsItsResourcePictureAndTheSpriteStaysAsItWas()
 	{
 		UnityEngine.SceneManagement.SceneManager.LoadScene("ProfileScene");
 		var sprite = new GameObject("SpriteCharacter").AddComponent<UISprite>();
@@ -274,7 +274,8 @@ public class Live2DTests : GameTest
 		var texture = new GameObject("TextureCharacter").AddComponent<UITexture>();
 		texture.gameObject.AddComponent<CStandingUITextureCharacterController>();
 		Engine.Frame();
-		Assert.Equal("ch03", sprite.mainTexture.name);
+		Assert.Null(sprite.mainTexture);
+		Assert.Empty(Engine.Exceptions);
 		Assert.Equal("ch02", texture.mainTexture.name);
 	}
 

@@ -13,7 +13,8 @@ public class UIWidget : UIRect
 	public Color color = Color.white;
 	public int depth, width = 100, height = 100;
 	public override float alpha { get { return color.a; } set { color.a = value; } }
-	public virtual Texture mainTexture { get; set; }
+	/// <summary>As NGUI's: a widget has no texture of its own, and only a widget that draws one (UITexture) takes one.</summary>
+	public virtual Texture mainTexture { get { return null; } set { throw new System.NotImplementedException(GetType() + " has no mainTexture setter"); } }
 }
 
 public class UILabel : UIWidget
@@ -35,7 +36,7 @@ public class UISprite : UIWidget
 	public string spriteName = "";
 	public UIAtlas atlas;
 	/// <summary>As NGUI's: the atlas's texture, while it has an atlas.</summary>
-	public override Texture mainTexture { get { return atlas != null ? atlas.texture : base.mainTexture; } set { base.mainTexture = value; } }
+	public override Texture mainTexture { get { return atlas != null ? atlas.texture : null; } }
 }
 
 public class UITexture : UIWidget
