@@ -46,7 +46,7 @@ namespace Host
 			HomeCharacter();
 		}
 
-		/// <summary>The home character (akari, costume 1), its voice and speech bubble, and the home widgets around it.</summary>
+		/// <summary>The home character (the user's main character, loaded once the login bonus is through), its voice and speech bubble, and the home widgets around it.</summary>
 		static void HomeCharacter()
 		{
 			Add("CharacterManager", typeof(CharacterManager));
@@ -78,7 +78,7 @@ namespace Host
 			TwoDCharacters();
 		}
 
-		/// <summary>The 2D characters: akari as a UISprite and as a UITexture, each with its controller.</summary>
+		/// <summary>The 2D characters: the main character as a UISprite and as a UITexture, each with its controller.</summary>
 		static void TwoDCharacters()
 		{
 			Add("SpriteCharacter", typeof(UISprite), typeof(CStandingCharacterUISpriteController));

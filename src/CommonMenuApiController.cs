@@ -44,7 +44,8 @@ public class CommonMenuApiController : BaseApiController
 		userData.ReplaceNewNotification(res.new_notification);
 		// The whole UserData is saved under the UserData key after the notifications are replaced.
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.Save<UserData>(userData, SaveKey.Id.UserData.ToString());
-		// The home lines, which CharacterManager reads for the 2D characters.
+		// The home lines, for the 2D characters: this login's in memory, and saved for a later run.
+		SingletonMonoBehaviour<CHTInstanceManager>.Instance.Set(SaveKey.Id.HomeSceneMessageInformation, new CMessageInformationES2IOWrapper(res.message_information));
 		SingletonMonoBehaviour<PersistentDataManager>.Instance.SaveOther(res.message_information, SaveKey.Id.HomeSceneMessageInformation.ToString());
 	}
 }

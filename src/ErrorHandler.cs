@@ -1,13 +1,15 @@
 using System;
 
 /// <summary>
-/// Returns to the title after an error, and stops a process whose data is missing.
+/// Returns to the title after an error, its dialog and loading gauge closed, and stops a process
+/// whose data is missing.
 /// </summary>
 public static class ErrorHandler
 {
 	public static void MoveStart()
 	{
 		SingletonMonoBehaviour<SystemManager>.Instance.Dialog.Close();
+		SingletonMonoBehaviour<SystemManager>.Instance.NowLoading.CloseNowLoadingGauge();
 		SingletonMonoBehaviour<com.solvedex.harvest.GameManager>.Instance.state.RecoveryError();
 		SingletonMonoBehaviour<SceneManager>.Instance.Load(SceneManager.Scene.TitleScene);
 	}

@@ -1,8 +1,10 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The home screen's button groups: the menu and the news open over a gray screen, one at a time,
-/// and the character takes no touches while one is open.
+/// The home screen: reached by the login, it opens the login bonus, and closes it when its sequence
+/// has moved the state on. Its button groups: the menu and the news open over a gray screen, one at
+/// a time, and the character takes no touches while one is open.
 /// </summary>
 public class HomeController : CHTMonoBehaviour
 {
@@ -11,6 +13,21 @@ public class HomeController : CHTMonoBehaviour
 	public GameObject newsBtnGrp;
 
 	public GameObject grayScreen;
+
+	private IEnumerator Start()
+	{
+		GameState state = SingletonMonoBehaviour<com.solvedex.harvest.GameManager>.Instance.state;
+		if (state.state != GameState.State.Title)
+		{
+			yield break;
+		}
+		SingletonMonoBehaviour<PanelManager>.Instance.Open<LoginBonusController>();
+		while (state.state == GameState.State.Title)
+		{
+			yield return null;
+		}
+		SingletonMonoBehaviour<PanelManager>.Instance.Close<LoginBonusController>();
+	}
 
 	public void OnClickMenu()
 	{

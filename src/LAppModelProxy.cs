@@ -1,9 +1,12 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using api.response.data;
 using UnityEngine;
 
 /// <summary>
-/// The Unity side of a standing character: loads the model on Start, runs it every frame, and hands
-/// it the touches (NGUI's press and drag on this object) and the setters.
+/// The Unity side of a standing character: loads the model once the login is through, runs it
+/// every frame, and hands it the touches (NGUI's press and drag on this object) and the setters.
 /// </summary>
 public class LAppModelProxy : CStandingCharacter
 {
@@ -28,9 +31,27 @@ public class LAppModelProxy : CStandingCharacter
 
 	private Vector3 touchPosition;
 
-	private void Start()
+	/// <summary>
+	/// Once the state has left the title's (the login bonus's downloads have ended), loads the user's
+	/// main character in its costume; the character set here when the saved list names none.
+	/// </summary>
+	private IEnumerator Start()
 	{
-		Load();
+		com.solvedex.harvest.GameManager game = SingletonMonoBehaviour<com.solvedex.harvest.GameManager>.Instance;
+		while (game.state.state == GameState.State.Title)
+		{
+			yield return null;
+		}
+		List<CharacterList> list = SingletonMonoBehaviour<PersistentDataManager>.Instance.Load<SaveCharacterList>(SaveKey.Id.SaveCharacterList.ToString()).character;
+		CharacterList main = list == null ? null : list.Find(c => c.is_main);
+		UserCharacter character = main == null ? null : game.userData.userCharacter.Find(c => c.character_id == main.character_id);
+		if (character == null)
+		{
+			Load();
+			yield break;
+		}
+		UserCostume costume = character.have_costume_ids.Find(c => c.costume_id == character.costume_id);
+		Load(CommonUtil.CharacterNumToLive2DPath(character.character_id), character.character_id, costume == null ? Costume : costume.clothes_id, JobRank);
 	}
 
 	public override void Load()

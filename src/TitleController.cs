@@ -13,6 +13,8 @@ public class TitleController : MonoBehaviour
 
 	private void Start()
 	{
+		// The title's state, which the login bonus after the next login moves on.
+		SingletonMonoBehaviour<GameManager>.Instance.state.ChangeState(GameState.State.Title);
 		inputHandler = GetComponent<TitleInputHandler>();
 		inputHandler.Init();
 		inputHandler.EnableButtonInTitle(true);

@@ -33,13 +33,22 @@ public abstract class GameTest : IDisposable
 		return server;
 	}
 
-	/// <summary>Starts the server, loads the title and logs in with a tap; ends in HomeScene.</summary>
+	/// <summary>Starts the server, loads the title and logs in with a tap; ends in HomeScene, its objects started.</summary>
 	protected void Login()
 	{
 		if (server == null) StartServer();
 		Run("scene TitleScene");
 		Run("tap");
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeScene"));
+		Engine.Frame();
+	}
+
+	/// <summary>Logs in and taps through the login bonus that HomeScene opens, until its downloads end at Home.</summary>
+	protected void LoginThroughTheBonus(int taps = 2)
+	{
+		Login();
+		for (int i = 0; i < taps; i++) Run("click UI Root/LoginBonusPanel/BtnNext");
+		Assert.True(Engine.RunUntil(() => com.solvedex.harvest.GameManager.Instance.state.state == GameState.State.Home, 60f));
 	}
 
 	protected static DialogManager Dialog { get { return SingletonMonoBehaviour<SystemManager>.Instance.Dialog; } }

@@ -20,6 +20,7 @@ public class Live2DTests : GameTest
 		MotionQueueManager.started.Clear();
 		AudioSource.played.Clear();
 		new LAppModelProxy().UnlockPlayLoginVoice();
+		com.solvedex.harvest.GameManager.Instance.state.ChangeState(GameState.State.Home);
 	}
 
 	/// <summary>A character folder as the downloads leave it: model.json and the (blank) files it names.</summary>
@@ -277,16 +278,5 @@ public class Live2DTests : GameTest
 		Assert.Null(sprite.mainTexture);
 		Assert.Empty(Engine.Exceptions);
 		Assert.Equal("ch02", texture.mainTexture.name);
-	}
-
-	[Fact]
-	public void TheHomeLinesFromTheServerReachTheTwoDCharactersAfterLogin()
-	{
-		Engine.SceneSetups["HomeScene"] = Host.Scenes.Home2D;
-		Login();
-		Engine.Wait(0.5f);
-		Assert.Equal(2, ES2.Load<List<CMessageInformation>>(SaveKey.Id.HomeSceneMessageInformation.ToString()).Count);
-		Assert.Contains("SpriteCharacter <home_msg_1>", Run("show SpriteCharacter"));
-		Assert.Contains("TextureCharacter {home_msg_1}", Run("show TextureCharacter"));
 	}
 }

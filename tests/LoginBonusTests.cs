@@ -13,15 +13,11 @@ public class LoginBonusTests : GameTest
 
 	static string Saved(string path) { return Path.Combine(Application.persistentDataPath, path); }
 
-	/// <summary>Logs in, opens the login bonus and taps on until the downloads end at Home; the files fetched meanwhile.</summary>
+	/// <summary>Logs in and taps through the login bonus until the downloads end at Home; the files fetched meanwhile.</summary>
 	List<string> LoginAndSync(int taps = 2)
 	{
-		Login();
-		State.ChangeState(GameState.State.Title);
-		int before = server.Files.Count;
-		Run("open LoginBonusController");
-		for (int i = 0; i < taps; i++) Run("click " + Panel + "/BtnNext");
-		Assert.True(Engine.RunUntil(() => State.state == GameState.State.Home, 60f));
+		int before = server == null ? 0 : server.Files.Count;
+		LoginThroughTheBonus(taps);
 		return server.Files.Skip(before).ToList();
 	}
 
@@ -35,7 +31,6 @@ public class LoginBonusTests : GameTest
 	public void ADayWithTwoBonusesShowsTwoPagesThenDownloads()
 	{
 		Login();
-		Run("open LoginBonusController");
 		string page = Run("show " + Panel);
 		Assert.Contains("Day [3日目]", page);
 		Assert.Contains("Icon <itemthum_3>\n    Count [×2]", page.Replace("\r", ""));
@@ -86,14 +81,22 @@ public class LoginBonusTests : GameTest
 	}
 
 	[Fact]
-	public void AfterTheDownloadsTheHomeCharacterGreetsAndReactsToATap()
+	public void AfterTheBonusDownloadsTheMainCharacterGreetsAndReactsToATap()
 	{
-		LoginAndSync();
+		server = StartServer();
+		Run("server characters[1].costume_id 22");
+		Login();
+		LAppModelProxy proxy = GameObject.Find("Live2D_Canvas").GetComponent<LAppModelProxy>();
+		Assert.Null(proxy.GetModel());
+		new LAppModelProxy().UnlockPlayLoginVoice();
+		Run("click " + Panel + "/BtnNext");
+		Run("click " + Panel + "/BtnNext");
+		Assert.True(Engine.RunUntil(() => State.state == GameState.State.Home, 60f));
 		live2d.MotionQueueManager.started.Clear();
 		AudioSource.played.Clear();
-		new LAppModelProxy().UnlockPlayLoginVoice();
-		Run("scene HomeScene");
 		Engine.Wait(1.1f);
+		Assert.DoesNotContain("LoginBonusPanel", Run("show UI Root"));
+		Assert.Equal(new object[] { "akari", 2 }, new object[] { proxy.CharacterName, proxy.Costume });
 		string login = "login_" + ((int)DateTimeUtil.GetNowTimePeriodB()).ToString("D2");
 		Assert.Matches("^idle_0[034].mtn$", live2d.MotionQueueManager.started.First());
 		Assert.Equal(login + ".mtn", live2d.MotionQueueManager.started.Last());
@@ -104,6 +107,29 @@ public class LoginBonusTests : GameTest
 		Engine.Frame();
 		Assert.StartsWith("tap_body_", live2d.MotionQueueManager.started.Last());
 		Assert.StartsWith("tap_body_", AudioSource.played.Last());
+		Assert.Empty(Engine.Exceptions);
+		Run("scene HomeScene");
+		Engine.Frame();
+		Assert.DoesNotContain("LoginBonusPanel", Run("show UI Root"));
+	}
+
+	[Fact]
+	public void ASecondLoginBringsItsHomeLinesAndTheNewMainCharacter()
+	{
+		Engine.SceneSetups["HomeScene"] = Host.Scenes.Home2D;
+		LoginAndSync();
+		Engine.Wait(0.5f);
+		Assert.Contains("SpriteCharacter <home_msg_1>", Run("show SpriteCharacter"));
+		Assert.Contains("TextureCharacter {home_msg_1}", Run("show TextureCharacter"));
+		Run("server home_messages [{\"message_id\":9,\"message\":\"See you.\",\"voice_file_name\":\"home_009.mp3\",\"assetbundle_name\":\"texture/home/home_msg\",\"asset_name\":\"home_msg_9\",\"version\":1}]");
+		Run("set SendToDetail {\"characterID\":3}");
+		Run("set SendToPartnerSelect {\"callback\":\"@selected\"}");
+		Run("send CharacterSelectApiController");
+		LoginAndSync();
+		Engine.Wait(0.5f);
+		Assert.Contains("SpriteCharacter <home_msg_9>", Run("show SpriteCharacter"));
+		Assert.Contains("TextureCharacter {home_msg_9}", Run("show TextureCharacter"));
+		Assert.Equal("ai", GameObject.Find("SpriteCharacter").GetComponent<LAppModelProxy>().CharacterName);
 	}
 
 	[Fact]
@@ -111,7 +137,6 @@ public class LoginBonusTests : GameTest
 	{
 		Login();
 		Run("fail /bg/bg_3.zip 500 4");
-		Run("open LoginBonusController");
 		Run("click " + Panel + "/BtnNext");
 		Run("click " + Panel + "/BtnNext");
 		Assert.True(Engine.RunUntil(() => Dialog.gameObject.activeSelf));
@@ -121,6 +146,7 @@ public class LoginBonusTests : GameTest
 		Run("click Dialog/BtnOk");
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "TitleScene"));
 		Assert.Equal(GameState.State.Title, State.state);
+		Assert.False(GameObject.Find("/SystemManager/NowLoading"));
 	}
 
 	[Fact]
@@ -129,8 +155,6 @@ public class LoginBonusTests : GameTest
 		server = StartServer();
 		Run("server login_bonus []");
 		Login();
-		State.ChangeState(GameState.State.Title);
-		Run("open LoginBonusController");
 		Assert.Equal(1f, GameObject.Find(Panel + "/SpriteBlack").GetComponent<UISprite>().alpha);
 		Assert.DoesNotContain("Item (0)", Run("show " + Panel));
 		Run("click " + Panel + "/BtnNext");

@@ -1,6 +1,7 @@
 // The engine stand-in's frame loop (Unity cannot run here): the scene's roots, messages by reflection,
-// Start before the first Update, coroutines, end-of-frame destruction, scene loading, and work that
-// other threads hand back to the main thread. A frame does not begin while such work is in flight.
+// Start before the first Update (a coroutine when it yields), coroutines, end-of-frame destruction,
+// scene loading, and work that other threads hand back to the main thread. A frame does not begin
+// while such work is in flight.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -169,7 +170,7 @@ namespace UnityEngine
 			List<GameObject> all = AllObjects().Where(g => g.activeInHierarchy).ToList();
 			List<MonoBehaviour> live = all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour mb in live)
-				if (mb.awoken && !mb.started && mb.enabledValue && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null); }
+				if (mb.awoken && !mb.started && mb.enabledValue && mb.gameObject.activeInHierarchy) { mb.started = true; if (Call(mb, "Start", null) is IEnumerator start) StartCoroutine(mb, start); }
 			foreach (MonoBehaviour mb in live) if (mb.started && mb.enabledValue && mb.gameObject.activeInHierarchy) Call(mb, "Update", null);
 			foreach (Coroutine co in coroutines.ToArray()) if (!co.done && Ready(co)) Step(co);
 			coroutines.RemoveAll(c => c.done);
