@@ -14,10 +14,10 @@ public class PlayTests : GameTest
 {
 	MusicManager Music { get { return GameObject.Find("MusicManager").GetComponent<MusicManager>(); } }
 
-	/// <summary>Logs in, starts stage 11 with the character's first organization and plays until the song runs.</summary>
-	void StartStage(int character = 2)
+	/// <summary>Logs in (with downloads: through the login bonus's, which bring the voices), starts stage 11 with the character's first organization and plays until the song runs.</summary>
+	void StartStage(int character = 2, bool downloads = false)
 	{
-		Login();
+		if (downloads) LoginThroughTheBonus(); else Login();
 		Run("set StageCheckToStageStartController {\"musicID\":1,\"stageID\":11,\"characterID\":" + character + ",\"organizationID\":1}");
 		Run("send StageStartController");
 		Assert.True(Engine.RunUntil(() => server.Requests.Any(r => (string)r["path"] == "/api/set_music_copyright")));
@@ -48,7 +48,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void AStagePlayedToItsEndReachesTheResult()
 	{
-		StartStage();
+		StartStage(downloads: true);
 		At(4); Run("press FATapArea");
 		At(6); Run("press TCTapArea");
 		At(7); Run("release TCTapArea");
@@ -58,6 +58,7 @@ public class PlayTests : GameTest
 		At(11); Swipe("SB", "SC");
 		Assert.True(Engine.RunUntil(() => GameObject.Find("TapHereText").GetComponent<UnityEngine.UI.Text>().text == "Tap Here!"));
 		Assert.Contains("ResultAnimation [CLEAR]", Run("show ImageHierarchy"));
+		Assert.True(Engine.RunUntil(() => AudioSource.played.Contains("msg_02_l_025"), 2f));
 		Run("tap");
 		Assert.Contains("スコアを伸ばすには", DialogText);
 		Run("click SystemManager/Dialog/BtnOk");

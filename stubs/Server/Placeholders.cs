@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -70,8 +71,10 @@ namespace Server
         /// <summary>
         /// A zip holding one folder named after the file less ".zip" and any "_NN" version suffix
         /// (akari_01.zip holds akari/, bg_3.zip holds bg/), as the client unzips it beside the others.
-        /// A Live2D zip holds a model and the home lines' voices (sounds/voice_file_name, where the 2D
-        /// characters play them); any other one a blank file.
+        /// A Live2D zip holds a model, the home lines' voices (sounds/voice_file_name, where the 2D
+        /// characters play them) and a playable character's stage voices
+        /// (sounds/msg_NN_{t|l|d}_023..029.mp3, NN its character id, where the rhythm scene plays them
+        /// on a clear or a failure); any other one a blank file.
         /// </summary>
         public static byte[] Zip(string fileName, bool live2d, Store store)
         {
@@ -86,6 +89,14 @@ namespace Server
                     foreach (JToken line in store.State["home_messages"])
                     {
                         Add(zip, folder + "/sounds/" + line["voice_file_name"], Wav(1));
+                    }
+                    JObject character = store.Rows("mst_character").FirstOrDefault(c => Store.Str(c, "live2d_name") == folder);
+                    for (int pattern = 23; character != null && pattern <= 29; pattern++)
+                    {
+                        foreach (string friendship in new[] { "t", "l", "d" })
+                        {
+                            Add(zip, folder + "/sounds/msg_" + Store.Int(character, "character_id").ToString("D2") + "_" + friendship + "_" + pattern.ToString("D3") + ".mp3", Wav(1));
+                        }
                     }
                 }
                 else if (folder.StartsWith("story"))
