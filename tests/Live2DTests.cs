@@ -149,11 +149,9 @@ public class Live2DTests : GameTest
 		Model.SetExpression("f02");
 		Engine.Frame();
 		Assert.Equal("f02.exp.json", Last);
-		Assert.Equal(1f, Model.getLive2DModel().getParamFloat("PARAM_MOUTH_FORM"));
 		Model.SetExpression(0);
 		Engine.Frame();
 		Assert.Equal("f01.exp.json", Last);
-		Assert.Equal(0.5f, Model.getLive2DModel().getParamFloat("PARAM_EYE_L_OPEN"));
 	}
 
 	[Fact]

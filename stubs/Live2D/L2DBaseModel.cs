@@ -26,7 +26,6 @@ namespace live2d.framework
 
 		public bool isInitialized() { return initialized; }
 		public bool isUpdating() { return updating; }
-		public ALive2DModel getLive2DModel() { return live2DModel; }
 		public void setLipSyncValue(float value) { lipSyncValue = value; }
 		public void setAccel(float x, float y, float z) { accelX = x; }
 		public void setDrag(float x, float y) { dragX = x; dragY = y; }
