@@ -31,7 +31,13 @@ public static class DateTimeUtil
 	/// <summary>Today as a date string.</summary>
 	public static string GetDateDays()
 	{
-		return DateTime.Now.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+		return DateToString(DateTime.Now);
+	}
+
+	/// <summary>The day of that time as a date string.</summary>
+	public static string DateToString(DateTime date)
+	{
+		return date.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
 	}
 
 	public static DateTime StringToDate(string date)

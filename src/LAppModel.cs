@@ -1000,8 +1000,8 @@ public class LAppModel : L2DBaseModel
 				}
 				
 				// Uses number 7 when more than one whole day has passed since the stored login
-				// date. The stored value is only written here when it is missing, so on the first
-				// run the gap is zero and the time-of-day number is kept.
+				// date (the server's last login, stored at the login). When none is stored, today is
+				// written here, so the gap is zero and the time-of-day number is kept.
 				if((DateTimeUtil.StringToDate(DateTimeUtil.GetDateDays()) - DateTimeUtil.StringToDate(SingletonMonoBehaviour<CHTInstanceManager>.Instance.Get<CHTWrapper<string>>(SaveKey.Id.LastLoginTime).value)).TotalDays > 1)
 				{
 					ret = 7;

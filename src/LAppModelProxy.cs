@@ -33,11 +33,16 @@ public class LAppModelProxy : CStandingCharacter
 
 	/// <summary>
 	/// Once the state has left the title's (the login bonus's downloads have ended), loads the user's
-	/// main character in its costume; the character set here when the saved list names none.
+	/// main character in its costume; the character set here when the saved list names none. Reached
+	/// by a login (the title's state), it unlocks the greeting first.
 	/// </summary>
 	private IEnumerator Start()
 	{
 		com.solvedex.harvest.GameManager game = SingletonMonoBehaviour<com.solvedex.harvest.GameManager>.Instance;
+		if (game.state.state == GameState.State.Title)
+		{
+			UnlockPlayLoginVoice();
+		}
 		while (game.state.state == GameState.State.Title)
 		{
 			yield return null;

@@ -64,12 +64,13 @@ public class LoadScrollView : MonoBehaviour
 		}
 	}
 
-	/// <summary>Forgets the pool and the window; the owner destroys the objects.</summary>
+	/// <summary>Forgets the pool and the window, and scrolls back to the start; the owner destroys the objects.</summary>
 	public void DestroyAllData()
 	{
 		list.Clear();
 		first = 0;
 		loadDataMax = 0;
+		GetComponent<UIScrollView>().ResetPosition();
 	}
 
 	public int GetObjectNum()

@@ -58,6 +58,11 @@ public class StageResultController : BaseApiController
 		result.item_list = response.stage_end.item_list;
 		// 共通処理
 		CommonUtil.UpdatePresentData(result);
+		// アセットデータ更新
+		if (response.asset_data != null)
+		{
+			response.asset_data.ForEach(SingletonMonoBehaviour<GameManager>.Instance.userData.ReplaceAssetData);
+		}
 
 
 		// ユーザーデータの更新

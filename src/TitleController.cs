@@ -43,6 +43,10 @@ public class TitleController : MonoBehaviour
 		{
 			instances.Set(SaveKey.Id.DatabaseVersion, new CHTWrapper<string>(body.database_version));
 		}
+		if (!string.IsNullOrEmpty(body.last_login))
+		{
+			instances.Set(SaveKey.Id.LastLoginTime, new CHTWrapper<string>(DateTimeUtil.DateToString(System.DateTime.Parse(body.last_login, System.Globalization.CultureInfo.InvariantCulture))));
+		}
 		Log.Info("ログインしました。user_id=" + body.gmd_user.user_id);
 		SingletonMonoBehaviour<SceneManager>.Instance.Load(SceneManager.Scene.HomeScene, new List<System.Action>
 		{

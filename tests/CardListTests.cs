@@ -147,8 +147,8 @@ public class CardListTests : GameTest
 		Assert.Equal(saved, GameManager.Instance.userData.characterOrganization.Find(o => o.character_id == 3).set_card.Select(c => c.card_id));
 	}
 
-	[Fact]
-	public void EveryCardOfALongListCanBeScrolledToAndEquipped()
+	/// <summary>Opens Sora's card set over the user's cards and 18 more (27 in all); gives the list in the panel's order.</summary>
+	CardSetData OpenALongCardSet()
 	{
 		Login();
 		for (int i = 0; i < 18; i++) GameManager.Instance.userData.userCard.Add(new UserCard { card_id = 1000 + i, level = 20 + i });
@@ -157,6 +157,13 @@ public class CardListTests : GameTest
 		Run("open CardSetController");
 		CardSetData data = new CardSetData { list = GameManager.Instance.userData.userCard.Select(c => new CardListParameter(c)).ToList() };
 		data.Sort(CardSortPriority.NONE, CardSortParameter.LEVEL, SORT_TURN.ASCENDING);
+		return data;
+	}
+
+	[Fact]
+	public void EveryCardOfALongListCanBeScrolledToAndEquipped()
+	{
+		CardSetData data = OpenALongCardSet();
 		Run("click " + SetCard(0));
 		Run("drag " + CardSet + "/CardBack/Scroll View 0 700");
 		Assert.Equal("Card <cardthum180_" + data.list[7].id + ">", Run("show " + SetCard(0)).Trim());
@@ -166,6 +173,17 @@ public class CardListTests : GameTest
 		Run("drag " + CardSet + "/CardBack/Scroll View 0 -700");
 		Assert.Contains("Equip <equiped>", Run("show " + SetCard(0)));
 		Assert.DoesNotContain("Equip", Run("show " + SetCard(19)));
+	}
+
+	[Fact]
+	public void AReopenedCardSetStartsAtTheTopAndScrollsFromThere()
+	{
+		CardSetData data = OpenALongCardSet();
+		Run("drag " + CardSet + "/CardBack/Scroll View 0 700");
+		Run("click " + CardSet + "/Buttons/BackButton");
+		Run("open CardSetController");
+		Run("drag " + CardSet + "/CardBack/Scroll View 0 100");
+		Assert.Equal("Card <cardthum180_" + data.list[1].id + ">", Run("show " + SetCard(0)).Trim());
 	}
 
 	[Fact]

@@ -88,7 +88,6 @@ public class LoginBonusTests : GameTest
 		Login();
 		LAppModelProxy proxy = GameObject.Find("Live2D_Canvas").GetComponent<LAppModelProxy>();
 		Assert.Null(proxy.GetModel());
-		new LAppModelProxy().UnlockPlayLoginVoice();
 		Run("click " + Panel + "/BtnNext");
 		Run("click " + Panel + "/BtnNext");
 		Assert.True(Engine.RunUntil(() => State.state == GameState.State.Home, 60f));
@@ -97,7 +96,7 @@ public class LoginBonusTests : GameTest
 		Engine.Wait(1.1f);
 		Assert.DoesNotContain("LoginBonusPanel", Run("show UI Root"));
 		Assert.Equal(new object[] { "akari", 2 }, new object[] { proxy.CharacterName, proxy.Costume });
-		string login = "login_" + ((int)DateTimeUtil.GetNowTimePeriodB()).ToString("D2");
+		string login = "login_07"; // the seed's last login is years back
 		Assert.Matches("^idle_0[034].mtn$", live2d.MotionQueueManager.started.First());
 		Assert.Equal(login + ".mtn", live2d.MotionQueueManager.started.Last());
 		Assert.Equal(new[] { login }, AudioSource.played);
@@ -111,6 +110,20 @@ public class LoginBonusTests : GameTest
 		Run("scene HomeScene");
 		Engine.Frame();
 		Assert.DoesNotContain("LoginBonusPanel", Run("show UI Root"));
+	}
+
+	[Fact]
+	public void EachLoginGreetsAfterDaysAwayWithSevenThenByTheTimeOfDay()
+	{
+		server = StartServer();
+		Run("server user.last_login \"" + System.DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss") + "\"");
+		foreach (int motion in new[] { 7, (int)DateTimeUtil.GetNowTimePeriodB() })
+		{
+			LoginThroughTheBonus();
+			AudioSource.played.Clear();
+			Engine.Wait(1.1f);
+			Assert.Equal(new[] { "login_" + motion.ToString("D2") }, AudioSource.played);
+		}
 	}
 
 	[Fact]

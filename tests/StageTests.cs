@@ -161,6 +161,7 @@ public class StageTests : GameTest
 		Assert.Equal(3002, (int)server.State["cards"].Single(c => (int)c["card_id"] == card)["m_card_id"]);
 		Run("scene CardScene");
 		Assert.Equal(10, GameObject.Find("UI Root/CardList/ScrollBack/CardScroll/Grid").transform.childCount);
+		Assert.True(Engine.RunUntil(() => Run("show UI Root/CardList").Contains("Card <cardthum180_" + card + ">")));
 	}
 
 	[Fact]

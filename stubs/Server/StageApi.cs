@@ -9,7 +9,7 @@ namespace Server
     /// <summary>
     /// The paths of stage.md and play.md. A play starts at get_start_music (stamina taken, play_id
     /// issued), may be continued for stones or retired, and ends at set_end_music with exp, level,
-    /// gold, drops (items, and new cards of the stage's drop_cards master ids) and the high score.
+    /// gold, drops (items, and new cards of the stage's drop_cards master ids, with their assets) and the high score.
     /// </summary>
     public class StageApi
     {
@@ -253,7 +253,8 @@ namespace Server
             return new JObject
             {
                 ["stage_end"] = stageEnd,
-                ["asset_data"] = new JArray(store.Rows("assets").Where(a => Store.Int(a, "type") == 13 && itemIds.Contains(Store.Int(a, "id")))),
+                ["asset_data"] = new JArray(store.Rows("assets").Where(a => Store.Int(a, "type") == 13 && itemIds.Contains(Store.Int(a, "id")))
+                    .Concat(cards.SelectMany(c => store.CardAssets(Store.Int(c, "card_id"))))),
             };
         }
 
