@@ -385,17 +385,21 @@ public class ScoringManager : MonoBehaviour
 						int nextActionInfoIndex = GetNextPlayerActionInfoIndex(compareData2.beatLine);
 						// The index comes from GetNextPlayerActionInfoIndex, which falls back to 0
 						// when no unhit note on this line is found. A missed hold start also
-						// scores that note with the same MISS.
+						// scores that note with the same MISS, when it is the hold's end (an UP):
+						// an end already judged leaves the lane's other notes to be played.
 						OnBeatActionInfo nextActionInfo = musicManager.CurrentSongInfo.onBeatActionSequence[nextActionInfoIndex];
 						float nextBeatPoint = nextActionInfo.beatPoint;
 						LineEnum nextBeatLine = nextActionInfo.beatLine;
 						GestureEnum nextGesture = nextActionInfo.beatGesture;
 						
-						// 行に線を表示する
-						playingGUIManager.RythmHitEffect(nextActionInfoIndex, nextGesture);
-						
-						// 得点計算を行う
-						StageData.CalculateScore(nextBeatPoint, judgment);
+						if (nextGesture == GestureEnum.UP && nextBeatLine == compareData2.beatLine)
+						{
+							// 行に線を表示する
+							playingGUIManager.RythmHitEffect(nextActionInfoIndex, nextGesture);
+							
+							// 得点計算を行う
+							StageData.CalculateScore(nextBeatPoint, judgment);
+						}
 					}
 				}
 				// 照合データ2のアクションがアップの場合

@@ -114,6 +114,16 @@ public class PlayRulesTests : GameTest
 		Assert.Equal(new[] { 3, 3, 6 }, new[] { StageData.ElegantCount, StageData.MissCount, StageData.SuspendNoteCount });
 	}
 
+	[Fact]
+	public void AMissedHoldStartWhoseEndWasPlayedLeavesTheLanesNextNote()
+	{
+		Play("2 FA DOWN", "2.25 FA UP", "6 FA TAP");
+		At(2.25f); Run("release FATapArea");
+		At(6f); Run("press FATapArea");
+		At(6.6f);
+		Assert.Equal(new[] { 2, 1 }, new[] { StageData.ElegantCount, StageData.MissCount });
+	}
+
 	static Skill NewSkill(int member, Skill_Detail detail, float priority, float parameter = 20f)
 	{
 		return new Skill(member, new SkillContent((int)Skill_Trigger.Notes, 1f), new SkillContent((int)Skill_Condition.Probability, 100f),
