@@ -275,6 +275,10 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                     {
                         // 通信が正常に終了した場合
                         case HTTPRequestStates.Finished:
+                            // A response ends the retries, whatever it holds: clearing both flags
+                            // first ends the retry loop in PostCoroutine, also when it throws below.
+                            InitRetryFlag();
+
                             // レスポンス確認
                             Log.Info("レスポンス=" + in_response.DataAsText);
 
@@ -322,8 +326,6 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                                 // The NetworkException handler below catches this.
                                 throw new NetworkException("サーバ通信に失敗しました。" + ErrorMessage.ToErrorCode(ErrorMessage.ErrorCode.CommonError), 10000 + in_request.Response.StatusCode);
                             }
-                            // Clearing both flags ends the retry loop in PostCoroutine.
-                            InitRetryFlag();
                             break;
                         // サーバ側エラーか、ネットワークの通信エラーか、送信パラメータに誤りがある場合
                         case HTTPRequestStates.Error:
@@ -344,10 +346,9 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                                 Log.Warn("レスポンスヘッダー不正につきAPI実行をリトライする");
 
                                 //最大までリトライした場合の処理
-                                if (maxRetry == currentRetry)
+                                if (maxRetry <= currentRetry)
                                 {
                                     InitRetryFlag();
-                                    onError(NetworkManager.ErrorCode.ConnectTimeout, "サーバ通信エラー");
 
                                     throw new NetworkException("サーバ通信に失敗しました。" + ErrorMessage.ToErrorCode(ErrorMessage.ErrorCode.ResponseHeadNull));
                                 }
@@ -355,16 +356,17 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                             else
                             {
                                 InitRetryFlag();
-                                // Here and on both exhausted-retry paths, onError runs once before
-                                // the throw and again in the NetworkException handler that catches
-                                // it.
-                                onError(ErrorCode.Error, ex);
+                                // Here and on both exhausted-retry paths, onError runs once, in the
+                                // NetworkException handler that catches the throw.
+                                Log.Error(ex);
 
                                 throw new NetworkException("サーバ通信に失敗しました。" + ErrorMessage.ToErrorCode(ErrorMessage.ErrorCode.CommonError), new EventDelegate.Callback (ErrorHandler.MoveStart));
                             }
                             break;
                         // 接続タイムアウト
                         case HTTPRequestStates.ConnectionTimedOut:
+                        // A response not complete within the response timeout is taken the same way.
+                        case HTTPRequestStates.TimedOut:
                             // Counted like the null-header case: the flag keeps PostCoroutine
                             // resending until currentRetry reaches maxRetry.
                             isConnectionTimedOut = true;
@@ -372,10 +374,9 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
                             currentRetry++;
 
                             //リトライしてもタイムアウトした場合レスポンスエラーメッセージで例外を投げる
-                            if (maxRetry == currentRetry)
+                            if (maxRetry <= currentRetry)
                             {
                                 InitRetryFlag();
-                                onError(ErrorCode.ConnectTimeout, "コネクションタイムアウト");
 
                                 throw new NetworkException("サーバ通信がタイムアウトしました");
                             }
@@ -512,9 +513,10 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager>, IBaseManag
         Log.Info("jsonSendParams body=" + in_jsonSendParams);
         in_request.AddField("body", Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(in_jsonSendParams)));
 
-        // Only the connection timeout is set here. With library retries off, each Send is one
-        // attempt and currentRetry counts every one of them.
+        // The connection and response timeouts are set here. With library retries off, each Send
+        // is one attempt and currentRetry counts every one of them.
         in_request.ConnectTimeout = TimeSpan.FromSeconds(this.connecttimeoutInSecond);
+        in_request.Timeout = TimeSpan.FromSeconds(this.timeoutInSecond);
         in_request.DisableCache = true;
 
         // BestHttp側のリトライは処理させない

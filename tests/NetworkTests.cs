@@ -75,27 +75,57 @@ public class NetworkTests : GameTest
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "TitleScene"));
 	}
 
-	[Fact]
-	public void ConnectTimeoutIsRetriedThenShown()
+	TcpListener listener;
+	int accepted;
+
+	/// <summary>Points the settings at a loopback listener that leaves its first connections unanswered and answers the rest with HTTP 500 (the body's ott, as the server sends it); 1 s timeouts, 2 tries.</summary>
+	void Listen(int silent)
 	{
-		var silent = new TcpListener(IPAddress.Loopback, 0);
-		silent.Start();
-		int accepted = 0;
-		silent.BeginAcceptTcpClient(Accept, null);
+		listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		listener.BeginAcceptTcpClient(Accept, null);
 		void Accept(IAsyncResult r)
 		{
-			try { silent.EndAcceptTcpClient(r); accepted++; silent.BeginAcceptTcpClient(Accept, null); } catch (Exception) { }
+			try
+			{
+				TcpClient client = listener.EndAcceptTcpClient(r);
+				if (++accepted > silent) client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 500 Internal Server Error\r\nContent-Length: 18\r\n\r\n{\"body\":{\"ott\":1}}"));
+				listener.BeginAcceptTcpClient(Accept, null);
+			}
+			catch (Exception) { }
 		}
 		ConfigManager config = SingletonMonoBehaviour<ConfigManager>.Instance;
-		config.serverConfig.Host = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;
-		config.serverConfig.ConnectionTimeoutInSecond = "1";
+		config.serverConfig.Host = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+		config.serverConfig.TimeoutInSecond = "1";
 		config.serverConfig.RetryCount = "2";
 		Run("scene TitleScene");
+	}
+
+	public override void Dispose()
+	{
+		listener?.Stop();
+		base.Dispose();
+	}
+
+	[Fact]
+	public void TimeoutIsRetriedThenShownOnce()
+	{
+		Listen(2);
+		int errors = 0;
+		SingletonMonoBehaviour<NetworkManager>.Instance.Send<ResponseBodyParams>("/api/startup", new BaseRequestParams(), r => { }, (code, e) => errors++);
+		Engine.Wait(1f);
+		Assert.Equal(new[] { 2, 1 }, new[] { accepted, errors });
+		Assert.Equal("サーバ通信がタイムアウトしました", Dialog.message.text);
+	}
+
+	[Fact]
+	public void AnHttpErrorAfterATimeoutEndsTheRetries()
+	{
+		Listen(1);
 		Run("tap");
 		Engine.Wait(1f);
-		silent.Stop();
 		Assert.Equal(2, accepted);
-		Assert.Equal("サーバ通信がタイムアウトしました", Dialog.message.text);
+		Assert.Contains("code_10500", Dialog.message.text);
 	}
 
 	[Theory]

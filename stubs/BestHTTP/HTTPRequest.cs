@@ -2,7 +2,9 @@
 // request runs on another thread while the frame loop waits; its callback runs on the main thread.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -12,7 +14,7 @@ namespace BestHTTP
 	public enum HTTPMethods { Post }
 
 	/// <summary>The states in BestHTTP's order: a running request is below Finished.</summary>
-	public enum HTTPRequestStates { Processing, Finished, Error, ConnectionTimedOut }
+	public enum HTTPRequestStates { Processing, Finished, Error, ConnectionTimedOut, TimedOut }
 
 	public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest, HTTPResponse response);
 
@@ -26,7 +28,8 @@ namespace BestHTTP
 
 	public class HTTPRequest
 	{
-		static readonly HttpClient http = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
+		static readonly HttpRequestOptionsKey<TimeSpan> connectTimeoutKey = new HttpRequestOptionsKey<TimeSpan>("ConnectTimeout");
+		static readonly HttpClient http = new HttpClient(new SocketsHttpHandler { ConnectCallback = Connect }) { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
 		readonly Uri uri;
 		readonly OnRequestFinishedDelegate callback;
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
@@ -34,7 +37,10 @@ namespace BestHTTP
 		public HTTPRequestStates State { get; private set; }
 		public HTTPResponse Response { get; private set; }
 		public Exception Exception { get; private set; }
+		/// <summary>How long the connection may take to be made; then the request ends in ConnectionTimedOut.</summary>
 		public TimeSpan ConnectTimeout = TimeSpan.FromSeconds(20);
+		/// <summary>How long the whole request may take; then it ends in TimedOut.</summary>
+		public TimeSpan Timeout = TimeSpan.FromSeconds(60);
 		public bool DisableCache;
 		public bool DisableRetry;
 
@@ -54,17 +60,19 @@ namespace BestHTTP
 				HTTPRequestStates state;
 				HTTPResponse response = null;
 				Exception error = null;
-				using (var cancel = new CancellationTokenSource(ConnectTimeout > TimeSpan.Zero ? ConnectTimeout : TimeSpan.FromSeconds(20)))
+				using (var cancel = new CancellationTokenSource(Timeout > TimeSpan.Zero ? Timeout : TimeSpan.FromSeconds(60)))
 				{
 					try
 					{
 						var message = new HttpRequestMessage(HttpMethod.Post, uri);
+						message.Options.Set(connectTimeoutKey, ConnectTimeout > TimeSpan.Zero ? ConnectTimeout : TimeSpan.FromSeconds(20));
 						if (fields.Count > 0) message.Content = new FormUrlEncodedContent(fields);
 						HttpResponseMessage r = await http.SendAsync(message, cancel.Token).ConfigureAwait(false);
 						response = new HTTPResponse { StatusCode = (int)r.StatusCode, Message = r.ReasonPhrase, DataAsText = await r.Content.ReadAsStringAsync().ConfigureAwait(false) };
 						state = HTTPRequestStates.Finished;
 					}
-					catch (OperationCanceledException) { state = HTTPRequestStates.ConnectionTimedOut; }
+					catch (OperationCanceledException) { state = HTTPRequestStates.TimedOut; }
+					catch (HttpRequestException e) when (e.InnerException is TimeoutException) { state = HTTPRequestStates.ConnectionTimedOut; }
 					catch (Exception e) { state = HTTPRequestStates.Error; error = e; }
 				}
 				Engine.Post(() =>
@@ -76,6 +84,21 @@ namespace BestHTTP
 				});
 			}));
 			return this;
+		}
+
+		/// <summary>Opens the connection within the request's ConnectTimeout, else throws a TimeoutException.</summary>
+		static async ValueTask<Stream> Connect(SocketsHttpConnectionContext context, CancellationToken token)
+		{
+			context.InitialRequestMessage.Options.TryGetValue(connectTimeoutKey, out TimeSpan limit);
+			var socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
+			using (var cancel = CancellationTokenSource.CreateLinkedTokenSource(token))
+			{
+				cancel.CancelAfter(limit);
+				try { await socket.ConnectAsync(context.DnsEndPoint, cancel.Token).ConfigureAwait(false); }
+				catch (OperationCanceledException) when (!token.IsCancellationRequested) { socket.Dispose(); throw new TimeoutException(); }
+				catch { socket.Dispose(); throw; }
+			}
+			return new NetworkStream(socket, true);
 		}
 	}
 }
