@@ -41,6 +41,7 @@ public class BasePanelController : CHTMonoBehaviour {
 	/// <param name="param">Parameter.</param>
 	/// <typeparam name="P">The 1st type parameter.</typeparam>
 	public void Open<P>( P param ){
+		this.InitedPanel ();
 		GameManager.Instance.state.ChangePanelState (GameState.PanelState.StartOpen);
 		this.BeforeOpen ();
 		this.OpenPanel (param);

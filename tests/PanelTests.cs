@@ -106,9 +106,11 @@ public class PanelTests : GameTest
 	{
 		ListPanelController list = Panel<ListPanelController>("ListPanel");
 		PanelManager manager = Scene(list);
+		list.Open(1);
+		Assert.Equal("Init", list.calls[0]);
 		manager.Open<ListPanelController>();
 		manager.Close<ListPanelController>();
 		manager.Open<ListPanelController>();
-		Assert.Equal(2, list.calls.FindAll(c => c == "Init").Count);
+		Assert.Equal(3, list.calls.FindAll(c => c == "Init").Count);
 	}
 }
