@@ -14,11 +14,12 @@ public class CardIntegrateApi : IApi
     // カード統合リクエストを送信する
     public void Send<BodyType>(Action<ResponseParams<BodyType>> onSucceed, Action<NetworkManager.ErrorCode, string> onError) where BodyType : ResponseBodyParams
     {
-        // The request always names main card 116 and sub card 117, whatever the player picked.
+        // The request names the main card and the sub card that the player picked.
         RequestCardIntegrateParams requestParams = new RequestCardIntegrateParams();
+        CardIntegrateToCardIntegrateApiController data = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<CardIntegrateToCardIntegrateApiController>();
         requestParams.card_integrate_info = new CardIntegrateInfo();
-        requestParams.card_integrate_info.main_card_id = 116;
-        requestParams.card_integrate_info.sub_card_id = 117;
+        requestParams.card_integrate_info.main_card_id = data.mainCardID;
+        requestParams.card_integrate_info.sub_card_id = data.subCardID;
 
         // The request is sent to the card integrate path.
         SingletonMonoBehaviour<NetworkManager>.Instance.Send<BodyType>(API, requestParams, onSucceed, onError);

@@ -65,14 +65,16 @@ public class CardTests : GameTest
 	}
 
 	[Fact]
-	public void IntegrateMergesTheFixedPair()
+	public void IntegrateMergesTheChosenPair()
 	{
 		Login();
+		Run("set CardIntegrateToCardIntegrateApiController {\"mainCardID\":116,\"subCardID\":118}");
 		Run("send CardIntegrateApiController");
 		JObject sent = server.Requests[server.Requests.Count - 1]["card_integrate_info"] as JObject;
-		Assert.Equal(new[] { 116, 117 }, new[] { (int)sent["main_card_id"], (int)sent["sub_card_id"] });
+		Assert.Equal(new[] { 116, 118 }, new[] { (int)sent["main_card_id"], (int)sent["sub_card_id"] });
 		Assert.Equal(1, (int)Card(116)["integrate"]);
-		Assert.Null(Card(117));
+		Assert.Null(Card(118));
+		Assert.NotNull(Card(117));
 	}
 
 	[Fact]
