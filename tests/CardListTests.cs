@@ -140,6 +140,9 @@ public class CardListTests : GameTest
 		Assert.Contains("EquipButton (1) <cardthum180_" + data.list[1].id + "> (disabled)", Run("show " + CardSet));
 		Assert.DoesNotContain("Equip", Run("show " + SetCard(1)));
 		Run("click " + SetCard(3));
+		string slot = "EquipButton (1) <cardthum180_" + data.list[3].id + ">";
+		Assert.Contains(slot, Run("show " + CardSet));
+		Assert.DoesNotContain(slot + " (disabled)", Run("show " + CardSet));
 		Run("click " + CardSet + "/Buttons/EnterButton");
 		Assert.True(Engine.RunUntil(() => !Panels.IsOpen<CardSetController>()));
 		int[] saved = { data.list[0].id, data.list[3].id, data.list[2].id };
