@@ -110,6 +110,9 @@ public class FormationPanel : BasePanel {
 		{
 			GameObject.Destroy( obj.gameObject );
 		}
+		// Destroy only takes effect at the end of the frame: the old children leave the grid now,
+		// so that ReadDeckData finds the new "Character (n)" and not an old one of the same name.
+		goGrid.transform.DetachChildren();
 		GameObject goChara	= Resources.Load( "Prefabs/CharacterList/Formation/Character" ) as GameObject;
 		for( int i = 0 ; i < CHARACTER_NUM ; i++ )
 		{
@@ -155,8 +158,7 @@ public class FormationPanel : BasePanel {
 			formationData.Init( id , ctrl );
 			formationData.SetEnable( data.enableCharacter[ i ] );
 		}
-		// Children destroyed above are only removed at end of frame, so the grid is repositioned
-		// on the next update rather than at once.
+		// The grid is repositioned on its next update rather than at once.
 		goGrid.GetComponent<UIGrid>().repositionNow = true;
 
 		//テクスチャアトラス

@@ -115,6 +115,8 @@ public class FormationTests : GameTest
 		Run("click " + P + "Buttons/BackButton");
 		Assert.Null(GameObject.Find("UI Root/FormationPanel"));
 		Run("open FormationController");
+		Engine.Frame();
+		Assert.Equal("org_center", GameObject.Find(Grid + "Character (1)/SpritePosition").GetComponent<UISprite>().spriteName);
 		GameObject panel = GameObject.Find("UI Root/FormationPanel");
 		Run("click " + P + "Buttons/MenuButton");
 		Assert.True(Engine.RunUntil(() => panel == null));
