@@ -1025,10 +1025,13 @@ public class PhaseManager : MonoBehaviour
 
         yield return www;
 
-        if (!string.IsNullOrEmpty(www.error))
-        {}
-        else if (!System.IO.File.Exists(savePath))
-        {}
+        // A song that does not load is not played: the error is shown and its OK goes back to the
+        // title, where the resources can be repaired.
+        if (!string.IsNullOrEmpty(www.error) || !System.IO.File.Exists(savePath))
+        {
+            SystemManager.Instance.Dialog.ShowDialogOk("楽曲の読み込みに失敗しました。\nタイトルに戻ります", ErrorHandler.MoveStart);
+            yield break;
+        }
 
         // ロードしてきたAudioClipを再生対象Musicオブジェクトかける
         musicManager.SetMusic(www.audioClip);

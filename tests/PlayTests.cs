@@ -78,6 +78,18 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void AMusicFileThatFailsToLoadIsShownAndGoesBackToTheTitle()
+	{
+		Login();
+		LoadStage(2);
+		File.Delete(Path.Combine(Application.persistentDataPath, "music", "music_001.mp3"));
+		Assert.True(Engine.RunUntil(() => DialogText.Contains("楽曲の読み込みに失敗しました")));
+		Assert.False(Music.IsPlaying());
+		Run("click SystemManager/Dialog/BtnOk");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "TitleScene"));
+	}
+
+	[Fact]
 	public void AutoModeScoresEveryNoteElegant()
 	{
 		StartStage();
