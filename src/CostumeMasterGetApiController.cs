@@ -53,6 +53,7 @@ public class CostumeMasterGetApiController
 			d.mascot_clothes_id=responseParams.body.costume_data[n].mascot_clothes_id;
 			d.mascot_costume_id=responseParams.body.costume_data[n].mascot_costume_id;
 			d.version=responseParams.body.costume_data[n].version;
+			d.mascot_costume_name=responseParams.body.costume_data[n].mascot_costume_name;
 			
 			costumeData.costume_data.Add(d);
 		}
@@ -83,6 +84,8 @@ public class CostumeMasterGetApiController
 			d.clothes_id=responseParams.body.costume_data[n].clothes_id;
 			d.costume_id=responseParams.body.costume_data[n].costume_id;
 			d.version=responseParams.body.costume_data[n].version;
+			d.costume_name=responseParams.body.costume_data[n].costume_name;
+			d.default_flg=responseParams.body.costume_data[n].default_flg;
 
 			costumeData.costume_data.Add(d);
 		}
