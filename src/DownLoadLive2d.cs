@@ -99,5 +99,6 @@ public class DownLoadLive2d : MonoBehaviour
 
 			File.Delete(zipfilePath);
 		}
+		www.Dispose();
 	}
 }

@@ -114,5 +114,7 @@ namespace UnityEngine
 		public AudioClip audioClip { get { return AudioClip.FromBytes(Path.GetFileNameWithoutExtension(url), bytes); } }
 		public AssetBundle assetBundle { get { return bytes == null ? null : new AssetBundle { name = Path.GetFileNameWithoutExtension(url) }; } }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose() { bytes = null; }
 	}
 }
