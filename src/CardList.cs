@@ -281,7 +281,7 @@ public class CardList : CHTMonoBehaviour {
                     // This path looks up the thumbnail through the user data with the card id.
                     // SortList uses the card's own assetData, so the two paths can pick up
                     // different bundle entries.
-                    api.response.data.AssetData assetData = SingletonMonoBehaviour<GameManager>.Instance.userData.FindAssetData(1, data.list[count].id, 0);
+                    api.response.data.AssetData assetData = SingletonMonoBehaviour<GameManager>.Instance.userData.FindAssetData((int)api.response.data.AssetData.Type.CardThumb, data.list[count].id, 0);
                     if (assetData != null) {
                         AssetBundleData assetBundleData = new AssetBundleData();
                         assetBundleData.url = assetData.url;

@@ -35,6 +35,6 @@ public class CardListParameter
 		integrate = card.integrate;
 		skillLevel = card.skill_level;
 		rarelity = card.card_rank;
-		assetData = GameManager.Instance.userData.FindAssetData(1, card.card_id);
+		assetData = GameManager.Instance.userData.FindAssetData((int)AssetData.Type.CardThumb, card.card_id);
 	}
 }

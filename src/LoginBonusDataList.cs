@@ -12,8 +12,8 @@ public class LoginBonusDataList {
 			return false;
 		}
 		
-		loginBonus = new LoginBonusData[3];
-		for (int i = 0; i < 3; i++) {
+		loginBonus = new LoginBonusData[LoginBonusController.LOGIN_BONUS_NUM];
+		for (int i = 0; i < LoginBonusController.LOGIN_BONUS_NUM; i++) {
 			loginBonus[i] = new LoginBonusData();
 		}
 		
@@ -23,7 +23,7 @@ public class LoginBonusDataList {
 	
 	public bool InitializeThisAndChildren() {
 		Initialize();
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < LoginBonusController.LOGIN_BONUS_NUM; i++) {
 			loginBonus[i].InitializeThisAndChildren();
 		}
 		return true;

@@ -597,9 +597,8 @@ public class MusicSelectPanel : BasePanel
         {
             label.text = "消費　　 " + stamina + "　（所持 " + eventItem.item_num + "）";
             UISprite sprite = GameObjectUtil.GetComp<UISprite>(eventObject);
-            // 13 is the asset type number used for item thumbnails. When no asset is found, a
-            // local atlas is used instead.
-            AssetData asset = CommonUtil.FindAssetData(ctrl.GetData().assetData, 13, eventItem.item_id);
+            // When no asset is found, a local atlas is used instead.
+            AssetData asset = CommonUtil.FindAssetData(ctrl.GetData().assetData, (int)AssetData.Type.ItemThumb, eventItem.item_id);
 
             if (asset != null)
             {

@@ -232,24 +232,24 @@ public class SkillManager : MonoBehaviour
       }
       //ここから発動させない技パターン
       //APバリア
-      else if (this.skillExecuteList[i].Skillz.Detail.Value == 8 && skill.Detail.Value == 9)
+      else if (this.skillExecuteList[i].Skillz.Detail.Value == (int)Skill_Detail.APBarrier && skill.Detail.Value == (int)Skill_Detail.DamageBarrier)
       {
         return;
       }
       //ダメージバリア
-      else if (this.skillExecuteList[i].Skillz.Detail.Value == 9 && skill.Detail.Value == 8)
+      else if (this.skillExecuteList[i].Skillz.Detail.Value == (int)Skill_Detail.DamageBarrier && skill.Detail.Value == (int)Skill_Detail.APBarrier)
       {
         this.ResetSkillEfficacy(i);
         break;
       }
       //エレガント加算効果
-      else if (this.skillExecuteList[i].Skillz.Detail.Value == 16 && skill.Detail.Value == 17)
+      else if (this.skillExecuteList[i].Skillz.Detail.Value == (int)Skill_Detail.ElegantComboAdditionEffect && skill.Detail.Value == (int)Skill_Detail.GoodComboAdditionEffect)
       {
         this.ResetSkillEfficacy(i);
         break;
       }
       //グッド加算効果
-      else if (this.skillExecuteList[i].Skillz.Detail.Value == 17 && skill.Detail.Value == 16)
+      else if (this.skillExecuteList[i].Skillz.Detail.Value == (int)Skill_Detail.GoodComboAdditionEffect && skill.Detail.Value == (int)Skill_Detail.ElegantComboAdditionEffect)
       {
         return;
       }
