@@ -105,7 +105,7 @@ public class CardSetData
                             break;
 
                         case CardSortParameter.RARELITY:
-                            res = (int)sortedCard[n][j].rarelity;
+                            res = sortedCard[n][j].rarelity;
                             break;
 
                         case CardSortParameter.SKILLLEVEL:

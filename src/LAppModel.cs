@@ -70,7 +70,7 @@ public class LAppModel : L2DBaseModel
 				return m_motionGroup;
 			}
 
-			Log.Error((object)(Log.CreateCalledFunctionName("CStandingCharacterObjectStartMotionArgument", "GetMotionGroupString") + " Failed. m_motionGroup Is Not Exist."));
+			Log.Error(Log.CreateCalledFunctionName("CStandingCharacterObjectStartMotionArgument", "GetMotionGroupString") + " Failed. m_motionGroup Is Not Exist.");
 			
 			return null;
 		}
@@ -811,8 +811,7 @@ public class LAppModel : L2DBaseModel
 			    audioSourceMouth.GetOutputData(samples, 0);
 			    foreach(var sample in samples)
 				{
-			       	float data = (float)sample;
-			       	sum += Mathf.Abs(data);
+			       	sum += Mathf.Abs(sample);
 				}
 			    
 			    volume = sum / 256;
@@ -824,15 +823,15 @@ public class LAppModel : L2DBaseModel
 			// 0.5 and new 0.1 gives 0.38.
 			if(Mathf.Abs(lastVolume - volume) < 0.2f)
 			{
-				value = (float)lastVolume*0.9f+(float)volume*0.1f;
+				value = lastVolume*0.9f+volume*0.1f;
 			}
 			else if(lastVolume - volume > 0.2f)
 			{
-				value = (float)lastVolume*0.7f+(float)volume*0.3f;
+				value = lastVolume*0.7f+volume*0.3f;
 			}
 			else
 			{
-				value = (float)lastVolume*0.2f+(float)volume*0.8f;
+				value = lastVolume*0.2f+volume*0.8f;
 			}
 			lastVolume = value;
 			
@@ -1394,7 +1393,7 @@ public class LAppModel : L2DBaseModel
 					}
 					else
 					{
-						Log.Error((object)"マスコットボイスマネージャが見付かりません.ボイス再生をスキップします.");
+						Log.Error("マスコットボイスマネージャが見付かりません.ボイス再生をスキップします.");
 					}
 				}
 				else
@@ -1406,7 +1405,7 @@ public class LAppModel : L2DBaseModel
 					}
 					else
 					{
-						Log.Error((object)"キャラクタボイスマネージャが見付かりません.ボイス再生をスキップします.");
+						Log.Error("キャラクタボイスマネージャが見付かりません.ボイス再生をスキップします.");
 					}
 				}
 			}

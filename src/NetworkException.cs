@@ -18,7 +18,7 @@ public class NetworkException : Exception
 		failedErrorCode = ErrorMessage.ErrorCode.CommonError;
 	}
 
-	public NetworkException(string msg) : this(msg, (EventDelegate.Callback)null)
+	public NetworkException(string msg) : this(msg, null)
 	{
 	}
 

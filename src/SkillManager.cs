@@ -310,7 +310,7 @@ public class SkillManager : MonoBehaviour
   /// </summary>
   private void ResetSkillEfficacy(int  ListIndex)
   {
-    int Value = (int)skillExecuteList[ListIndex].Skillz.Detail.Value;
+    int Value = skillExecuteList[ListIndex].Skillz.Detail.Value;
     if (Value == (int)Skill_Detail.TapPowerUp)
     {
       StageData.BonusParameter = 0f;

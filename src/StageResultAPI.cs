@@ -23,14 +23,12 @@ public class StageResultAPI : IApi
 		request.music_id = saveData.musicID;
 		request.stage_id = saveData.stageID;
 		request.score = saveData.partyScore;
-		// The counts are narrowed to int by cast, so a value outside int range would not be sent
-		// correctly.
-		request.combo = (int)saveData.maxCombo;
+		request.combo = saveData.maxCombo;
 		request.perfect_flg = saveData.fullComboFlag;
-		request.elegant_value = (int)saveData.elegantCount;
-		request.good_value = (int)saveData.goodCount;
-		request.bad_value = (int)saveData.badCount;
-		request.miss_value = (int)saveData.missCount;
+		request.elegant_value = saveData.elegantCount;
+		request.good_value = saveData.goodCount;
+		request.bad_value = saveData.badCount;
+		request.miss_value = saveData.missCount;
 		request.play_id = saveData.playID;
 
 		SingletonMonoBehaviour<NetworkManager>.Instance.Send(API, request, onSucceed, onError);
