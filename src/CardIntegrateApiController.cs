@@ -22,8 +22,7 @@ public class CardIntegrateApiController
     // 成功時コールバック
     public void OnSucceed(ResponseParams<ResponseCardIntegrateParams> responseParams)
     {
-        // The response body is read but nothing is stored, and no caller is notified.
-        var body = responseParams.body;
+        // Nothing is stored, and no caller is notified.
     }
 
     // APIのエラー発生時コールバック

@@ -76,7 +76,6 @@ public class CardList : CHTMonoBehaviour {
         // リストを読み込み
         SortList();
 
-        int cnt = 0;
         // Every pooled object gets its click and long-press handlers here. Objects created later
         // in SortList are wired there instead.
         foreach (GameObject obj in loadScrollView.GetList()) {
@@ -88,8 +87,6 @@ public class CardList : CHTMonoBehaviour {
             LongPressButton longButton = GameObjectUtil.GetComp<LongPressButton>(card);
             longButton.longPressDelegate = cardbuttondata.OnLongPressCardButton;
             cardbuttondata.longCardButtonDelegate = OnLongPressCardButton;
-
-            cnt++;
         }
 
         // ソート列
@@ -370,11 +367,9 @@ public class CardList : CHTMonoBehaviour {
             SingletonMonoBehaviour<MemoryDataManager>.Instance.Clear<SendCardSortToCardList>();
         }
 
-        // These are read after any pending choice is applied, so the label below matches the sort
+        // This is read after any pending choice is applied, so the label below matches the sort
         // just done.
-        int priority_prev = (int)data.priority;
         int parameter_prev = (int)data.parameter;
-        bool[] filter_prev = data.filter;
 
         data.Sort();
 

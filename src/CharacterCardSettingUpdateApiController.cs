@@ -27,8 +27,6 @@ public class CharacterCardSettingUpdateApiController
 	/// runs. The delegate can then see the new step.
 	/// </summary>
 	public void OnSucceed(ResponseParams<ResponseCharacterCardSettingUpdateParams> responseParams){
-		ResponseCharacterCardSettingUpdateParams body = responseParams.body;
-
 		// チュートリアル終了判定
 		if(!SingletonMonoBehaviour<GameManager>.Instance.isTutorialFinished()) {
 			// クエスト一覧画面へ

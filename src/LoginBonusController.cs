@@ -245,7 +245,6 @@ public class LoginBonusController : BasePanelController {
 			}
 			return;
 		}
-		string chName = CommonUtil.CharacterNumToLive2DPath(listDownloadCostume[sequence].character_id);
 		int CLOTHID = listDownloadCostume[sequence].cloth_id;
 		int CHARAID = listDownloadCostume[sequence].character_id;
 		int VERSION = listDownloadCostume[sequence].version;
@@ -385,7 +384,6 @@ public class LoginBonusController : BasePanelController {
 
 	public void OnExecuteSeqSucceeded() {
 		int chid = listDownloadCostume[sequence].character_id;
-		string chName = CommonUtil.CharacterNumToLive2DPath(listDownloadCostume[sequence].character_id);
 		int CLOTHID = listDownloadCostume[sequence].cloth_id;
 		int VERSION = listDownloadCostume[sequence].version;
 		CostumeFileListController.SetVersion(costumeFileList, chid, CLOTHID, VERSION);

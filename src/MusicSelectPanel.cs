@@ -360,7 +360,6 @@ public class MusicSelectPanel : BasePanel
         // Old song buttons are destroyed and detached before new ones are built. Destroy takes
         // effect later in the frame, so DetachChildren empties childCount right away, and names
         // such as "music (000)" are unique when looked up again.
-        int childCnt = musicGrid.transform.childCount;
         if (musicGrid.transform.childCount > 0)
         {
             List<GameObject> goList = GameObjectUtil.GetChildren(musicGrid);

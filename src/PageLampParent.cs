@@ -28,12 +28,10 @@ public class PageLampParent : MonoBehaviour
 
 	public void DestroyAllData()
 	{
-		List<GameObject> children = GameObjectUtil.GetChildren(base.gameObject);
 		foreach (GameObject child in GameObjectUtil.GetChildren(base.gameObject))
 		{
 			UnityEngine.Object.Destroy(child);
 		}
-		children.Clear();
 		// Object.Destroy only takes effect at the end of the frame, so detaching here removes the
 		// lamps from the hierarchy at once.
 		base.gameObject.transform.DetachChildren();

@@ -610,7 +610,6 @@ public class PhaseManager : MonoBehaviour
                     Destroy(openingTitleController.gameObject);
 
                     // ステージIDリスト作成
-                    int stageID = StageData.StageID;                    
                     List<int> stageIDList = new List<int>();
                     stageIDList.Add(1001);
                     stageIDList.Add(1002);
