@@ -104,7 +104,7 @@ public abstract class CStanding2DResourceTypeCharacter<ResourceType> : LAppModel
         // once.
         waitTime = 2f;
 
-        string sound_name = GetNowResourceName();
+        string motion_name = GetNowResourceName();
 
         string voice_name = null;
 
@@ -118,7 +118,7 @@ public abstract class CStanding2DResourceTypeCharacter<ResourceType> : LAppModel
 
             // The chosen line's asset name replaces the current resource name. The voice path gets
             // the "sounds/" prefix.
-            sound_name = m_messages[now_no].asset_name;
+            motion_name = m_messages[now_no].asset_name;
 
             voice_name = "sounds/" + m_messages[now_no].voice_file_name;
 
@@ -126,7 +126,7 @@ public abstract class CStanding2DResourceTypeCharacter<ResourceType> : LAppModel
 
             beforeMotionNo = now_no;
 
-            StartMotion(CreateStartMotionArgument(name, now_no, priority, sound_name, voice_name, message));
+            StartMotion(CreateStartMotionArgument(name, now_no, priority, motion_name, voice_name, message));
         }
     }
 

@@ -229,12 +229,12 @@ public class CStandingCharacterMessageWindow : CHTMonoBehaviour
 
 		// The child is looked up by the name "LabelMsg"; renaming it in the prefab stops the label
 		// from being found.
-		GameObject groundGameObj	= GameObjectUtil.GetChild( this.gameObject, "LabelMsg", true );
-		if( !IsExistUnityObject( groundGameObj ) )
+		GameObject labelGameObj	= GameObjectUtil.GetChild( this.gameObject, "LabelMsg", true );
+		if( !IsExistUnityObject( labelGameObj ) )
 		{
 			return false;
 		}	
-		m_childLabel				= GameObjectUtil.GetComp<UILabel>( groundGameObj );
+		m_childLabel				= GameObjectUtil.GetComp<UILabel>( labelGameObj );
 		return this.IsExistUnityObject( m_childLabel );
 	}			
 

@@ -300,13 +300,13 @@ public class CardList : CHTMonoBehaviour {
 
                     api.response.data.AssetData eventAssetData = data.list[count].eventAsset;
                     if (eventAssetData != null) {
-                        AssetBundleData assetData2 = new AssetBundleData();
-                        assetData2.url = eventAssetData.url;
-                        assetData2.version = eventAssetData.version;
-                        assetData2.atlasName = eventAssetData.atlas_name;
-                        assetData2.imageName = eventSpriteName;
-                        assetData2.sprite = eventSprite;
-                        assetList.Add(assetData2);
+                        AssetBundleData eventBundleData = new AssetBundleData();
+                        eventBundleData.url = eventAssetData.url;
+                        eventBundleData.version = eventAssetData.version;
+                        eventBundleData.atlasName = eventAssetData.atlas_name;
+                        eventBundleData.imageName = eventSpriteName;
+                        eventBundleData.sprite = eventSprite;
+                        assetList.Add(eventBundleData);
                         eventObject.SetActive(true);
                     } else {
                         eventObject.SetActive(false);
@@ -445,13 +445,13 @@ public class CardList : CHTMonoBehaviour {
                 if (eventSpriteName != evSprite.spriteName) {
                     api.response.data.AssetData eventAssetData = data.list[cnt].eventAsset;
                     if (eventAssetData != null) {
-                        AssetBundleData assetData2 = new AssetBundleData();
-                        assetData2.url = eventAssetData.url;
-                        assetData2.version = eventAssetData.version;
-                        assetData2.atlasName = eventAssetData.atlas_name;
-                        assetData2.imageName = eventSpriteName;
-                        assetData2.sprite = evSprite;
-                        assetList.Add(assetData2);
+                        AssetBundleData eventBundleData = new AssetBundleData();
+                        eventBundleData.url = eventAssetData.url;
+                        eventBundleData.version = eventAssetData.version;
+                        eventBundleData.atlasName = eventAssetData.atlas_name;
+                        eventBundleData.imageName = eventSpriteName;
+                        eventBundleData.sprite = evSprite;
+                        assetList.Add(eventBundleData);
                         eventObject.SetActive(true);
                     } else {
                         eventObject.SetActive(false);
@@ -505,13 +505,13 @@ public class CardList : CHTMonoBehaviour {
                 if (eventSpriteName != evSprite.spriteName) {
                     api.response.data.AssetData eventAssetData = data.list[i].eventAsset;
                     if (eventAssetData != null) {
-                        AssetBundleData assetData2 = new AssetBundleData();
-                        assetData2.url = eventAssetData.url;
-                        assetData2.version = eventAssetData.version;
-                        assetData2.atlasName = eventAssetData.atlas_name;
-                        assetData2.imageName = eventSpriteName;
-                        assetData2.sprite = evSprite;
-                        assetList.Add(assetData2);
+                        AssetBundleData eventBundleData = new AssetBundleData();
+                        eventBundleData.url = eventAssetData.url;
+                        eventBundleData.version = eventAssetData.version;
+                        eventBundleData.atlasName = eventAssetData.atlas_name;
+                        eventBundleData.imageName = eventSpriteName;
+                        eventBundleData.sprite = evSprite;
+                        assetList.Add(eventBundleData);
                         eventObject.SetActive(true);
                     } else {
                         eventObject.SetActive(false);

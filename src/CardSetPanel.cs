@@ -30,8 +30,8 @@ public class CardSetPanel : BasePanel
         UIButton recommendUIButton = GameObjectUtil.GetComp<UIButton>(recommendButton);
         CallbackUtil.SetButtonCallBack(recommendUIButton, ctrl.OnClickRecommendButton);
 
-        GameObject carBack = GameObjectUtil.GetChild(back, "CardBack");
-        GameObject sortBack = GameObjectUtil.GetChild(carBack, "SortBack");
+        GameObject cardBack = GameObjectUtil.GetChild(back, "CardBack");
+        GameObject sortBack = GameObjectUtil.GetChild(cardBack, "SortBack");
         GameObject sort = GameObjectUtil.GetChild(sortBack, "Sort");
         GameObject sortButton = GameObjectUtil.GetChild(sort, "SortButton");
         UIButton sortUIButton = GameObjectUtil.GetComp<UIButton>(sortButton);
@@ -41,7 +41,7 @@ public class CardSetPanel : BasePanel
         UIButton turnUIButton = GameObjectUtil.GetComp<UIButton>(turnButton);
         CallbackUtil.SetButtonCallBack(turnUIButton, ctrl.OnClickTurnButton);
 
-        GameObject scrollView = GameObjectUtil.GetChild(carBack, "Scroll View");
+        GameObject scrollView = GameObjectUtil.GetChild(cardBack, "Scroll View");
         loadScrollView = GameObjectUtil.GetComp<LoadScrollView>(scrollView);
 
         // During the tutorial the info label is hidden and confirming is blocked.
@@ -119,17 +119,17 @@ public class CardSetPanel : BasePanel
         List<GameObject> childList = new List<GameObject>();
 
         // Three slots are built empty; -1 means no card equipped.
-        for (int i2 = 0; i2 < 3; i2++)
+        for (int slot = 0; slot < 3; slot++)
         {
             GameObject equip = UnityEngine.Object.Instantiate(equipObject) as GameObject;
-            equip.name = "EquipButton (" + i2 + ")";
+            equip.name = "EquipButton (" + slot + ")";
             EquipButtonData equipData = GameObjectUtil.GetComp<EquipButtonData>(equip);
-            equipData.SetData(i2, -1, ctrl);
-            UIButton buttonData = GameObjectUtil.GetComp<UIButton>(equip);
-            CallbackUtil.SetButtonCallBack(buttonData, equipData.OnClickEquipButton);
+            equipData.SetData(slot, -1, ctrl);
+            UIButton equipUIButton = GameObjectUtil.GetComp<UIButton>(equip);
+            CallbackUtil.SetButtonCallBack(equipUIButton, equipData.OnClickEquipButton);
 
-            LongPressButton longPress2 = GameObjectUtil.GetComp<LongPressButton>(equip);
-            longPress2.longPressDelegate = equipData.OnLongPressCardButton;
+            LongPressButton equipLongPress = GameObjectUtil.GetComp<LongPressButton>(equip);
+            equipLongPress.longPressDelegate = equipData.OnLongPressCardButton;
 
             equipData.longCardButtonDelegate = ctrl.OnLongPressEquipButton;
 
@@ -142,7 +142,7 @@ public class CardSetPanel : BasePanel
         // NGUI grids only lay out new children after Reposition.
         uiGrid.Reposition();
 
-        CharacterToCardSet cardToCard = MemoryDataManager.Instance.Data<CharacterToCardSet>();
+        CharacterToCardSet characterToCardSet = MemoryDataManager.Instance.Data<CharacterToCardSet>();
 
         GameObject nameObject = GameObjectUtil.GetChild(characterBack, "Name");
         GameObject labelObject = GameObjectUtil.GetChild(nameObject, "NameLabel");
@@ -171,10 +171,10 @@ public class CardSetPanel : BasePanel
 
         GameObject cardBack = GameObjectUtil.GetChild(back, "CardBack");
         GameObject scrollView = GameObjectUtil.GetChild(cardBack, "Scroll View");
-        GameObject grid2 = GameObjectUtil.GetChild(scrollView, "Grid");
-        List<GameObject> ChildList2 = GameObjectUtil.GetChildren(grid2);
+        GameObject cardGrid = GameObjectUtil.GetChild(scrollView, "Grid");
+        List<GameObject> cardChildList = GameObjectUtil.GetChildren(cardGrid);
 
-        foreach (GameObject obj in ChildList2)
+        foreach (GameObject obj in cardChildList)
         {
             // Detaching first drops the item from the grid at once, since Destroy takes effect
             // only at frame end.
@@ -182,7 +182,7 @@ public class CardSetPanel : BasePanel
             UnityEngine.Object.Destroy(obj);
         }
 
-        NGUITools.DestroyChildren(grid2.transform);
+        NGUITools.DestroyChildren(cardGrid.transform);
         
         loadScrollView.DestroyAllData();
 

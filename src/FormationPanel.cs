@@ -44,8 +44,8 @@ public class FormationPanel : BasePanel {
 		CallbackUtil.SetButtonCallBack( btnName , ctrl.OnClickFormationNameButton );
 		// メニューボタン
 		GameObject goMenuButton		= GameObjectUtil.GetChild( goButtons , "MenuButton" );
-		UIButton computeMenu		= GameObjectUtil.GetComp<UIButton>( goMenuButton );
-		CallbackUtil.SetButtonCallBack( computeMenu , ctrl.OnClickMenuButton );
+		UIButton btnMenu		= GameObjectUtil.GetComp<UIButton>( goMenuButton );
+		CallbackUtil.SetButtonCallBack( btnMenu , ctrl.OnClickMenuButton );
 
 		// The explanation label is made invisible rather than removed in the tutorial scene.
 		if ( Application.loadedLevelName == "TutorialScene" ) 
@@ -254,10 +254,10 @@ public class FormationPanel : BasePanel {
 			//アイコン
 			GameObject goIcon	= GameObjectUtil.GetChild( goDeck , "Characters" );
 			
-			GameObject goDeckGrid2	= GameObjectUtil.GetChild( goIcon , "CharacterGrid" );
+			GameObject goIconGrid	= GameObjectUtil.GetChild( goIcon , "CharacterGrid" );
 			for( int j = 0 ; j < FormationController.DECK_CHARACTER_NUM ; j ++ )
 			{
-				GameObject goDeckIcon			= GameObjectUtil.GetChild( goDeckGrid2 , "Character (" + j + ")" );
+				GameObject goDeckIcon			= GameObjectUtil.GetChild( goIconGrid , "Character (" + j + ")" );
 				UISprite spriteDeck				= goDeckIcon.GetComponent<UISprite>();
 				spriteDeck.atlas				= atlas;
 				spriteDeck.spriteName			= "chara_0" + deck.characterID[ j ];
@@ -555,13 +555,13 @@ public class FormationPanel : BasePanel {
 
 			//アイコン
 			GameObject goIcon	= GameObjectUtil.GetChild( goDeck , "Characters" );
-			GameObject goDeckGrid2	= GameObjectUtil.GetChild( goIcon , "CharacterGrid" );
+			GameObject goIconGrid	= GameObjectUtil.GetChild( goIcon , "CharacterGrid" );
 
 
 			
 			for( int j = 0 ; j < FormationController.DECK_CHARACTER_NUM ; j ++ )
 			{
-				GameObject goDeckIcon			= GameObjectUtil.GetChild( goDeckGrid2 , "Character (" + j + ")" );
+				GameObject goDeckIcon			= GameObjectUtil.GetChild( goIconGrid , "Character (" + j + ")" );
 				UISprite spriteDeck				= goDeckIcon.GetComponent<UISprite>();
 				spriteDeck.spriteName			= "chara_0" + deck.characterID[ j ];
 

@@ -13,15 +13,15 @@ public class PageLampParent : MonoBehaviour
 		this.list = new List<PageLamp>();
 		for (int i = 0; i < num; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Gacha/PageLamp")) as GameObject;
-			PageLamp comp = GameObjectUtil.GetComp<PageLamp>(gameObject);
-			UISprite sprite = GameObjectUtil.GetComp<UISprite>(gameObject);
+			GameObject lampObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Gacha/PageLamp")) as GameObject;
+			PageLamp comp = GameObjectUtil.GetComp<PageLamp>(lampObject);
+			UISprite sprite = GameObjectUtil.GetComp<UISprite>(lampObject);
 			// The lamp whose index equals select starts lit; a select outside 0..num-1 leaves
 			// every lamp unlit.
 			comp.SetData(i, i == select);
 			this.list.Add(comp);
 			sprite.depth = depth;
-			lamps.Add(gameObject);
+			lamps.Add(lampObject);
 		}
 		GameObjectUtil.AddChildren(base.gameObject, lamps);
 	}

@@ -48,11 +48,11 @@ public class PersistentDataManager : SingletonMonoBehaviour<PersistentDataManage
 
 	public T Load<T>(string id) where T : IPersistentData, new()
 	{
-		T val = default(T);
+		T defaultValue = default(T);
 		// default(T) is null only for reference types, so those get a fresh instance as the
 		// fallback, while value types keep their default.
-		T val2 = (val != null) ? val : new T();
-		return LoadBasic(val2, id);
+		T basicValue = (defaultValue != null) ? defaultValue : new T();
+		return LoadBasic(basicValue, id);
 	}
 
 	private void SaveBasic<T>(T in_param, string in_id)

@@ -918,11 +918,11 @@ public class PhaseManager : MonoBehaviour
     /// <summary>
     /// 音声レイテンCY推定完了コールバック
     /// </summary>
-    private void EstimateSoundLatencyCallback(float num)
+    private void EstimateSoundLatencyCallback(float latency)
     {
         // The estimated latency is stored before the flag is raised, so Startup always reads the
         // estimate.
-        estimatedLatency = num;
+        estimatedLatency = latency;
         
         nextPhaseOKFlag = true;
     }

@@ -36,8 +36,8 @@ public class StageStartController : BaseApiController
         RequestGetMusicURLParams param = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<RequestGetMusicURLParams>();
         param.music_id = musicStartData.music_data.music_data.music_id;
 
-        RequestSetMusicCopyrightParams param2 = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<RequestSetMusicCopyrightParams>();
-        param2.music_id = musicStartData.music_data.music_data.music_id;
+        RequestSetMusicCopyrightParams copyrightParams = SingletonMonoBehaviour<MemoryDataManager>.Instance.Data<RequestSetMusicCopyrightParams>();
+        copyrightParams.music_id = musicStartData.music_data.music_data.music_id;
 
         GetMusicURLController controller = new GetMusicURLController();
         controller.Send();
