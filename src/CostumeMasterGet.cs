@@ -19,7 +19,6 @@ public class ResponseCostumeMasterGetParams : ResponseBodyParams, IMemoryData
 }
 
 /**  ----この下はただのデータ構造記述体 */
-/**  ----この下はただのデータ構造記述体 */
 
 public class CostumeMasterGetData
 {
@@ -40,7 +39,6 @@ public class ResponseCostumeMasterMascotGetParams : ResponseBodyParams, IMemoryD
 	
 	public List<CostumeMasterMascotGetData> costume_data { get; set; }
 }
-/**  ----この下はただのデータ構造記述体 */
 /**  ----この下はただのデータ構造記述体 */
 
 
